@@ -611,6 +611,9 @@ public class Global : MonoBehaviour {
 	/// Number of regions. Per-region arrays and regStr depend on this count.
 	/// </summary>
 	public int      regN         = 29; // remember to update!
+	// accessory-pathway regions of the region tables (DefaultParams: 27 atrial, 28 ventricular)
+	public enum eRA { PathwayOG_A = 27 }
+	public enum eRV { PathwayOG_V = 28 }
 	// SAN
 	public int      SAid         = 1;
 	/// <summary>

@@ -343,7 +343,7 @@ void Awake()
             // daT is the time since activation. The cell repolarizes once daT reaches apdR, or if
             // daT is negative.
             lfA.daT[cc] = glo.T - lfA.aT[cc];
-            int iLimit = lfA.apdR[cc];             
+            float iLimit = lfA.apdR[cc];             
             if (lfA.daT[cc] >= 0 && lfA.daT[cc] < iLimit)
             {
                 int apI;

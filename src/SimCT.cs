@@ -236,7 +236,7 @@ public class SimCT : MonoBehaviour {
                                             glo.paSst[pn] = glo.T;
                                         }
                                         if(!lfCT.aF[cc]) { // if cell is not active
-                                            float threshV = glo.depoThresh[lfCT.R[cc]] + glo.paVrand;
+                                            threshV = glo.depoThresh[lfCT.R[cc]] + glo.paVrand;
                                             if(glo.tutoLevelId == 57 && pn == 6) {
                                                 glo.tutoTPWpthreshA = threshV;
                                             }

@@ -3,24 +3,9 @@ using UnityEngine;
 using UnityEngine.Networking; 
 
 
-public class TutoGui : MonoBehaviour {
+public partial class TutoGui : MonoBehaviour {
 
-	public Texture resetIcon ; 
-    public Texture closeIcon ;
-    public Texture ablateAVicon ;
-    public Texture ablateAVicon_on ;
-    public Texture paceRVicon ;
-    public Texture paceRVicon_on ;
-    public Texture mdtCloseIcon_y ;
 
-   private GUIContent gcont ;
-   private GUIStyle gstyle ;
-   private Global glo ;
-   private WWWUser use ;
-   private Marker mark ;
-   private Pacing pac ;
-   private TutoGuiActions tutoA ;
-   private Ablation abl ;
 
    /// <summary>
    /// Draws the three-question survey with free text; it is called every GUI frame while feedback

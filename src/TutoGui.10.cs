@@ -1,40 +1,9 @@
 using UnityEngine;
 
-public class TutoGui : MonoBehaviour
+public partial class TutoGui : MonoBehaviour
 {
-	public Texture pauseIcon;
-	public Texture pauseIcon_b;
-	public Texture playIcon;
-	public Texture playIcon_b;
-	public Texture closeIcon_b;
-	public Texture closeIcon;
-	public Texture exportIcon;
-	public Texture exportIcon_b;
-	public Texture expECGIcon_c;
-	public Texture expECGIcon_cb;
-	public Texture expECGIcon_o;
-	public Texture expECGIcon_ob;
-	public Texture expECGIcon_og;
-	public Texture plusIcon_b;
-	public Texture plusIcon_g;
-	public Texture caliperIcon;
-	public Texture caliperIcon_on;
-	public Texture caliperIcon_onR;
-	public Texture caliperIcon_b;
-	public Texture caliperIcon_g;
 
-	public Texture mdtCaliperIcon_b;
-	public Texture mdtCaliperIcon_g;
-	public Texture mdtCloseIcon_b;
-	public Texture mdtPauseIcon_b;
-	public Texture mdtPlayIcon_b;
 
-	private GameObject cam;
-	private GUIContent gcont;
-	private GUIStyle gstyle;
-	private Global glo;
-	private Marker mark;
-	private TutoGuiActions tutoA;
 
 
 

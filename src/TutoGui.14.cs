@@ -5,18 +5,10 @@ using UnityEngine;
 /// is meant to be called every OnGUI pass while its flag in glo is set. A button returns true only
 /// in the pass where it is clicked.
 /// </summary>
-public class TutoGui : MonoBehaviour
+public partial class TutoGui : MonoBehaviour
 {
-	public Texture closeIcon;
-	public Texture cpdIcon;
-	GUIContent gcont;
-	GUIStyle gstyle;
 
 	//instances
-	Global glo;
-	Marker mark;
-	TutoGuiActions tutoA;
-	TutoPageActions tutoPA;
 
 	/// <summary>
 	/// Shows the score of the finished exercise. It shows hints for wrong answers where it can and

@@ -1,17 +1,9 @@
 using UnityEngine;
 
-public class TutoGui : MonoBehaviour {
+public partial class TutoGui : MonoBehaviour {
 
-	public Texture closeIcon;
 
-	private GameObject AV;
-	private GUIContent gcont;
-	private GUIStyle gstyle;
 
-	private Global glo;
-	private Marker mark;
-	private TutoGuiActions tutoA;
-	private TutoPageActions tutoPA;
 
 	// 'inAppGUI()' tutorial menustuffup box
 

@@ -3,7 +3,6 @@ using UnityEngine;
 public partial class TutoGui : MonoBehaviour
 {
 				// Delay for persistent key down function
-				private float bDelayCN;
 
 				/// <summary>
 				/// Draws the catheter navigation buttons and applies one catheter move per press

@@ -1,38 +1,8 @@
 using UnityEngine;
 
-public class TutoGui : MonoBehaviour {
+public partial class TutoGui : MonoBehaviour {
 
-	public Texture	pauseIcon;
-	public Texture	pauseIcon_b;
-	public Texture	playIcon;
-	public Texture	playIcon_b;
-	public Texture	cameraIcon;
-	public Texture	cameraIcon_b;
-	public Texture	expECGIcon_c;
-	public Texture	expECGIcon_cb;
-	public Texture	expECGIcon_o;
-	public Texture	expECGIcon_ob;
-	public Texture	plusIcon;
-	public Texture	plusIcon_b;
-	public Texture	plusIcon_g;
-	public Texture	anatomyIcon;
-	public Texture	anatomyIcon_on;
-	public Texture 	caliperIcon;
-	public Texture 	caliperIcon_on;
-	public Texture	caliperIcon_b;
-	public Texture	caliperIcon_g;
 
-	private GUIContent	gcont;
-	private GUIStyle	gstyle;  // do not default it at its declaration else web build-time error
-	private Global 		glo;
-	private Marker 		mark;
-	private MarkerIndex markI;
-	private Init		ini;
-	private Pacing 		pac;
-	private Timer 		tim;
-	private TutoGuiActions tutoA;
-	private TutoGuiPar 	tutoGP;
-	private CameraCtrl 	camCtrl;
 
 
 /// <summary>

@@ -1,18 +1,8 @@
 using UnityEngine;
 
 
-public class TutoGui: MonoBehaviour
+public partial class TutoGui: MonoBehaviour
 {
-	public Texture schiLogo;
-	public Texture epiLogo_w;
-	public Texture mdtLogo_b;
-	GameObject cam;
-	GameObject AV;
-	GUIContent gcont;
-	GUIStyle gstyle;
-	Global glo;
-	Marker mark;
-	TutoGuiActions tutoA;
 
 	public void logoGui() {
 	Vector2 pos0;

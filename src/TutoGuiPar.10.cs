@@ -6,21 +6,7 @@ using UnityEngine.SceneManagement;
 /// branch the same way: blockGUIF draws an inert button, product tags 3 and 15 raise
 /// purchaseNoticeF, tag 5 raises purchaseNoticePACF, and only other tags change the simulation.
 /// </summary>
-public class TutoGuiPar : MonoBehaviour {
-	public Texture minusIcon;
-	public Texture plusIcon;
-	public Texture resetIcon;
-	private Global glo;
-	private Init ini;
-	private WWWEcgGui ecgG;
-	private ClampParams cla;
-	private Pacing pac;
-	private Marker mark;
-	private TutoGuiActions tutoA;
-	private CameraCtrl camCtrl;
-	private SimInit simI;
-	private GUIStyle gstyle;
-	private GUIContent gcont;
+public partial class TutoGuiPar : MonoBehaviour {
 
 	/// <summary>
 	/// Draws a delay row: a label, a minus button, the value and a plus button. i is the index

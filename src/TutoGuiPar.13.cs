@@ -5,22 +5,10 @@ using UnityEngine;
 /// plus button and a reset button, and each row sits one button size plus spacing below the one
 /// before.
 /// </summary>
-public class TutoGuiPar : MonoBehaviour
+public partial class TutoGuiPar : MonoBehaviour
 {
-	public Texture minusIcon;
-	public Texture plusIcon;
-	public Texture dotIcon_g;
-	public Texture dotIcon_w;
-	public Texture kIcon;
-	public Texture caIcon;
-	public Texture naIcon;
 
-	private Global glo;
-	private Marker mark;
-	private TutoGuiActions tutoA;
 
-	private GUIStyle gstyle;
-	private GUIContent gcont;
 
 	private float bDelayEPG = 1.0f, bDelayEPGp = 3.0f;
 

@@ -6,9 +6,6 @@ using System.Linq;
 
 public partial class TutoGuiPar:MonoBehaviour{
   // global scripts object
-  private Global glo;
-  private Init ini;
-  private Pacing pac;
   // par methods
   private void resetSingleSettings(int pid){
     // Stops only when both flags are set, unlike the dual reset, which stops on any one of them.

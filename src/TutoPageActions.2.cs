@@ -5,7 +5,6 @@ using UnityEngine.Networking;
 using System.Text;
 
 public partial class TutoPageActions : MonoBehaviour {
-	private Global glo;
 	// 0 no specific mode
 	// 1 EPG Single
 	// 2 EPG Dual
@@ -916,6 +915,116 @@ public partial class TutoPageActions : MonoBehaviour {
 			actionPage();
 		} else {
 			glo.tutoPageId = pageNr-1;
+		}
+	}
+	/// <summary>
+	/// The page step that every page change, level entry and chapter jump runs after RootText or
+	/// PText: it clears the old page's state, then raises the quiz, level-button, link, image,
+	/// action and exercise flags that belong to the new page (tutoLevelId, tutoPageId).
+	/// </summary>
+	public void actionPage() {
+		// voice restart, index markers, highlights, link slots and text scroll of the old page
+		resetPageFlags();
+
+		// The quiz pages are the level's last pages, the ones nofPages drops when the quiz is off
+		// or in trial mode, so the count without them marks the first one (no quiz page when they
+		// are dropped already). Quiz page p shows question p; on level 60 that is page
+		// epgKnowledgeSP+p, which the Next gating of WWWTextWindow expects.
+		int pageNr = nofPages();
+		bool mcqTestF = glo.tutoMCQtestF;
+		glo.tutoMCQtestF = false;
+		int mcqSP = nofPages();
+		glo.tutoMCQtestF = mcqTestF;
+		if (glo.tutoPageId >= mcqSP && glo.tutoPageId < pageNr) {
+			glo.tutoMCQf = true;
+			glo.tutoMCQp = glo.tutoPageId - mcqSP + 1;
+		} else {
+			glo.tutoMCQf = false;
+			glo.tutoMCQp = 0;
+		}
+
+		// The last page has no Next button; Submit or the level buttons take its slot.
+		if (glo.tutoPageId >= pageNr - 1) {
+			glo.tutoLevelF = true;
+		} else {
+			glo.tutoLevelF = false;
+		}
+
+		// The TPW exercise is level 57's fourth quiz page, the text page of the quiz (page 22,
+		// where Pacing and TutoGuiActions.layout look for it): its notice takes the thresholds
+		// and ticks tutoQ4F, and Submit scores it.
+		if (glo.tutoLevelId == 57 && glo.tutoMCQf && glo.tutoMCQp == 4) {
+			glo.tutoTPWexerciseF = true;
+			glo.tutoExerciseNoticeF = true;
+		} else {
+			glo.tutoTPWexerciseF = false;
+			glo.tutoExerciseNoticeF = false;
+		}
+
+		// Level 22's AV node pages: from page 20, whose rows A and B Tuto5nav points at the pace RV
+		// and ablate AV buttons, up to the quiz.
+		if (glo.tutoLevelId == 22 && glo.tutoPageId >= 20 && !glo.tutoMCQf) {
+			glo.paceRVbtn = true;
+			glo.ablateAVbtn = true;
+		} else {
+			glo.paceRVbtn = false;
+			glo.ablateAVbtn = false;
+		}
+
+		// No page names a web address, so a prompt that is one is the link of its row.
+		if (glo.tutoTextActA.StartsWith("http")) {
+			glo.iRe2aURLf = true; glo.iRe2aURL = glo.tutoTextActA;
+		}
+		if (glo.tutoTextActB.StartsWith("http")) {
+			glo.iRe2bURLf = true; glo.iRe2bURL = glo.tutoTextActB;
+		}
+		if (glo.tutoTextActC.StartsWith("http")) {
+			glo.iRe2cURLf = true; glo.iRe2cURL = glo.tutoTextActC;
+		}
+
+		// Images on the pages for which WWWImgWindow picks one; where it offers two (its a and b
+		// choice) they go on rows A and B. Level 58 is left out: its image has no source there.
+		if (glo.tutoLevelId == 1) {
+			switch (glo.tutoPageId) {
+			case 13: case 14: case 15: case 29: case 30: case 35: case 36: case 37: case 38:
+			case 39: case 40: case 41:
+				glo.iRe2aIMGf = true;
+				break;
+			}
+		} else if (glo.tutoLevelId == 56) {
+			if (glo.tutoPageId == 2) {
+				glo.iRe2aIMGf = true;
+			}
+		} else if (glo.tutoLevelId == 60) {
+			switch (glo.tutoPageId) {
+			case 3: case 24: case 43:
+				glo.iRe2aIMGf = true;
+				glo.iRe2bIMGf = true;
+				break;
+			case 8: case 35: case 36: case 38: case 39: case 44: case 46: case 50: case 51:
+				glo.iRe2aIMGf = true;
+				break;
+			case 22: case 23:
+				// row A of these pages is a page action
+				glo.iRe2bIMGf = true;
+				break;
+			}
+			// Actions on the pages that actionIRE2a/b/c list, the no-op ones too: there a click
+			// only ticks the row, which Next needs.
+			switch (glo.tutoPageId) {
+			case 0:
+				glo.iRe2aACTf = true;
+				glo.iRe2bACTf = true;
+				glo.iRe2cACTf = true;
+				break;
+			case 15: case 16: case 17: case 18: case 19: case 20: case 30: case 37:
+				glo.iRe2aACTf = true;
+				glo.iRe2bACTf = true;
+				break;
+			case 21: case 22: case 23:
+				glo.iRe2aACTf = true;
+				break;
+			}
 		}
 	}
 	/// <summary>

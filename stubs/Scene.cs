@@ -1,0 +1,491 @@
+// Stand-in for the Unity scene, which is not in the repository: creates its objects, puts each script where the code finds it, and starts the player.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Builds the scene as the editor would load it: every object at the path the scripts find it,
+/// each script on the object where the code looks it up, added in an order that satisfies the
+/// Awake dependencies, the inspector values nothing else sets, and blank art.
+/// Scripts left out: LoadVC (nothing references it, loadedVC is never read, and its files
+/// cell/vent and cell/ventC are not part of the model data).
+/// Scene frame (cell positions with x negated, as the loaders read them): +y is up, +z is
+/// anterior (towards the AP camera) and -x is the patient's left.
+/// </summary>
+public class Scene
+{
+	// Art found by path, "parent: child child ...": each gets a MeshFilter and a MeshRenderer.
+	static readonly string[] art = {
+		"/Anatomy: A_Aortic_Arch A_Aortic_Arch_ext A_Carotid_left A_Coronary A_Coronary_Tree A_Pulmonary_Trunk B_Clavicle B_CostalCartilage B_Hip B_Rib CT_AV CT_CT CT_SA H_Aortic_Valve H_Bicuspid_Valve H_LA H_LAb H_LV H_Pulmonary_Valve H_RA H_RAb H_RV H_Tricuspid_Valve H_Vb M_Diaphragm N_Cerebrum_left N_Cerebrum_right N_Phrenic_Left N_Phrenic_Right R_Lung_Left R_Lung_Right S_Torso_Head V_CS V_CSb V_Coronary V_Femoral V_Iliac V_Jugular V_Pulmonary_Left_Inf V_Pulmonary_Left_Sup V_Pulmonary_Right_Inf V_Pulmonary_Right_Sup V_Subclavian V_Vena_Cava_Inf",
+		"/Anatomy_VET/Dog: Dog_Torso",
+		"/Anatomy_VET/Dog/Dog_ECG: CNTpvet CNTsvet LAvet LHvet Nvet RAvet V1vet V2vet V3vet V4vet V5vet V6vet",
+		"/CON: LV_axis RV_axis Vb",
+		"/ECG: CNT L1 L2 L3 LA LH N RA V1 V2 V3 V4 V5 V6",
+		"/EP/Sur: CS CSb CT LA LAb RA RAb V Vb",
+		"/EPwire: ABL CS HIS HRA RVA",
+		"/Fiber: CT_ex",
+		"/MainCamera/OrthoCamera: ecgPaper12 ecgPaper12L ecgPaper13 ecgPaper13L ecgPaper15",
+		"/Marker: abl1 abl2 abl3 abl4 angle105 angle120 angle180b angle180g angle45 ant_axillary_plane1 ant_axillary_plane2 apA apLALa apLALv apLLa apLLv apLPSa apLPSv apLPa apLPv apRASa apRASv apRAa apRAv apRLa apRLv apRPa apRPv apV arrowAF arrowAPante arrowAPretro arrowAVA arrowAVR arrowSA1 arrowSA2 arrowVLR arrowVRL arrowVT avAbl avM axis0 axis0n axis100 axis150 axis160 axis40 axis60 axis90 axis90n axis_30 axis_30n axis_90 bbb2M bbbM bloodflowL11 bloodflowL12 bloodflowL13 bloodflowL14 bloodflowL21 bloodflowL22 bloodflowL23 bloodflowL24 bloodflowL31 bloodflowL32 bloodflowL33 bloodflowL34 bloodflowL41 bloodflowL42 bloodflowL43 bloodflowL44 bloodflowR11 bloodflowR12 bloodflowR13 bloodflowR14 bloodflowR21 bloodflowR22 bloodflowR23 bloodflowR24 bloodflowR31 bloodflowR32 bloodflowR33 bloodflowR34 clot clot_path cs12 cs34 cs56 cs78 cs910 csp1 csp10 csp2 csp3 csp4 csp5 csp6 csp7 csp8 csp9 cspLVS cspNSHB cspNSLAF cspNSLBB cspNSLPF cspNSRBB cspSHB cspSLAF cspSLBB cspSLPF cspSRBB his1 his2 his3 hra ischM ivc lineABL1 mid_axillary_plane1 mid_axillary_plane2 mid_clavicular_plane1 mid_clavicular_plane2 mvc paM0 paM1 paM2 paM3 paM4 paM5 paM6 paM7 paM8 paM9 paceVector1 paceVector10lat paceVector10post paceVector2 paceVector3lat paceVector3post paceVector4 paceVector5lat paceVector5post paceVector6 paceVector7 paceVector8lat paceVector8post paceVector9 rva saM slA slL1 slL2 slL3 slL4 slP slS spot stroke svc tpw10f tpw10j tpw11f tpw1fl tpw1fr tpw1jl tpw1jr tpw2fl tpw2fr tpw2jl tpw3fl tpw3fr tpw3jl tpw4fl tpw4fr tpw4jl tpw5fl tpw5fr tpw5jl tpw6fl tpw6fr tpw6jl tpw7f tpw7j tpw8f tpw8j tpw9f tpw9j tvc",
+		"/Marker/avAbl: avAbl1 avAbl2 avAbl3 avAbl4",
+		"/Marker/pviAbl: pviL pviR",
+		"/Pacemaker: BSCPMHead PMWire1apex PMWire1lat PMWire1sept PMWire2 PMWire3lat PMWire3post SJMPMHead cspLeadD cspLeadR",
+		"/Pacemaker/BSCPMHead: BSCPMBody",
+		"/Pacemaker/SJMPMHead: SJMPMBody",
+		"/psEP/kcl: LAap LVap RAap RVap",
+		"/psEP/vh1: LVap RVap",
+	};
+
+	static Dictionary<string, GameObject> objs;
+	static List<MonoBehaviour> scripts;
+	static Dictionary<FieldInfo, object> blanks;
+
+	public static void Main(string[] args)
+	{
+		Player.Configure(args);
+		Build();
+		Player.RunConsole(Console.In, Console.Out);
+	}
+
+	public static void Build()
+	{
+		objs = new Dictionary<string, GameObject>();
+		scripts = new List<MonoBehaviour>();
+		blanks = new Dictionary<FieldInfo, object>();
+		Player.LoadScene(Create);
+	}
+
+	static void Create()
+	{
+		int i;
+
+		// hierarchy
+		foreach (string g in art)
+		{
+			string[] pc = g.Split(':');
+			foreach (string c in pc[1].Trim().Split(' ')) Art(pc[0] + "/" + c);
+		}
+		for (i = 1; i <= 24; i++) Art("/Marker/pviAbl/pviL/pviL" + i);
+		for (i = 1; i <= 30; i++) Art("/Marker/pviAbl/pviR/pviR" + i);
+		Obj("/MainCamera/CamAt/Camera").AddComponent<Camera>();
+		Obj("/MainCamera/DummyCamera").AddComponent<Camera>();
+		Obj("/MainCamera/OrthoCamera").AddComponent<Camera>();
+		for (i = 1; i <= 10; i++) Obj("/MainCamera/CamAt/Camera/snd" + i).AddComponent<AudioSource>();
+		Obj("/MainCamera/CamAt/Camera/voice").AddComponent<AudioSource>();
+		Obj("/EP/Par/A").AddComponent<ParticleSystem>();
+		Obj("/EP/Par/CT").AddComponent<ParticleSystem>();
+		Obj("/EP/Par/V").AddComponent<ParticleSystem>();
+		Model();
+
+		// scripts, in Awake order: the loaders first (LoadSAAV after LoadA, LoadCA after LoadV, the
+		// hood loaders after their tissue), Marker before LoadECGL, LoadCT before CameraCtrl, and
+		// the surface scripts before SimControl and PsSimControl hide their objects
+		Add("/Scr", typeof(Global), typeof(LoadF), typeof(Col), typeof(V), typeof(CameraSet), typeof(TutoNames));
+		Add("/Fiber/A", typeof(LoadA), typeof(LoadSAAV));
+		Add("/Fiber/V", typeof(LoadV), typeof(LoadCA));
+		Add("/Fiber/CT", typeof(LoadCT));
+		Add("/Fiber/cell", typeof(LoadAP));
+		Add("/Fiber/A", typeof(LoadASH));
+		Add("/Fiber/CT", typeof(LoadCTSH));
+		Add("/Fiber/V", typeof(LoadVSH));
+		Add("/Scr", typeof(Init), typeof(Timer), typeof(WWWUser), typeof(WWWTutoText), typeof(Startup), typeof(WWWLicenceData),
+			typeof(WWWMOTD), typeof(WWWVersionData), typeof(WWWPathoData), typeof(WWWTextWindow), typeof(WWWABLData), typeof(WWWAPData),
+			typeof(WWWEcgQuiz), typeof(WWWEcgTest), typeof(WWWEcgWindowLORRITRA), typeof(WWWImgWindow), typeof(WWWTutoVoice));
+		Add("/EP/SimC", typeof(SimInit));
+		Add("/Scr2", typeof(Pacing), typeof(Ablation), typeof(AccPath), typeof(ClampParams), typeof(DefaultParams), typeof(WWWEcgGui));
+		Add("/Marker", typeof(Marker), typeof(MarkerIndex), typeof(ECGCalliper), typeof(Defibrillator), typeof(Label3D), typeof(APcol));
+		Add("/ECG", typeof(LoadECGL), typeof(ECG), typeof(SetLLV), typeof(PlaceLeads));
+		Add("/MainCamera/CamAt/Camera", typeof(CameraCtrl));
+		Add("/Tuto", typeof(TutoGuiActions), typeof(TutoPageActions), typeof(TutoGuiPar), typeof(TutoGuiEdit), typeof(TutoGui), typeof(Tuto0));
+		Add("/Tuto2", typeof(Tuto0nav), typeof(Tuto1nav), typeof(Tuto2nav), typeof(Tuto3nav), typeof(Tuto4nav), typeof(Tuto5nav),
+			typeof(Tuto6nav), typeof(Tuto7nav), typeof(Tuto8nav), typeof(Tuto9nav), typeof(Tuto10nav), typeof(Tuto11nav),
+			typeof(Tuto12nav), typeof(Tuto13nav), typeof(Tuto14nav), typeof(Tuto15nav), typeof(Tuto17nav), typeof(PsTuto16nav));
+		Add("/Fiber/cell", typeof(AP));
+		Add("/Fiber/CT", typeof(BBB));
+		Add("/Fiber/V", typeof(ContractCell));
+		Add("/EP/Sim", typeof(SimA), typeof(SimAV), typeof(SimCT), typeof(SimP), typeof(SimV));
+		Add("/Anatomy", typeof(AnatInit));
+		Add("/Anatomy/A_Coronary_Tree", typeof(ShowSurColCA), typeof(Ischemia));
+		Add("/Anatomy/N_Cerebrum_left", typeof(ShowSurColCerebL));
+		Add("/Anatomy/N_Cerebrum_right", typeof(ShowSurColCerebR));
+		Add("/EPwire/HRA", typeof(ColEPwire_HRA));
+		Add("/EPwire/HIS", typeof(ColEPwire_HIS));
+		Add("/EPwire/CS", typeof(ColEPwire_CS));
+		Add("/EPwire/RVA", typeof(ColEPwire_RVA));
+		Add("/EPwire/ABL", typeof(ColEPwire_ABL));
+		Add("/Pacemaker/PMWire1apex", typeof(ColPMwire1_apex));
+		Add("/Pacemaker/PMWire1lat", typeof(ColPMwire1_lat));
+		Add("/Pacemaker/PMWire1sept", typeof(ColPMwire1_sept));
+		Add("/Pacemaker/PMWire2", typeof(ColPMwire2));
+		Add("/Pacemaker/PMWire3lat", typeof(ColPMwire3lat));
+		Add("/Pacemaker/PMWire3post", typeof(ColPMwire3post));
+		Add("/EP/Sur/LA", typeof(ShowMapLA));
+		Add("/EP/Sur/LAb", typeof(ShowMapLAb));
+		Add("/EP/Sur/RA", typeof(ShowMapRA));
+		Add("/EP/Sur/RAb", typeof(ShowMapRAb));
+		Add("/EP/Sur/CS", typeof(ShowMapCS));
+		Add("/EP/Sur/CSb", typeof(ShowMapCSb));
+		Add("/EP/Sur/CT", typeof(ShowMapCT));
+		Add("/EP/Sur/V", typeof(ShowMapV));
+		Add("/EP/Sur/Vb", typeof(ShowMapVb));
+		Add("/EP/Par/A", typeof(ShowFibreA));
+		Add("/EP/Par/CT", typeof(ShowFibreCT));
+		Add("/EP/Par/V", typeof(ShowFibreV));
+		Add("/psScr", typeof(PsGlobal));
+		Add("/psFiber/psA", typeof(PsLoadASH));
+		Add("/psFiber/psV", typeof(PsLoadVSH));
+		Add("/psEP/kcl/LAap", typeof(PsShowSurLA));
+		Add("/psEP/kcl/RAap", typeof(PsShowSurRA));
+		Add("/psEP/kcl/LVap", typeof(PsShowSurLV));
+		Add("/psEP/kcl/RVap", typeof(PsShowSurRV));
+		Add("/psEP", typeof(PsSimControl));
+		// the web page calls resetScreen on this object (SendMessage)
+		Add("/WebWindow", typeof(WebWindow));
+		CathNav();
+		Add("/EP", typeof(SimControl));
+
+		// inspector values
+		Global glo = Obj("/Scr").GetComponent<Global>();
+		glo.calcHoodDataF = true;
+		glo.cathNav = Obj("/CathNav");
+		glo.cathNavCollider = Obj("/CathNavCollider");
+		glo.cathNavHRA = Obj("/CathNav/HRA");
+		glo.cathNavHIS = Obj("/CathNav/HIS");
+		glo.cathNavCS = Obj("/CathNav/CS");
+		glo.cathNavRVA = Obj("/CathNav/RVA");
+		glo.cathNavABL = Obj("/CathNav/ABL");
+		glo.cathNavGreen = Obj("/CathNav/HRAgreen");
+		glo.cathNavYellow = Obj("/CathNav/HISyellow");
+		glo.cathNavBlue = Obj("/CathNav/CSblue");
+		glo.cathNavRed = Obj("/CathNav/RVAred");
+		glo.cathNavBlack = Obj("/CathNav/ABLblack");
+
+		foreach (MonoBehaviour b in scripts) Blanks(b);
+	}
+
+	static GameObject Obj(string path)
+	{
+		GameObject go;
+		if (objs.TryGetValue(path, out go)) return go;
+		int k = path.LastIndexOf('/');
+		go = new GameObject(path.Substring(k + 1));
+		if (k > 0) go.transform.parent = Obj(path.Substring(0, k)).transform;
+		objs[path] = go;
+		return go;
+	}
+
+	static GameObject Art(string path)
+	{
+		GameObject go = Obj(path);
+		if (go.GetComponent<MeshFilter>() == null)
+		{
+			Mesh m = new Mesh();
+			m.name = go.name;
+			go.AddComponent<MeshFilter>().sharedMesh = m;
+			go.AddComponent<MeshRenderer>();
+		}
+		return go;
+	}
+
+	static void Add(string path, params Type[] types)
+	{
+		GameObject go = Obj(path);
+		foreach (Type t in types) scripts.Add((MonoBehaviour)go.AddComponent(t));
+	}
+
+	// A blank placeholder, named after the field, for each unassigned public art field
+	static void Blanks(MonoBehaviour b)
+	{
+		foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			Type t = f.FieldType;
+			if (t != typeof(Texture) && t != typeof(Texture2D) && t != typeof(Material) && t != typeof(GameObject) &&
+				t != typeof(AudioClip) && t != typeof(GUISkin) && t != typeof(Mesh)) continue;
+			if (f.GetValue(b) as UnityEngine.Object != null) continue;
+			object o;
+			if (!blanks.TryGetValue(f, out o))
+			{
+				if (t == typeof(GameObject)) o = Art("/" + f.Name);
+				else if (t == typeof(Texture) || t == typeof(Texture2D)) o = new Texture2D(1, 1, TextureFormat.ARGB32, false);
+				else o = Activator.CreateInstance(t);
+				((UnityEngine.Object)o).name = f.Name;
+				blanks[f] = o;
+			}
+			f.SetValue(b, o);
+		}
+	}
+
+	// ---- catheter navigation ------------------------------------------------------------------
+
+	// The navigated catheters and their targets (inactive until a tutorial page shows them): each
+	// catheter is a base and a chain segment -> point -> segment ..., the last point its tip
+	static void CathNav()
+	{
+		Obj("/CathNav").SetActive(false);
+		Obj("/CathNavCollider").SetActive(false);
+		Obj("/Prefabs").SetActive(false);
+
+		GameObject top = Part("/Prefabs/top", "Untagged", false);
+		Part("/Prefabs/top/tip", "Untagged", true);
+		GameObject bot = Part("/Prefabs/bot", "Untagged", false);
+		GameObject sphere = Part("/Prefabs/sphere", "Untagged", true);
+
+		foreach (string n in new[] { "HRA", "HIS", "CS", "RVA", "ABL" })
+		{
+			string p = "/CathNav/" + n;
+			GameObject c = Art(p);
+			c.SetActive(false);
+			Part(p + "/Base", n + "BASE", false);
+			for (int i = 1; i <= 3; i++)
+			{
+				p += "/seg" + i;
+				Part(p, i == 3 ? n + "preTIP" : "Untagged", false);
+				p += "/rp" + i;
+				Part(p, i == 3 ? n + "TIP" : n + "RP", true);
+			}
+			Add("/CathNav/" + n, typeof(CollisionTest), typeof(MovementHandler), typeof(BendHandler), typeof(RevisedRH), typeof(SetPosition));
+			c.GetComponent<CollisionTest>().Catheter = c;
+			c.GetComponent<BendHandler>().Catheter = c;
+			c.GetComponent<RevisedRH>().Catheter = c;
+			c.GetComponent<SetPosition>().Catheter = c;
+			MovementHandler mh = c.GetComponent<MovementHandler>();
+			mh.Catheter = c;
+			mh.topPrefab = top;
+			mh.botPrefab = bot;
+			mh.OriginalTip = Obj(p);
+			// one unit per insertion step and one degree per rotation/bend step (plainest values)
+			mh.extentionVector = Vector3.forward;
+			mh.rotationStep = 1f;
+			c.GetComponent<BendHandler>().bStep = 1f;
+		}
+		foreach (string n in new[] { "HRAgreen", "HISyellow", "CSblue", "RVAred", "ABLblack" }) Art("/CathNav/" + n).SetActive(false);
+
+		Add("/CathNavCollider", typeof(ColliderGenerator));
+		ColliderGenerator cg = Obj("/CathNavCollider").GetComponent<ColliderGenerator>();
+		cg.prefab = sphere;
+		cg.colliderName = "HeartWall";
+		foreach (string n in new[] { "H_RA", "H_LA", "H_RV", "H_LV" }) cg.anatomy.Add(Obj("/Anatomy/" + n));
+	}
+
+	static GameObject Part(string path, string tag, bool sphere)
+	{
+		GameObject go = Art(path);
+		go.tag = tag;
+		if (sphere) go.AddComponent<SphereCollider>();
+		else go.AddComponent<CapsuleCollider>();
+		go.transform.localPosition = path.StartsWith("/Prefabs") ? Vector3.zero : 0.5f * Vector3.forward;
+		return go;
+	}
+
+	// ---- meshes and positions from the model files ----------------------------------------------
+
+	static Vector3 At(string[] r)
+	{
+		return new Vector3(-F(r[0]), F(r[1]), F(r[2]));
+	}
+
+	static float F(string s)
+	{
+		return float.Parse(s, NumberStyles.Any, CultureInfo.InvariantCulture);
+	}
+
+	// Rows of a model file after its header line (at most the header's count when counted), or
+	// null when the file is missing
+	static List<string[]> Rows(string path, bool counted)
+	{
+		TextAsset t = Resources.Load(path) as TextAsset;
+		if (t == null) return null;
+		List<string[]> rows = new List<string[]>();
+		string[] lines = t.text.Split('\n');
+		int n = counted ? int.Parse(lines[0].Trim()) : lines.Length;
+		for (int i = 1; i < lines.Length && rows.Count < n; i++)
+		{
+			string l = lines[i].Trim();
+			if (l.Length > 0) rows.Add(l.Split(' '));
+		}
+		return rows;
+	}
+
+	static void SetMesh(string path, List<Vector3> v)
+	{
+		Mesh m = Art(path).GetComponent<MeshFilter>().sharedMesh;
+		m.vertices = v.ToArray();
+	}
+
+	// Vertices at the cells of a tissue: the rows whose flag column is 1 (all when col < 0), every
+	// k-th of them so that a surface has at most 120 vertices and the hood rebuild stays quick
+	static List<Vector3> Cells(List<string[]> rows, int col, int col2)
+	{
+		List<Vector3> v = new List<Vector3>();
+		foreach (string[] r in rows)
+			if ((col < 0 || r[col] == "1") && (col2 < 0 || r[col2] == "1")) v.Add(At(r));
+		int k = (v.Count + 119) / 120;
+		List<Vector3> s = new List<Vector3>();
+		for (int i = 0; i < v.Count; i += k) s.Add(v[i]);
+		return s;
+	}
+
+	static void Model()
+	{
+		int i, j;
+		List<string[]> a = Rows("a/af_20", true);
+		List<string[]> v = Rows("v/vf_20", true);
+		List<string[]> ct = Rows("ct/ctf_6", true);
+		if (a == null || v == null || ct == null) return;
+
+		// atrial surfaces from the region flags (RA 6, LA 7, CS 13) and the cut-away flag B (18)
+		SetMesh("/EP/Sur/LA", Cells(a, 7, -1));
+		SetMesh("/EP/Sur/LAb", Cells(a, 7, 18));
+		SetMesh("/EP/Sur/RA", Cells(a, 6, -1));
+		SetMesh("/EP/Sur/RAb", Cells(a, 6, 18));
+		SetMesh("/EP/Sur/CS", Cells(a, 13, -1));
+		SetMesh("/EP/Sur/CSb", Cells(a, 13, 18));
+		// ventricles: all cells, and the cut-away set (B 15)
+		SetMesh("/EP/Sur/V", Cells(v, -1, -1));
+		SetMesh("/EP/Sur/Vb", Cells(v, 15, -1));
+		SetMesh("/CON/Vb", Cells(v, 15, -1));
+		// conduction system: the interior cells; the exterior cells are the vertices of Fiber/CT_ex,
+		// here one beside each interior cell
+		List<Vector3> c = Cells(ct, -1, -1);
+		SetMesh("/EP/Sur/CT", c);
+		List<Vector3> ex = new List<Vector3>();
+		foreach (string[] r in ct) ex.Add(At(r) + 0.01f * Vector3.forward);
+		SetMesh("/Fiber/CT_ex", ex);
+
+		ParticleSystem.MainModule pm = Obj("/EP/Par/A").GetComponent<ParticleSystem>().main;
+		pm.maxParticles = a.Count;
+		pm = Obj("/EP/Par/CT").GetComponent<ParticleSystem>().main;
+		pm.maxParticles = ct.Count;
+		pm = Obj("/EP/Par/V").GetComponent<ParticleSystem>().main;
+		pm.maxParticles = v.Count;
+
+		// centre and size of the ventricles, for the electrodes and the other art
+		Vector3 o = Vector3.zero;
+		foreach (string[] r in v) o += At(r);
+		o = o / v.Count;
+		float R = 0f;
+		foreach (string[] r in v) R = Mathf.Max(R, (At(r) - o).magnitude);
+
+		// ECG electrodes (and the dog set at the same places): limbs far out, chest leads on the
+		// anterior wall from the right sternal border round to the left mid-axillary line
+		string[] el = { "RA", "LA", "LH", "N", "V1", "V2", "V3", "V4", "V5", "V6" };
+		float[] lx = { 2.5f, -2.5f, -1f, 1f, 0.3f, -0.3f, -0.7f, -1f, -1.5f, -2f };
+		float[] ly = { 2f, 2f, -3f, -3f, 0.5f, 0.5f, 0.35f, 0.2f, 0.2f, 0.2f };
+		float[] lz = { 0f, 0f, 0f, 0f, 1.5f, 1.5f, 1.4f, 1.2f, 0.8f, 0f };
+		for (i = 0; i < el.Length; i++)
+		{
+			Vector3 p = o + R * new Vector3(lx[i], ly[i], lz[i]);
+			Obj("/ECG/" + el[i]).transform.position = p;
+			Obj("/Anatomy_VET/Dog/Dog_ECG/" + el[i] + "vet").transform.position = p;
+		}
+		foreach (string n in new[] { "/ECG/CNT", "/ECG/L1", "/ECG/L2", "/ECG/L3", "/Anatomy_VET/Dog/Dog_ECG/CNTsvet", "/Anatomy_VET/Dog/Dog_ECG/CNTpvet" })
+			Obj(n).transform.position = o;
+
+		// accessory-pathway ends: eight sites round the AV ring (between the atrial and the
+		// ventricular centre), each atrial end a little above the ring and each ventricular end
+		// below it; AccPath takes the nearest cells
+		Vector3 oa = Vector3.zero;
+		foreach (string[] r in a) oa += At(r);
+		oa = oa / a.Count;
+		Vector3 up = (oa - o).normalized;
+		Vector3 left = new Vector3(-1f, 0f, 0f);
+		left = (left - Vector3.Dot(left, up) * up).normalized;
+		Vector3 ant = Vector3.Cross(up, left);
+		if (Vector3.Dot(ant, Vector3.forward) < 0f) ant = -1f * ant;
+		string[] site = { "LL", "LAL", "LP", "LPS", "RAS", "RA", "RL", "RP" };
+		float[] sl = { 1f, 0.7f, 0.7f, 0.3f, -0.3f, -0.7f, -1f, -0.7f };
+		float[] sa = { 0f, 0.7f, -0.7f, -1f, 1f, 0.7f, 0f, -0.7f };
+		for (i = 0; i < site.Length; i++)
+		{
+			Vector3 p = 0.5f * (o + oa) + 0.4f * R * (sl[i] * left + sa[i] * ant);
+			Obj("/Marker/ap" + site[i] + "a").transform.position = p + 0.2f * R * up;
+			Obj("/Marker/ap" + site[i] + "v").transform.position = p - 0.2f * R * up;
+		}
+
+		// EGM catheter markers at their cells: high RA, His, along the CS, RV apex; caval veins
+		// above and below the RA
+		Vector3 hi = oa, lo = oa, apex = o;
+		foreach (string[] r in a) if (r[6] == "1" && At(r).y > hi.y) hi = At(r);
+		foreach (string[] r in a) if (r[6] == "1" && At(r).y < lo.y) lo = At(r);
+		foreach (string[] r in v) if (r[8] == "1" && At(r).y < apex.y) apex = At(r);
+		Obj("/Marker/hra").transform.position = hi;
+		Obj("/Marker/svc").transform.position = hi + 0.5f * R * Vector3.up;
+		Obj("/Marker/ivc").transform.position = lo - 0.5f * R * Vector3.up;
+		for (i = 0; i < 3 && i < ct.Count; i++) Obj("/Marker/his" + (i + 1)).transform.position = At(ct[i]);
+		List<Vector3> cs = Cells(a, 13, -1);
+		string[] csm = { "cs12", "cs34", "cs56", "cs78", "cs910" };
+		for (i = 0; i < csm.Length && cs.Count > 0; i++) Obj("/Marker/" + csm[i]).transform.position = cs[i * (cs.Count - 1) / 4];
+		Obj("/Marker/rva").transform.position = apex;
+
+		// torso: a grid on the chest wall, where dropped electrodes snap
+		List<Vector3> torso = new List<Vector3>();
+		for (i = -6; i <= 6; i++)
+			for (j = -9; j <= 6; j++) torso.Add(o + R * new Vector3(0.5f * i, 0.5f * j, 1.5f));
+		SetMesh("/Anatomy/S_Torso_Head", torso);
+		SetMesh("/Anatomy_VET/Dog/Dog_Torso", torso);
+
+		// stroke: a clot path of 20 points (3 vertices each) up to the brain, brain vertices round its end
+		List<Vector3> path = new List<Vector3>();
+		for (i = 0; i < 60; i++) path.Add(o + R * new Vector3(0f, 2f + 0.05f * (i / 3), 0f));
+		SetMesh("/Marker/clot_path", path);
+		List<Vector3> brainL = new List<Vector3>(), brainR = new List<Vector3>();
+		for (i = -2; i <= 2; i++)
+			for (j = -2; j <= 2; j++)
+			{
+				brainL.Add(path[59] + R * new Vector3(-0.25f * (i + 3), 0.25f * j, 0f));
+				brainR.Add(path[59] + R * new Vector3(0.25f * (i + 3), 0.25f * j, 0f));
+			}
+		SetMesh("/Anatomy/N_Cerebrum_left", brainL);
+		SetMesh("/Anatomy/N_Cerebrum_right", brainR);
+
+		// conduction-system-pacing lead: 73 rings of 6 vertices along z
+		List<Vector3> lead = new List<Vector3>();
+		for (i = 0; i < 73; i++)
+			for (j = 0; j < 6; j++)
+				lead.Add(o + R * new Vector3(0.02f * Mathf.Cos(j * Mathf.PI / 3f), 0.02f * Mathf.Sin(j * Mathf.PI / 3f), 0.02f * i));
+		SetMesh("/Pacemaker/cspLeadD", lead);
+		SetMesh("/Pacemaker/cspLeadR", lead);
+
+		// coronary tree: 3 vertices per tree point, each point at the mean of the ventricular cells
+		// it supplies first (ca/bloodSupply), at least ca/caSPnt vertices
+		List<string[]> pnt = Rows("ca/caTreePnt", true);
+		List<string[]> sp = Rows("ca/caSPnt", true);
+		List<string[]> bs = Rows("ca/bloodSupply", false);
+		if (pnt != null && sp != null && bs != null)
+		{
+			Vector3[] sum = new Vector3[pnt.Count];
+			int[] cnt = new int[pnt.Count];
+			for (i = 0; i < bs.Count && i < v.Count; i++)
+			{
+				j = int.Parse(bs[i][0]);
+				if (j >= 0 && j < pnt.Count) { sum[j] += At(v[i]); cnt[j]++; }
+			}
+			List<Vector3> tree = new List<Vector3>();
+			for (i = 0; i < Mathf.Max(3 * pnt.Count, sp.Count); i++)
+				tree.Add(i / 3 < pnt.Count && cnt[i / 3] > 0 ? sum[i / 3] / cnt[i / 3] : o);
+			SetMesh("/Anatomy/A_Coronary_Tree", tree);
+		}
+
+		// process-scene shells: one vertex per row of their hood files, at the row's first cell
+		Shell("/psEP/kcl/LAap", a, "psa/OBRINIACase1_LAhood", null);
+		Shell("/psEP/kcl/RAap", a, "psa/OBRINIACase1_RAhood", null);
+		Shell("/psEP/kcl/LVap", v, "psv/OBRINIACase1_LVhood", "psv/VH1_LV_hood");
+		Shell("/psEP/kcl/RVap", v, "psv/OBRINIACase1_RVhood", "psv/VH1_RV_hood");
+	}
+
+	static void Shell(string path, List<string[]> cells, string hood, string hood2)
+	{
+		List<string[]> h = Rows(hood, true);
+		List<string[]> h2 = hood2 == null ? null : Rows(hood2, true);
+		if (h == null) return;
+		if (h2 != null && h2.Count > h.Count) h = h2;
+		List<Vector3> s = new List<Vector3>();
+		foreach (string[] r in h)
+		{
+			int k = int.Parse(r[0]);
+			s.Add(k >= 0 && k < cells.Count ? At(cells[k]) : Vector3.zero);
+		}
+		SetMesh(path, s);
+	}
+}
