@@ -8,7 +8,7 @@
 # written in model units (MM per mm, so Global.conv 0.32 gives mm back), placed at the target of the
 # AP camera. World axes: +x patient's right, +y up, +z anterior. The files hold x negated, as the
 # loaders negate it again.
-import math, os, sys
+import heapq, math, os, sys
 
 OUT = sys.argv[1] if len(sys.argv) > 1 else os.path.dirname(os.path.abspath(__file__))
 MM = 3.125
@@ -118,7 +118,6 @@ def hoods(pos, groups, rmax):
 
 def path(pos, hd, a, b):
 	# Shortest chain of neighbour links from cell a to cell b (Dijkstra).
-	import heapq
 	best, prev, q = {a: 0.0}, {}, [(0.0, a)]
 	adj = {}
 	for i, row in enumerate(hd):
@@ -208,7 +207,7 @@ def hoodRows(pos, hd, ids, n):
 LVc, LVr = (-8.0, 0.0, -6.0), (22.0, 72.0, 22.0)
 RVc, RVr = (6.0, 0.0, 6.0), (25.0, 60.0, 25.0)
 USE = math.atan2(RVc[2]-LVc[2], RVc[0]-LVc[0])     # azimuth of the septum on the LV
-RV, LV, SE, RP, LP, RPM, LPM = range(7)
+RV, LV, SE, RP, LP = range(5)
 
 vp, vd, vreg, vh, vph, vring, vch = [], [], [], [], [], [], []
 for p, d, ri, ph, th in shell(LVc, LVr, S, 0.0, math.pi/2):
@@ -241,8 +240,6 @@ for i in range(nV):
 		vreg[i] = RP
 	elif vP[i]:
 		vreg[i] = LP
-	if vreg[i] == RV and vh[i] < 0.2:
-		vP[i] = False
 
 vhd = hoods(vp, [0]*nV, 1.9*S)
 
@@ -362,8 +359,8 @@ strip(isA, isB, aIS, (aRA,))
 # coronary sinus: a ribbon from the ostium along the posterior AV groove below the LA
 cs0 = ap[csOs]
 ring = []
-for k in range(40):
-	a = math.radians(235+k*3.0)
+for k in range(44):
+	a = math.radians(320-k*3.0)         # medial-posterior round to lateral (0 medial, 270 posterior)
 	ring.append((LAc[0]+1.08*LAr[0]*math.cos(a), LAc[1]-0.72*LAr[1], LAc[2]+1.08*LAr[2]*math.sin(a)))
 csLine = [lerp(cs0, ring[0], t/6.0) for t in range(6)]+ring
 pts = [csLine[0]]

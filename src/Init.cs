@@ -52,6 +52,7 @@ public class Init : MonoBehaviour {
 			initPacing();
 			initEGMarrays();
 			initECGarrays();
+			initStates();
 			tablesF = true;
 		}
 		if (glo.initVisOnce) {
@@ -248,6 +249,25 @@ public class Init : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// One empty parameter set per pathology and one for the combination (slot pathoN), in the
+	/// layout WWWPathoData reads: [0] loaded, [1] short name, 27-38 per-region arrays (28 and 29
+	/// int) that readForm fills in place; the scalars are written before they are read.
+	/// </summary>
+	private void initStates() {
+		for (int p = 0; p <= glo.pathoN; p++) {
+			ArrayList al = new ArrayList();
+			al.Add(false);
+			al.Add("");
+			for (int i = 2; i < glo.statePN; i++) {
+				if (i == 28 || i == 29) al.Add(new int[glo.regN]);
+				else if (i >= 27 && i < 39) al.Add(new float[glo.regN]);
+				else al.Add(0);
+			}
+			glo.state.Add(al);
+		}
+	}
+
+	/// <summary>
 	/// Builds the per-cell tables once the three tissues are loaded, then clears initOnce.
 	/// </summary>
 	private void initCellsOnce() {
@@ -399,11 +419,12 @@ public class Init : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stops and un-places every lead; with b also the ectopic foci embedded by a pathology.
+	/// Stops and un-places every lead; with b the ectopic foci that a pathology embeds (paEmbeded)
+	/// go on firing, as closing the pacing tools leaves the rhythm of the case.
 	/// </summary>
 	public void resetPAall(bool b) {
 		for (int i = 0; i < glo.nPA; i++) {
-			if (b || !glo.paEmbeded[i]) {
+			if (!b || !glo.paEmbeded[i]) {
 				glo.paF[i] = false;
 				glo.paGO[i] = false;
 				glo.paV[i] = 0;

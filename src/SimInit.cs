@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Simulation set-up on /EP/SimC. Once, after Init has built the tables, it sets the SA and AV
-/// clocks and every cell's APD, CV and neighbour delays from the region tables; then, each frame,
-/// it takes the APDMod*/CVMod* requests. The Sim* scripts call it for the AP stretch, the
+/// clocks and every cell's APD and CV from the region tables; then, each frame, it takes the
+/// APDMod*/CVMod* requests. The Sim* scripts call it for the AP stretch, the
 /// neighbour delays, the activation direction and the cell colours, and Tuto0 for the Mobitz
 /// block state. Times are in sim ms, distances in mm (file value × conv), CV in m/s = mm/ms, so a
 /// neighbour delay is distance / CV.
@@ -112,6 +112,13 @@ public class SimInit : MonoBehaviour {
 			modCellsA(3, true, true);
 			glo.updateAVF = false;
 		}
+
+		// a beat dropped by the second-degree block ends when the AV entry cell is back at rest
+		if ((avb2IblockF || avb2IIblockF) && !lfA.aF[avEntry()]) {
+			glo.avBlockF = false;
+			avb2IblockF = false;
+			avb2IIblockF = false;
+		}
 	}
 
 	//------------------------------------------------------------------------------------
@@ -127,7 +134,7 @@ public class SimInit : MonoBehaviour {
 
 	/// <summary>
 	/// SA clock for a rate in bpm. The cycle is rounded to whole ms, so the cycle start in
-	/// Timer.advSAtime does not drift. SAnCT walks the cSA waveform once per cycle (SAcDurRatio)
+	/// Timer.advSAtime does not drift. SAnCT walks the cell/SA waveform once per cycle (SAcDurRatio)
 	/// and so does SAnsCT: at dT in the positive phase, at SAsDT in the diastolic phase.
 	/// b: keep the phase of the running cycle (a change while beating); false before a reset.
 	/// </summary>
@@ -267,7 +274,8 @@ public class SimInit : MonoBehaviour {
 	/// <summary>
 	/// Ventricular APD runs from APDendo (cA 0) to APDepi (cA 1) across the wall, shaped by
 	/// mCellAPDPow when mCellAPDF is on; regions with no endo value (Purkinje) take APDepi.
-	/// Ischaemic cells scale APD and CV by bs^ischAPDSc and bs^ischCVSc.
+	/// Ischaemic cells scale APD and CV by bs^ischAPDSc and bs^ischCVSc. The code gives neither
+	/// law; these are the plainest that fit the ranges (cA, bs 0..1; scales 0.1..2).
 	/// </summary>
 	private void modCellsV(int ar, bool apdF, bool cvF) {
 
@@ -355,14 +363,14 @@ public class SimInit : MonoBehaviour {
 	//------------------------------------------------------------------------------------
 	// AV block, second degree: of every avb2*dA atrial beats at the AV entry, the first avb2*dV
 	// conduct and the rest are blocked (avBlockF for that beat only). Mobitz I also slows the AV
-	// node on each conducted beat (avb2IcvR = 1/beat), so PR grows until the drop.
+	// node on each conducted beat so that PR grows until the drop: CV × 1/beat, the plainest
+	// factor (the code gives none).
 
 	public void resetAVB2I() {
 
 		glo.avb2Is = glo.T;
 		glo.avb2IeA = 0;
 		glo.avb2IeV = 0;
-		glo.avb2IapdR = 1f;
 		if (glo.avb2IcvR != 1f) {
 			glo.avb2IcvR = 1f;
 			modCellsA(3, false, true);
@@ -408,10 +416,6 @@ public class SimInit : MonoBehaviour {
 				glo.avBlockF = true;
 				avb2IblockF = true;
 			}
-		} else if (!aF && avb2IaF && avb2IblockF) {
-			// the blocked beat is over
-			glo.avBlockF = false;
-			avb2IblockF = false;
 		}
 		avb2IaF = aF;
 	}
@@ -433,9 +437,6 @@ public class SimInit : MonoBehaviour {
 				glo.avBlockF = true;
 				avb2IIblockF = true;
 			}
-		} else if (!aF && avb2IIaF && avb2IIblockF) {
-			glo.avBlockF = false;
-			avb2IIblockF = false;
 		}
 		avb2IIaF = aF;
 	}

@@ -943,8 +943,9 @@ public partial class TutoPageActions : MonoBehaviour {
 			glo.tutoMCQp = 0;
 		}
 
-		// The last page has no Next button; Submit or the level buttons take its slot.
-		if (glo.tutoPageId >= pageNr - 1) {
+		// The last page has no Next button; Submit or the level buttons take its slot. Level 1
+		// ends on page 28 when actionNextPage hides its medic pages and no quiz follows them.
+		if (glo.tutoPageId >= pageNr - 1 || (glo.tutoLevelId == 1 && glo.tutoPageId == 28 && glo.productTag != 1 && glo.userTag != 1 && !glo.tutoMCQtestF)) {
 			glo.tutoLevelF = true;
 		} else {
 			glo.tutoLevelF = false;

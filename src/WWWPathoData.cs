@@ -261,7 +261,7 @@ public class WWWPathoData : MonoBehaviour
             // After set 0 is saved, the program defaults are reapplied.
             if (pId == 0)
             {
-                def.setDefaults(true);
+                StartCoroutine(def.setDefaults(true));
             }
         }
     }
@@ -3246,7 +3246,7 @@ public class WWWPathoData : MonoBehaviour
             {
                 // Set 0 restores the program defaults after it is applied, the same way
                 // uploadPatho does after saving set 0.
-                def.setDefaults(false);
+                StartCoroutine(def.setDefaults(false));
             }
             // Contraction settings go back to their defaults on every apply. Only the sets listed
             // below override them.

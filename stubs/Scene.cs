@@ -9,6 +9,10 @@ using UnityEngine;
 /// Builds the scene as the editor would load it: every object at the path the scripts find it,
 /// each script on the object where the code looks it up, added in an order that satisfies the
 /// Awake dependencies, the inspector values nothing else sets, and blank art.
+/// Scripts that nothing looks up sit on the object their own code works with: the Sim* on
+/// /EP/Sim (which SimControl switches), SimControl on /EP, ECG on /ECG, AP/BBB/ContractCell on
+/// their tissue, the map and wire colourers on their meshes, the WWW* windows on /Scr, and the
+/// catheter scripts on each catheter under /CathNav.
 /// Scripts left out: LoadVC (nothing references it, loadedVC is never read, and its files
 /// cell/vent and cell/ventC are not part of the model data).
 /// Scene frame (cell positions with x negated, as the loaders read them): +y is up, +z is
@@ -76,7 +80,6 @@ public class Scene
 		Obj("/EP/Par/A").AddComponent<ParticleSystem>();
 		Obj("/EP/Par/CT").AddComponent<ParticleSystem>();
 		Obj("/EP/Par/V").AddComponent<ParticleSystem>();
-		Model();
 
 		// scripts, in Awake order: the loaders first (LoadSAAV after LoadA, LoadCA after LoadV, the
 		// hood loaders after their tissue), Marker before LoadECGL, LoadCT before CameraCtrl, and
@@ -160,6 +163,7 @@ public class Scene
 		glo.cathNavBlue = Obj("/CathNav/CSblue");
 		glo.cathNavRed = Obj("/CathNav/RVAred");
 		glo.cathNavBlack = Obj("/CathNav/ABLblack");
+		Model(glo);
 
 		foreach (MonoBehaviour b in scripts) Blanks(b);
 	}
@@ -194,17 +198,21 @@ public class Scene
 		foreach (Type t in types) scripts.Add((MonoBehaviour)go.AddComponent(t));
 	}
 
-	// A blank placeholder, named after the field, for each unassigned public art field
+	// Public fields as the inspector leaves them when nothing is assigned: "" for a string, an
+	// empty array or list, and a blank placeholder, named after the field, for art
 	static void Blanks(MonoBehaviour b)
 	{
 		foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
+			if (f.GetValue(b) != null) continue;
 			Type t = f.FieldType;
-			if (t != typeof(Texture) && t != typeof(Texture2D) && t != typeof(Material) && t != typeof(GameObject) &&
-				t != typeof(AudioClip) && t != typeof(GUISkin) && t != typeof(Mesh)) continue;
-			if (f.GetValue(b) as UnityEngine.Object != null) continue;
 			object o;
-			if (!blanks.TryGetValue(f, out o))
+			if (t == typeof(string)) o = "";
+			else if (t.IsArray && t.GetArrayRank() == 1 && !t.GetElementType().IsArray) o = Array.CreateInstance(t.GetElementType(), 0);
+			else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) o = Activator.CreateInstance(t);
+			else if (t != typeof(Texture) && t != typeof(Texture2D) && t != typeof(Material) && t != typeof(GameObject) &&
+				t != typeof(AudioClip) && t != typeof(GUISkin) && t != typeof(Mesh)) continue;
+			else if (!blanks.TryGetValue(f, out o))
 			{
 				if (t == typeof(GameObject)) o = Art("/" + f.Name);
 				else if (t == typeof(Texture) || t == typeof(Texture2D)) o = new Texture2D(1, 1, TextureFormat.ARGB32, false);
@@ -326,7 +334,7 @@ public class Scene
 		return s;
 	}
 
-	static void Model()
+	static void Model(Global glo)
 	{
 		int i, j;
 		List<string[]> a = Rows("a/af_20", true);
@@ -346,11 +354,10 @@ public class Scene
 		SetMesh("/EP/Sur/Vb", Cells(v, 15, -1));
 		SetMesh("/CON/Vb", Cells(v, 15, -1));
 		// conduction system: the interior cells; the exterior cells are the vertices of Fiber/CT_ex,
-		// here one beside each interior cell
-		List<Vector3> c = Cells(ct, -1, -1);
-		SetMesh("/EP/Sur/CT", c);
+		// here one at each interior cell
+		SetMesh("/EP/Sur/CT", Cells(ct, -1, -1));
 		List<Vector3> ex = new List<Vector3>();
-		foreach (string[] r in ct) ex.Add(At(r) + 0.01f * Vector3.forward);
+		foreach (string[] r in ct) ex.Add(At(r));
 		SetMesh("/Fiber/CT_ex", ex);
 
 		ParticleSystem.MainModule pm = Obj("/EP/Par/A").GetComponent<ParticleSystem>().main;
@@ -410,13 +417,30 @@ public class Scene
 		foreach (string[] r in a) if (r[6] == "1" && At(r).y < lo.y) lo = At(r);
 		foreach (string[] r in v) if (r[8] == "1" && At(r).y < apex.y) apex = At(r);
 		Obj("/Marker/hra").transform.position = hi;
-		Obj("/Marker/svc").transform.position = hi + 0.5f * R * Vector3.up;
+		Vector3 svc = hi + 0.5f * R * Vector3.up;
+		Obj("/Marker/svc").transform.position = svc;
 		Obj("/Marker/ivc").transform.position = lo - 0.5f * R * Vector3.up;
 		for (i = 0; i < 3 && i < ct.Count; i++) Obj("/Marker/his" + (i + 1)).transform.position = At(ct[i]);
 		List<Vector3> cs = Cells(a, 13, -1);
 		string[] csm = { "cs12", "cs34", "cs56", "cs78", "cs910" };
 		for (i = 0; i < csm.Length && cs.Count > 0; i++) Obj("/Marker/" + csm[i]).transform.position = cs[i * (cs.Count - 1) / 4];
 		Obj("/Marker/rva").transform.position = apex;
+		// ablation catheter: tip at the His, its shaft down towards the IVC
+		for (i = 0; i < 4; i++) Obj("/Marker/abl" + (i + 1)).transform.position = At(ct[0]) - 0.15f * i * R * Vector3.up;
+		// conduction-system pacing lead: from the SVC down into the RA (csp1-8), on to the His
+		// (csp9-10); its sites at the cells Global names, the LV septum beside the left bundle
+		for (i = 0; i < 8; i++) Obj("/Marker/csp" + (i + 1)).transform.position = svc + (i / 7f) * (oa - svc);
+		Obj("/Marker/csp9").transform.position = 0.5f * (oa + At(ct[0]));
+		Obj("/Marker/csp10").transform.position = At(ct[0]);
+		string[] csp = { "HB", "RBB", "LBB", "LAF", "LPF" };
+		int[] cid = { glo.ctIdHIS, glo.ctIdRBB, glo.ctIdLBB, glo.ctIdLAF, glo.ctIdLPF };
+		for (i = 0; i < csp.Length; i++)
+		{
+			Vector3 p = At(ct[Math.Min(cid[i], ct.Count - 1)]);
+			Obj("/Marker/cspS" + csp[i]).transform.position = p;
+			Obj("/Marker/cspNS" + csp[i]).transform.position = p;
+		}
+		Obj("/Marker/cspLVS").transform.position = At(ct[Math.Min(glo.ctIdLBB, ct.Count - 1)]) + 0.05f * R * left;
 
 		// torso: a grid on the chest wall, where dropped electrodes snap
 		List<Vector3> torso = new List<Vector3>();

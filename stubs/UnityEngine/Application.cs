@@ -91,7 +91,7 @@ namespace UnityEngine
 		public int height { get; set; }
 	}
 
-	public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, MaximizedWindow = 2, Windowed = 3 }
+	public enum FullScreenMode { FullScreenWindow = 1, Windowed = 3 }
 
 	public static class Screen
 	{
@@ -132,7 +132,7 @@ namespace UnityEngine
 
 	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Moved = 1, Ended = 3 }
 
 	public struct Touch
 	{

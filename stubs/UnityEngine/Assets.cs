@@ -195,7 +195,7 @@ namespace UnityEngine
 		public bool isPlaying { get { return m_playing; } }
 	}
 
-	public enum AudioType { UNKNOWN = 0, MPEG = 13 }
+	public enum AudioType { MPEG = 13 }
 
 	public class Texture : Object
 	{

@@ -188,6 +188,7 @@ namespace UnityEngine
 		internal Rect rect;
 		internal GUI.WindowFunction func;
 		internal GUIContent title;
+		internal GUISkin skin;
 		internal bool seen, moved;
 	}
 
@@ -489,6 +490,7 @@ namespace UnityEngine
 			w.rect = clientRect;
 			w.func = func;
 			w.title = title;
+			w.skin = m_skin;
 			w.seen = true;
 			return clientRect;
 		}
@@ -533,7 +535,8 @@ namespace UnityEngine
 			counter = 0;
 			origin = new Vector2(w.rect.x, w.rect.y);
 			clip = w.rect;
-			m_skin = null;
+			// the window draws with the skin that was set where GUI.Window was called
+			m_skin = w.skin;
 			tooltip = "";
 			scrolls.Clear();
 			if (IsRepaint)

@@ -340,6 +340,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
+		// a fixed seed, so runs repeat
 		static System.Random rng = new System.Random(0);
 
 		public static float Range(float minInclusive, float maxInclusive)

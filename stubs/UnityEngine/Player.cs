@@ -448,6 +448,7 @@ namespace UnityEngine
 			foreach (Event e in events)
 			{
 				Event.current = e;
+				bool up = e.type == EventType.MouseUp;
 				foreach (int id in GUI.windowOrder.ToArray())
 				{
 					if (e.type == EventType.Used) break;
@@ -462,7 +463,6 @@ namespace UnityEngine
 						if (e.type != EventType.Used) e.Use();
 					}
 				}
-				bool up = e.type == EventType.MouseUp;
 				foreach (MonoBehaviour b in input)
 				{
 					if (e.type == EventType.Used) break;
@@ -478,10 +478,12 @@ namespace UnityEngine
 			GUI.hoverTooltip = "";
 			foreach (GuiWindow w in GUI.windows.Values) w.seen = false;
 			foreach (MonoBehaviour b in paint) CallOnGui(b);
-			for (int i = GUI.windowOrder.Count - 1; i >= 0; i--)
+			int[] back = GUI.windowOrder.ToArray();
+			Array.Reverse(back);
+			foreach (int id in back)
 			{
 				GuiWindow w;
-				if (!GUI.windows.TryGetValue(GUI.windowOrder[i], out w) || !w.seen) continue;
+				if (!GUI.windows.TryGetValue(id, out w) || !w.seen) continue;
 				repaint.type = EventType.Repaint;
 				try { GUI.CallWindow(w); }
 				catch (Exception x) { ReportException(x); }
@@ -603,9 +605,24 @@ namespace UnityEngine
 			return new Event { type = t, screenMouse = p, button = 0 };
 		}
 
+		// the pointer moves to the point first, as a real mouse does
+		static List<Event> MoveAndPress(Vector2 p)
+		{
+			List<Event> list = new List<Event>();
+			Vector2 from = Input.guiMouse;
+			if (from.x != p.x || from.y != p.y)
+			{
+				Event move = MouseEvent(EventType.MouseMove, p);
+				move.delta = p - from;
+				list.Add(move);
+			}
+			list.Add(MouseEvent(EventType.MouseDown, p));
+			return list;
+		}
+
 		static string Click(Vector2 p, string what)
 		{
-			inputFrames.Enqueue(new List<Event> { MouseEvent(EventType.MouseDown, p) });
+			inputFrames.Enqueue(MoveAndPress(p));
 			inputFrames.Enqueue(new List<Event> { MouseEvent(EventType.MouseUp, p) });
 			Frames(2);
 			return what.Length > 0 ? "clicked " + what : "";
@@ -614,7 +631,7 @@ namespace UnityEngine
 		static string Drag(Vector2 from, Vector2 to)
 		{
 			const int steps = 4;
-			inputFrames.Enqueue(new List<Event> { MouseEvent(EventType.MouseDown, from) });
+			inputFrames.Enqueue(MoveAndPress(from));
 			Vector2 last = from;
 			for (int i = 1; i <= steps; i++)
 			{
@@ -648,7 +665,7 @@ namespace UnityEngine
 			if ((object)go == null) return "no object " + path;
 			int dot = expr.IndexOf('.');
 			string compName = dot < 0 ? expr : expr.Substring(0, dot);
-			object value = go.GetComponent(compName);
+			object value = compName == "GameObject" ? go : (object)go.GetComponent(compName);
 			if (value == null) return "no component " + compName + " on " + path;
 			if (dot < 0) return Show(value);
 			foreach (string part in expr.Substring(dot + 1).Split('.'))

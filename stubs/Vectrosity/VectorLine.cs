@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Vectrosity
 {
-	public enum LineType { Continuous, Discrete, Points }
+	public enum LineType { Continuous }
 
 	public enum Joins { Fill, Weld, None }
 
