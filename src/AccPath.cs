@@ -504,10 +504,9 @@ public class AccPath : MonoBehaviour
                     lfA.LA[iAPD] = false;
                     lfA.AA[iAPD] = false;
                     lfA.CS[iAPD] = false;
-                    // A cell reached twice, for example as a neighbour of two first-ring cells,
-                    // saves the pathway code as its Rprev the second time, so after clearing it
-                    // keeps the pathway code rather than its original region.
-                    lfA.Rprev[iAPD] = lfA.R[iAPD];
+                    // A cell reached twice (a neighbour of two ring cells, or apA itself) keeps
+                    // the region saved the first time, so clearing restores its own region.
+                    if (lfA.R[iAPD] != (int)Global.eRA.PathwayOG_A) lfA.Rprev[iAPD] = lfA.R[iAPD];
                     lfA.R[iAPD] = (int)Global.eRA.PathwayOG_A;
 
                     // second neighbors
@@ -537,7 +536,7 @@ public class AccPath : MonoBehaviour
                                 lfA.LA[iAPD2] = false;
                                 lfA.AA[iAPD2] = false;
                                 lfA.CS[iAPD2] = false;
-                                lfA.Rprev[iAPD2] = lfA.R[iAPD2];
+                                if (lfA.R[iAPD2] != (int)Global.eRA.PathwayOG_A) lfA.Rprev[iAPD2] = lfA.R[iAPD2];
                                 lfA.R[iAPD2] = (int)Global.eRA.PathwayOG_A;
                             }
                         }
@@ -640,7 +639,7 @@ public class AccPath : MonoBehaviour
                     lfV.RP[iAPD] = false;
                     lfV.LV[iAPD] = false;
                     lfV.LP[iAPD] = false;
-                    lfV.Rprev[iAPD] = lfV.R[iAPD];
+                    if (lfV.R[iAPD] != (int)Global.eRV.PathwayOG_V) lfV.Rprev[iAPD] = lfV.R[iAPD];
                     lfV.R[iAPD] = (int)Global.eRV.PathwayOG_V;
 
                     // second neighbors
@@ -663,7 +662,7 @@ public class AccPath : MonoBehaviour
                                 lfV.RP[iAPD2] = false;
                                 lfV.LV[iAPD2] = false;
                                 lfV.LP[iAPD2] = false;
-                                lfV.Rprev[iAPD2] = lfV.R[iAPD2];
+                                if (lfV.R[iAPD2] != (int)Global.eRV.PathwayOG_V) lfV.Rprev[iAPD2] = lfV.R[iAPD2];
                                 lfV.R[iAPD2] = (int)Global.eRV.PathwayOG_V;
                             }
                         }

@@ -486,9 +486,9 @@ public class ECG : MonoBehaviour
             }//signalSel
         }//channels       
 
-        // Every computed channel rewrites defibOnRwave. The channel computed last in the frame
-        // decides the final value.
-        if (glo.defibSyncF)
+        // Every computed surface lead rewrites defibOnRwave; the last one in the frame decides. The
+        // EGM channels (the 13-EGM view computes them last, the even ones always 0) leave it alone.
+        if (glo.defibSyncF && (si < 12))
         {
             if (Mathf.Abs(glo.ecgV[si]) > 0.5f)
             {

@@ -1066,7 +1066,8 @@ public class Init : MonoBehaviour {
 		// windows inside the EP area
 		float ex = 2 * sp;
 		float ey = top + glo.bsL + sp;
-		glo.paramRect = new Rect(ex, ey, 16 * bs, 24 * bs);
+		// the parameter panel's rows reach 19 bs (AV toggle, escape toggle, the + buttons)
+		glo.paramRect = new Rect(ex, ey, 20 * bs, 24 * bs);
 		glo.paPESuRect = new Rect(ex, ey, 12 * bs, 16 * bs);
 		glo.paPEScRect = new Rect(ex, ey, 12 * bs, 16 * bs);
 		glo.paABLcRect = new Rect(ex, ey, 12 * bs, 8 * bs);

@@ -1713,9 +1713,8 @@ public class Marker : MonoBehaviour {
 	void startPaceWire2 () {
 		paM [7].GetComponent <Renderer> ().material = cyanxM;
 		paM [7].GetComponent <Renderer> ().enabled = true;
-		// Wire 2 uses pace marker index 7 for its renderer and its screen end point, but passes 1
-		// to setMarkerPA.
-		ini.setMarkerPA (1);
+		// Wire 2 uses pace marker index 7 for its renderer, its screen end point and setMarkerPA.
+		ini.setMarkerPA (7);
 		glo.paceWire2ONF = true;
 		glo.paceCable2AnimSTin = Time.time;
 		// Same whole-second rounding of the cable duration as for wire 1.
@@ -1909,6 +1908,9 @@ public class Marker : MonoBehaviour {
 		Mesh LV = GameObject.Find ("/CON/Vb").GetComponent <MeshFilter> ().sharedMesh;
 		Vector3[] LVVertices = LV.vertices;
 		int nVertices = LV.vertexCount;
+		// The S-L delay (SimV/SimP) waits for cells: the cell under each vertex comes from the
+		// surface-to-cell table of the same mesh.
+		int[] vbP1 = GameObject.Find ("/Fiber/V").GetComponent <LoadVSH> ().vbP1;
 		int vertexFound;
 		float minDist;
 		Vector3 _slPosRef;
@@ -1930,6 +1932,7 @@ public class Marker : MonoBehaviour {
 		// vertex.
 		glo.conLVRefSept = vertexFound;
 		glo.slRefPS = vertexFound;
+		glo.slRefCS = vbP1 [vertexFound];
 		// The marker is moved onto the matched vertex, so later reads of its position give the
 		// vertex and not where it was placed in the scene.
 		slS.transform.position = LVVertices [vertexFound];
@@ -1970,6 +1973,7 @@ public class Marker : MonoBehaviour {
 			}
 		}
 		glo.slRefPL1 = vertexFound;
+		glo.slRefCL1 = vbP1 [vertexFound];
 		slL1.transform.position = LVVertices [vertexFound];
 		vertexFound = 0;
 		minDist = Mathf.Infinity;
@@ -1982,6 +1986,7 @@ public class Marker : MonoBehaviour {
 			}
 		}
 		glo.slRefPL2 = vertexFound;
+		glo.slRefCL2 = vbP1 [vertexFound];
 		slL2.transform.position = LVVertices [vertexFound];
 		vertexFound = 0;
 		minDist = Mathf.Infinity;
@@ -1994,6 +1999,7 @@ public class Marker : MonoBehaviour {
 			}
 		}
 		glo.slRefPL3 = vertexFound;
+		glo.slRefCL3 = vbP1 [vertexFound];
 		// The L3 vertex is also used as the lateral reference.
 		glo.conLVRefLat = vertexFound;
 		slL3.transform.position = LVVertices [vertexFound];
@@ -2008,6 +2014,7 @@ public class Marker : MonoBehaviour {
 			}
 		}
 		glo.slRefPL4 = vertexFound;
+		glo.slRefCL4 = vbP1 [vertexFound];
 		slL4.transform.position = LVVertices [vertexFound];
 	}
 }

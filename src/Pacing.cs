@@ -1358,7 +1358,13 @@ public class Pacing : MonoBehaviour {
 			}
 		} else if (!glo.paDPF [i]) {
 			if (glo.paSPF [i] && glo.paINF [i]) {
-				
+
+				// As in singleChamberPacing, the sense stamp is freed after 90% of the sinus cycle,
+				// so that the next intrinsic beat is sensed and restarts the escape interval.
+				if (glo.paSst [i] > -1 && glo.T >= (glo.paSst [i] + 0.9f * glo.SAcycleDur)) {
+					glo.paSst [i] = -1;
+				}
+
 				// A sensed event is checked before a paced one, so sensing takes precedence when
 				// both are pending.
 				if (glo.paSst [i] > -1 && glo.T >= (glo.paSst [i] + glo.paCycleDur [i])) {
@@ -3552,6 +3558,10 @@ public class Pacing : MonoBehaviour {
 			glo.epgDualPAV = glo.epgDualPAVMaxA;
 		}
 
+		// The device starts in DDD, set before the sensed AV delay that depends on it.
+		glo.epgDualModeId = 0;
+		glo.paModeStr = "DDD";
+
 		// In DDD the sensed AV delay is 30 ms shorter than the paced one. In the other modes they
 		// are equal. The result is clamped to the same range.
 		if (glo.epgDualModeId == 0) {
@@ -3674,9 +3684,6 @@ public class Pacing : MonoBehaviour {
 		glo.epgDualModeBackF = false;
 
 		glo.epgDualLowerMenuId = 0;
-
-		glo.epgDualModeId = 0;
-		glo.paModeStr = "DDD";
 
 		glo.paceWireFemF = true;
 		glo.paceWireJugF = false;

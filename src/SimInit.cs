@@ -136,7 +136,8 @@ public class SimInit : MonoBehaviour {
 	/// SA clock for a rate in bpm. The cycle is rounded to whole ms, so the cycle start in
 	/// Timer.advSAtime does not drift. SAnCT walks the cell/SA waveform once per cycle (SAcDurRatio)
 	/// and so does SAnsCT: at dT in the positive phase, at SAsDT in the diastolic phase.
-	/// b: keep the phase of the running cycle (a change while beating); false before a reset.
+	/// b (callers give no meaning; the plainest use): keep the phase of the running cycle, as for a
+	/// change while beating; false before a reset.
 	/// </summary>
 	public void modSARate(float rate, bool b) {
 

@@ -438,9 +438,10 @@ public partial class TutoGuiPar : MonoBehaviour {
 		
 	/// <summary>
 	/// Restores every value saved by storeVerapamilParams, including CV[3] and avCV, which
-	/// adminVerapamil does not change. verapamilGuiF is not cleared here.
+	/// adminVerapamil does not change, and switches its button off as the other drugs' resets do.
 	/// </summary>
 	public void resetVerapamil(){
+		glo.verapamilGuiF = false;
 		glo.verapamilF = false;
 		glo.verapamilST = 0;
 		glo.verapamilN = 0;

@@ -163,6 +163,10 @@ public class Scene
 		glo.cathNavBlue = Obj("/CathNav/CSblue");
 		glo.cathNavRed = Obj("/CathNav/RVAred");
 		glo.cathNavBlack = Obj("/CathNav/ABLblack");
+		// per case: a recorded patient 12-lead, Schi or VET ECG; none here (no such recordings)
+		glo.ecgSim12A = new bool[glo.pathoN + 1];
+		glo.ecgSchi12A = new bool[glo.pathoN + 1];
+		glo.ecgVET12A = new bool[glo.pathoN + 1];
 		Model(glo);
 
 		foreach (MonoBehaviour b in scripts) Blanks(b);

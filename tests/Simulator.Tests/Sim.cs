@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,44 @@ namespace Simulator.Tests
 		public static T Get<T>(string path) where T : Component => GameObject.Find(path).GetComponent<T>();
 
 		public static Global Glo => Get<Global>("/Scr");
+
+		/// <summary>
+		/// Tests begin behind the licence check: the licence server refuses every list, so a test's
+		/// own call sets what a login that passed leaves (WWWUser.validateUser, products 1-17), then
+		/// clicks through the welcome and disclaimer notices as a user does.
+		/// </summary>
+		public static void LogIn(int product = 1, int user = 0)
+		{
+			Until(() => Glo.go);
+			var glo = Glo;
+			var use = Get<WWWUser>("/Scr");
+			// the lists that a login reads are there, as the server would have served them
+			glo.sulError = glo.mulError = glo.tulError = glo.bulError = glo.ipError = glo.extIPError = false;
+			glo.noInternetF = glo.noInternetNoticeF = false;
+			glo.loadedAllUserLicences = true;
+			glo.productTag = product;
+			glo.userTag = user;
+			glo.loggedinF = true;
+			glo.tutoLevelAccessF = false;
+			glo.starterSplashF = true;
+			foreach (string m in new[] { "setUserLevel", "setProductParams", "setProductLevels" })
+				typeof(WWWUser).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(use, null);
+			glo.securityPassF = true;
+			Player.Frames(2);
+			ClickWith(glo.guiName[36]);
+			Player.Frames(2);
+			if (glo.disclaimerNoticeF) ClickWith(glo.guiName[338]);
+			Until(() => !glo.blockGUIF && !glo.disclaimerNoticeF, 20);
+		}
+
+		/// <summary>Clicks the first control of the last repaint whose text holds the given part.</summary>
+		public static string ClickWith(string part)
+		{
+			string line = Do("screen").Split('\n').First(l => l.Contains('"') && l.Contains(part.Replace("\n", "\\n")));
+			float[] r = line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
+				.Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			return Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
+		}
 
 		/// <summary>Runs frames until the condition holds; fails after the limit.</summary>
 		public static void Until(Func<bool> done, int limit = 3000)
