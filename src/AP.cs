@@ -66,7 +66,7 @@ public class AP : MonoBehaviour
 			// events are handled.
 			if (!(glo.productTag == 3 || glo.productTag == 4) && Event.current.button == 0) {
 				if (Event.current.type == EventType.MouseDown)	pickCP();
-				if (Event.current.type == EventType.MouseMove)	carryCP();
+				if (Event.current.type == EventType.MouseDrag)	carryCP();
 				if (Event.current.type == EventType.MouseUp)	placeCP();
 			}
 		}

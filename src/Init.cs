@@ -1031,6 +1031,8 @@ public class Init : MonoBehaviour {
 		float x0 = glo.devModel != null && glo.devModel.Contains("iPhone") ? sp + 3 * ts : sp + ts;
 		glo.mainMenuRect = new Rect(x0, top, 14 * bs, 20 * 1.5f * bs);
 		glo.tutoMenuRect = new Rect(glo.mainMenuRect.xMax, top, 14 * bs, 13 * 1.2f * bs);
+		// submenus beside it: each Tuto*nav keeps this x and sets its own y and size
+		glo.tutoSubMenuRect.x = glo.tutoMenuRect.xMax;
 
 		// language menu under the language button: its place in the top bar, as TutoGui counts it
 		int k = 2;
@@ -1046,12 +1048,14 @@ public class Init : MonoBehaviour {
 		glo.toolTipRectSmall = new Rect(0, 0, 16 * bs, 1.5f * bs);
 		glo.toolTipRectLarge = new Rect(0, 0, 24 * bs, 3 * bs);
 
-		// text window at the right (a bar while minimised), its text body and the three action rows
+		// text window at the right (a bar while minimised), its text body and the three action rows,
+		// these inside the window (WWWTextWindow draws them in it, MarkerIndex adds its origin)
 		glo.tutoTextRect = new Rect(glo.resX - glo.resTextX - sp, glo.bsL + 3 * sp, glo.resTextX, glo.tutoTextMinF ? ts + 4 * sp : glo.resTextY);
-		float tx = glo.tutoTextRect.x + sp;
+		float tx = sp;
 		float tw = glo.resTextX - 2 * sp;
-		glo.iRe1 = new Rect(tx, glo.tutoTextRect.y + ts + 2 * sp, tw, glo.resTextYt);
-		float ah = glo.resTextYa / 3f;
+		glo.iRe1 = new Rect(tx, ts + 2 * sp, tw, glo.resTextYt);
+		// the rows end above the page and level buttons (up to 2 bs high) at the bottom of the window
+		float ah = (glo.resTextYa - 2 * bs - 2 * sp) / 3f;
 		glo.iRe2a = new Rect(tx, glo.iRe1.yMax + sp, tw, ah - sp);
 		glo.iRe2b = new Rect(tx, glo.iRe2a.y + ah, tw, ah - sp);
 		glo.iRe2c = new Rect(tx, glo.iRe2b.y + ah, tw, ah - sp);

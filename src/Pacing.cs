@@ -2775,6 +2775,9 @@ public class Pacing : MonoBehaviour {
 		glo.paS = 1;
 
 		glo.paF [glo.paS] = true;
+		// The implanted leads sit on their cells, so they are captured, as in
+		// setupSingleChamberPacing; actionPace starts only captured leads.
+		glo.paCapF [glo.paS] = true;
 
 		glo.paDPF [glo.paS] = false;
 		glo.paSPF [glo.paS] = true;
@@ -2810,6 +2813,7 @@ public class Pacing : MonoBehaviour {
 		glo.paS = 2;
 
 		glo.paF [glo.paS] = true;
+		glo.paCapF [glo.paS] = true;
 
 		glo.paDPF [glo.paS] = false;
 		glo.paSPF [glo.paS] = true;
@@ -2845,6 +2849,7 @@ public class Pacing : MonoBehaviour {
 		glo.paS = 3;
 
 		glo.paF [glo.paS] = true;
+		glo.paCapF [glo.paS] = true;
 
 		glo.paDPF [glo.paS] = false;
 		glo.paSPF [glo.paS] = true;
@@ -2879,6 +2884,7 @@ public class Pacing : MonoBehaviour {
 		glo.paS = 4;
 
 		glo.paF [glo.paS] = true;
+		glo.paCapF [glo.paS] = true;
 
 		glo.paDPF [glo.paS] = false;
 		glo.paSPF [glo.paS] = true;

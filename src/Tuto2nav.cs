@@ -291,9 +291,9 @@ public class Tuto2nav : MonoBehaviour
                 }
                 break;
             case 11:
-                // This page always takes the slot 6 point from the V fiber set, without checking
-                // the fiber flags.
-                markL = cam.GetComponent<Camera>().WorldToScreenPoint(lfV.cPos[glo.paId[6]]);
+                // The slot 6 point from the V fiber set, once a lead is placed there (as page 9 and
+                // 12 check its flags); no lead leaves markL at (0, 0, 0).
+                if (glo.paFV[6]) markL = cam.GetComponent<Camera>().WorldToScreenPoint(lfV.cPos[glo.paId[6]]);
                 glo.iTar1a1 = new Vector2(markL.x, markL.y);
 
                 if (glo.productTag == 4 || glo.productTag == 8 || glo.productTag == 9) markL = cam.GetComponent<Camera>().WorldToScreenPoint(mark.RAvet.transform.position);

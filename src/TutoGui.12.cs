@@ -492,8 +492,9 @@ public partial class TutoGui : MonoBehaviour {
         msg = msg + "\n" + glo.guiName[36];
       }
       // The message button leaves 1.5*bs at the bottom of the window for the purchase link.
-      // Clicking it clears every purchase flag and unblocks the GUI.
-      if (GUI.Button(new Rect(glo.purchaseRect.x, glo.purchaseRect.y, glo.purchaseRect.width, glo.purchaseRect.height-1.5f*glo.bs), msg, gstyle)) {
+      // Clicking it clears every purchase flag and unblocks the GUI. Inside the window callback
+      // coordinates are window-local, so both buttons start at the window's own origin.
+      if (GUI.Button(new Rect(0, 0, glo.purchaseRect.width, glo.purchaseRect.height-1.5f*glo.bs), msg, gstyle)) {
         glo.purchaseNoticeF = false;
         glo.purchaseNoticePACF = false;
         glo.purchaseNoticeCEPF = false;
@@ -505,7 +506,7 @@ public partial class TutoGui : MonoBehaviour {
       // notice.
       if (glo.productTag != 10 && glo.productTag != 11 && glo.productTag != 16) {
         msg = glo.guiName[17] + " " + glo.guiName[263];
-        if (GUI.Button(new Rect(glo.purchaseRect.x, glo.purchaseRect.y+glo.purchaseRect.height-1.5f*glo.bs, glo.purchaseRect.width, 1.5f*glo.bs), msg, "ylcButton2")) {
+        if (GUI.Button(new Rect(0, glo.purchaseRect.height-1.5f*glo.bs, glo.purchaseRect.width, 1.5f*glo.bs), msg, "ylcButton2")) {
             if (glo.sounds) mark.snd2.GetComponent<AudioSource>().Play();
             if(glo.fullScreenAppF) {
                 glo.fullScreenAppF = false;

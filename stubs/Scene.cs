@@ -167,6 +167,9 @@ public class Scene
 		glo.ecgSim12A = new bool[glo.pathoN + 1];
 		glo.ecgSchi12A = new bool[glo.pathoN + 1];
 		glo.ecgVET12A = new bool[glo.pathoN + 1];
+		// the pathology menu's case per row (pathoMenuN rows), as the pages pair pathoId and
+		// pathoSelectedId (TutoPageActions.3, TutoGui.17); row 22 (AFWPW) is not drawn
+		glo.pathoMenuId = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 36, 37, 11, 12, 13, 14, 16, 18, 20, 21, 22, 41, 23, 38, 24, 31, 33, 39, 40 };
 		Model(glo);
 
 		foreach (MonoBehaviour b in scripts) Blanks(b);

@@ -7,181 +7,34 @@ using Xunit;
 namespace Simulator.Tests
 {
 	/// <summary>
-	/// The EP study, ablation, defibrillation and ischaemia rules. Every control that reaches these
-	/// jobs sits behind the licence (the start notice asks for a login, which the licence server
-	/// refuses), so these tests start the scene as Main does, leave the licence state as it is, and
-	/// raise the request flags or calls that those controls make.
+	/// The EP study (EGM panel, catheters, stimulation), accessory pathway and ablation,
+	/// defibrillation, ischaemia, bundle-branch block and contraction, in the EP lab of a logged-in
+	/// full edition (product 1).
 	/// </summary>
 	public class EPTests
 	{
-		static Global Started()
+		// the EP lab: logged in, the Clinical electrophysiology row on (13-EGM view, EGM panel)
+		static Global EpLab()
 		{
 			Sim.Start();
-			Sim.Until(() => Sim.Glo.go);
+			Sim.LogIn(1);
+			Sim.Do("frames 20");
+			Sim.Do("click Clinical electrophysiology");
+			Sim.Do("frames 20");
 			return Sim.Glo;
 		}
 
-		static void Call(Component c, string method, params object[] args) =>
-			c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(c, args);
+		static float[] Rect(string line) => line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
+			.Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 
-		// the 13-EGM view as TutoGuiActions.actionEGM sets it, on lead II, and one ECG step
-		static void Egm13(Global glo)
+		// clicks the n-th control of the last repaint of this kind with this text or tooltip (in the
+		// row of the control with the text row, if given)
+		static void Press(string kind, string what, int n = 0, string row = null)
 		{
-			glo.guiEP = true;
-			glo.simSingleECGF = false;
-			glo.sim12ECGF = false;
-			glo.sim13EGMF = true;
-			for (int k = 0; k < glo.gF13e.Length; k++) glo.gF13e[k] = true;
-			glo.ecgSet = 1;
-			Call(Sim.Get<ECG>("/ECG"), "Update");
-		}
-
-		[Fact]
-		public void DefaultCathetersRecordTheirCellsWithTheRowGainAndPace()
-		{
-			Global glo = Started();
-			Init ini = Sim.Get<Init>("/Scr");
-			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
-			// the D toggles of the HRA, HIS, CS and RVA rows (TutoGui_EGM_Signals)
-			glo.egmInitAF = glo.egmInitCTF = glo.egmInitVF = glo.egmInitF = true;
-			glo.EPwHRAf = glo.EPwHISf = glo.EPwCSf = glo.EPwRVAf = true;
-			ini.findDefaultHRAcells();
-			ini.findDefaultHIScells();
-			ini.findDefaultCScells();
-			ini.findDefaultRVAcells();
-			Sim.Do("frames 1");
-			Assert.True(glo.egmInitialisedF);   // the "initialising EGM signals" banner goes
-			Assert.True(glo.egmFA[0] && glo.egmFCT[1] && glo.egmFA[8] && glo.egmFV[9]);
-			Egm13(glo);
-			Assert.Equal(0f, glo.ecgV[15]);
-			// a wavefront under the HRA electrode's cells: its channel deflects, scaled by the row gain
-			glo.aF = true;
-			foreach (int i in new[] { glo.egmIdA[0], glo.egmIdB[0], glo.egmIdC[0] }) lfA.aF[i] = true;
-			lfA.cAP[glo.egmIdA[0]] = 2f;
-			lfA.cAP[glo.egmIdB[0]] = 1.9f;
-			lfA.cAP[glo.egmIdC[0]] = 1.95f;
-			Egm13(glo);
-			float e = glo.ecgV[15];
-			Assert.NotEqual(0f, e);
-			glo.EPwHRAscf = 2.5f;
-			Egm13(glo);
-			Assert.Equal(2.5f * e, glo.ecgV[15], 4);
-			// P on the HRA row: the stimulation box paces from that electrode
-			glo.EPwHRAstim = true;
-			glo.epWirePid = 1;
-			glo.paPEScBox = true;
-			Sim.Get<TutoGuiActions>("/Tuto").actionPEScBox();
-			Assert.True(glo.paPESc && glo.paFA[8]);
-			Assert.Equal(glo.egmIdA[0], glo.paId[8]);
-			Assert.Equal(0, Player.ExceptionCount);
-		}
-
-		[Fact]
-		public void NavigatedCatheterMovesAndItsTipFindsTheCell()
-		{
-			Global glo = Started();
-			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
-			// the HRA row's I toggle (TutoGui_EGM_Signals): navigation on, HRA active, starting pose
-			glo.EPwHRAcn = true;
-			glo.cathNavF = true;
-			glo.cathNav.SetActive(true);
-			glo.cathNavHRA.SetActive(true);
-			glo.cathNavActive = glo.cathNavHRA;
-			GameObject cath = glo.cathNavActive;
-			cath.GetComponent<RevisedRH>().findRP();
-			cath.GetComponent<SetPosition>().StartingPosition();
-			glo.cathNavCollisionF = true;
-			MovementHandler mh = cath.GetComponent<MovementHandler>();
-			Vector3 p0 = cath.transform.position;
-			// the knobs: insert (base, then tip), rotate
-			mh.insertBase();
-			Assert.Equal(p0 + cath.transform.localScale.x * mh.extentionVector, cath.transform.position);
-			GameObject tip0 = GameObject.FindGameObjectsWithTag("HRATIP")[0];
-			mh.insertTip(1f);
-			GameObject tip = GameObject.FindGameObjectsWithTag("HRATIP")[0];
-			Assert.True(mh.insTipN == 1 && tip != tip0);
-			Quaternion r0 = cath.transform.rotation;
-			mh.LeftRotation(1f);
-			Assert.NotEqual(r0, cath.transform.rotation);
-			// the tip touches the atrial wall at a cell (the wall's trigger): the HRA channel records it
-			int c = glo.paIdRA1;
-			cath.transform.position += lfA.cPos[c] - tip.transform.position;
-			GameObject wall = new GameObject("HeartWall");
-			Call(cath.GetComponent<CollisionTest>(), "OnTriggerEnter", wall.AddComponent<SphereCollider>());
-			Assert.True(glo.EPwHRAf);
-			Assert.True(glo.egmFA[0]);
-			Assert.Equal(c, glo.egmIdA[0]);
-			Call(cath.GetComponent<CollisionTest>(), "OnTriggerExit", wall.GetComponent<SphereCollider>());
-			Assert.False(glo.EPwHRAf);
-			// flex bends the tip; reset catheter (navigation settings) undoes every move
-			Vector3 t1 = GameObject.FindGameObjectsWithTag("HRATIP")[0].transform.position;
-			cath.GetComponent<BendHandler>().Flex(1f, false);
-			Assert.NotEqual(t1, GameObject.FindGameObjectsWithTag("HRATIP")[0].transform.position);
-			glo.cathNavResetCathF = true;
-			Sim.Do("frames 1");
-			Assert.True(mh.insTipN == 0 && mh.insBaseN == 0);
-			Assert.Equal(tip0, GameObject.FindGameObjectsWithTag("HRATIP")[0]);
-			Assert.Equal(Vector3.zero, cath.transform.eulerAngles);
-			Assert.Equal(0, Player.ExceptionCount);
-		}
-
-		[Fact]
-		public void SyncShockFollowsTheSurfaceRWaveIn13EgmView()
-		{
-			Global glo = Started();
-			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
-			Vector3 lead = (Vector3)Sim.Get<LoadECGL>("/ECG").ecgLVn[1];
-			glo.defibSyncF = true;
-			// the ventricles depolarised along lead II: an R wave on the surface lead
-			glo.vF = true;
-			for (int i = 0; i < lfV.nC; i++)
-			{
-				lfV.aF[i] = true;
-				lfV.cAP[i] = 2f;
-				glo.actDirV[i] = lead;
-			}
-			Egm13(glo);
-			Assert.True(Mathf.Abs(glo.ecgV[1]) > 0.5f, "R wave " + glo.ecgV[1]);
-			Assert.True(glo.defibOnRwave);
-			// at rest the same view gives no R wave
-			for (int i = 0; i < lfV.nC; i++) lfV.aF[i] = false;
-			Egm13(glo);
-			Assert.False(glo.defibOnRwave);
-		}
-
-		[Fact]
-		public void ShockWaitsForRWaveThenDepolarisesAllResetsVTAndShakes()
-		{
-			Global glo = Started();
-			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
-			Transform ep = GameObject.Find("/EP").transform;
-			Vector3 home = ep.position;
-			glo.showEP = true;               // the EP model runs (SimControl.activateEP)
-			Sim.Do("frames 2");
-			Sim.Do("screen");                // (clears the list of sounds played)
-			glo.defibChargeF = true;         // Charge
-			Sim.Do("frames 1");
-			Assert.True(glo.defibChargingF);
-			Assert.Contains("sound: snd4", Sim.Do("screen"));
-			glo.defibChargedF = true;        // charged (after defibChargeDUR of sim time)
-			glo.pathoId = 13;                // a VT case
-			glo.defibSyncF = true;
-			glo.defibShockF = true;          // Shock: held until an R wave
-			Sim.Do("frames 2");
-			Assert.True(glo.defibShockF);
-			Assert.Equal(13, glo.pathoId);
-			Assert.Contains(false, lfV.aF);
-			glo.defibOnRwave = true;
-			Sim.Do("frames 1");
-			Assert.False(glo.defibShockF || glo.defibChargedF);
-			Assert.Contains("sound: snd6", Sim.Do("screen"));
-			Assert.Equal(0, glo.pathoId);
-			Assert.Equal(home + new Vector3(5f, 5f, 5f), ep.position);
-			Sim.Do("frames 1");
-			Assert.All(Enumerable.Range(0, lfV.nC).Where(i => lfV.on[i] && !lfV.abe[i] && !lfV.aba[i]), i => Assert.True(lfV.aF[i]));
-			Sim.Do("frames 2");
-			Assert.Equal(home, ep.position);
-			Assert.Equal(0, Player.ExceptionCount);
+			string[] lines = Sim.Do("screen").Split('\n');
+			float y = row == null ? 0 : Rect(lines.First(l => l.Contains("\"" + row + "\"")))[1];
+			float[] r = Rect(lines.Where(l => l.StartsWith(kind) && l.Contains("\"" + what + "\"") && (row == null || Rect(l)[1] == y)).ElementAt(n));
+			Sim.Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
 		}
 
 		// a world point as the console's GUI coordinates (y down)
@@ -191,100 +44,271 @@ namespace Simulator.Tests
 			return FormattableString.Invariant($"{p.x} {Screen.height - p.y}");
 		}
 
-		[Fact]
-		public void TipDraggedOntoThePathwayAblatesIt()
+		// the largest |ecgV| of each channel over some frames
+		static float[] Peaks(int frames)
 		{
-			Global glo = Started();
+			float[] p = new float[Sim.Glo.ecgV.Length];
+			for (int f = 0; f < frames; f++)
+			{
+				Sim.Do("frames 1");
+				for (int k = 0; k < p.Length; k++) p[k] = Math.Max(p[k], Math.Abs(Sim.Glo.ecgV[k]));
+			}
+			return p;
+		}
+
+		// over some frames, whether the pathway's ventricular end fired before the His bundle, each beat
+		static bool[] PreExcited(int frames)
+		{
+			Global glo = Sim.Glo;
+			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
+			LoadCT lfCT = Sim.Get<LoadCT>("/Fiber/CT");
+			var beats = new System.Collections.Generic.List<bool>();
+			bool v0 = true, h0 = true, vFirst = false;
+			for (int f = 0; f < frames; f++)
+			{
+				Sim.Do("frames 1");
+				bool v = lfV.aF[glo.apV], h = lfCT.aF[0];
+				if (v && !v0) vFirst = !h;
+				if (h && !h0) beats.Add(vFirst);
+				if (h && !h0) vFirst = false;
+				v0 = v;
+				h0 = h;
+			}
+			return beats.ToArray();
+		}
+
+		[Fact]
+		public void EgmPanelRecordsPlacedCathetersWithRowGainAndPaces()
+		{
+			Global glo = EpLab();
 			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
-			Sim.Get<AccPath>("/Scr2").initAccPath(1, true);
-			Assert.True(glo.apA > -1 && lfA.AccPath[glo.apA]);
-			Assert.Equal(27, lfA.R[glo.apA]);
-			// the EP model shown; the ABL row's D toggle, then the tip dragged onto the pathway's A end
-			glo.showEP = true;
+			Assert.Contains("initialising EGM signals", Sim.Do("screen"));
+			// D on the HRA, HIS, CS and RVA rows
+			for (int row = 0; row < 4; row++) Press("Toggle", "Delete", row);
+			Sim.Do("frames 5");
+			Assert.True(glo.egmInitialisedF);
+			Assert.DoesNotContain("initialising EGM signals", Sim.Do("screen"));
+			Assert.True(glo.egmFA[0] && glo.egmFCT[1] && glo.egmFA[8] && glo.egmFV[9]);
+			// a beat: every placed catheter's channel deflects
+			float[] pk = Peaks(250);
+			foreach (int si in new[] { 15, 17, 19, 21, 23, 31, 33 }) Assert.True(pk[si] > 0.05f, "channel " + si);
+			Assert.Equal(0f, pk[35]);
+			// the HRA row's gain: + once, then - down to its floor
+			Press("Button", "plusIcon_y");
+			Assert.Equal(1.3f, glo.EPwHRAscf, 3);
+			for (int i = 0; i < 5; i++) Press("Button", "minusIcon_y");
+			Assert.Equal(0.1f, glo.EPwHRAscf);
+			// P on the HRA row opens the stimulation box on that electrode; S1 and ON pace from it
+			Press("Toggle", "Place");
+			Assert.True(glo.paPEScBox);
+			Assert.Equal(glo.egmIdA[0], glo.paId[8]);
+			Sim.Do("click g229");
+			Sim.Do("click g508");
+			Sim.Until(() => glo.paV[8] > 0, 100);
+			int t = glo.T, c = glo.paId[8];
 			Sim.Do("frames 2");
-			glo.ablateDefON = true;
-			Sim.Get<Ablation>("/Scr2").actionDefAblation();
-			Sim.Do("drag " + At(Sim.Get<Marker>("/Marker").abl1.transform.position) + " " + At(lfA.cPos[glo.apA]));
-			int c = glo.egmIdA[10];
-			Assert.True(glo.ablCapF && glo.ablAF && lfA.AccPath[c], "tip cell " + c);
-			// Apply: the pathway cells under the tip are ablated and can no longer fire
-			glo.ablApply = true;
-			Sim.Do("frames 1");
-			Assert.True(lfA.aba[c] && lfA.aba[glo.egmIdB[10]]);
-			Assert.Equal(lfA.cPos[c], glo.ablMark.transform.GetChild(0).position);
+			Assert.True(lfA.aT[c] >= t && lfA.aT[c] <= t + 2 * glo.dT, "capture at " + t + ": " + lfA.aT[c]);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
 		[Fact]
-		public void ClearingThePathwayRestoresTheRegions()
+		public void NavigatedCatheterMovesAndItsTipFindsTheCell()
 		{
-			Started();
+			Global glo = EpLab();
+			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
+			Press("Toggle", "Insert");               // I on the HRA row
+			Sim.Do("frames 2");
+			GameObject cath = glo.cathNavActive;
+			Assert.Equal(glo.cathNavHRA, cath);
+			MovementHandler mh = cath.GetComponent<MovementHandler>();
+			Vector3 p0 = cath.transform.position;
+			GameObject tip0 = GameObject.FindGameObjectsWithTag("HRATIP")[0];
+			// the knobs
+			Sim.Do("click Insert catheter");
+			Sim.Do("frames 10");
+			Assert.Equal(1, mh.insBaseN);
+			Assert.Equal(p0 + cath.transform.localScale.x * mh.extentionVector, cath.transform.position);
+			Quaternion r0 = cath.transform.rotation;
+			Sim.Do("click Rotate clockwise");
+			Sim.Do("frames 10");
+			Assert.NotEqual(r0, cath.transform.rotation);
+			Vector3 t0 = tip0.transform.position;
+			Sim.Do("click Flex catheter");
+			Sim.Do("frames 10");
+			Assert.NotEqual(t0, tip0.transform.position);
+			// the tip meets the wall at a cell (the engine has no physics: its trigger message is
+			// sent here): the HRA channel records that cell, until the tip leaves
+			int c = glo.paIdRA1;
+			cath.transform.position += lfA.cPos[c] - tip0.transform.position;
+			Collider wall = new GameObject("HeartWall").AddComponent<SphereCollider>();
+			CollisionTest ct = cath.GetComponent<CollisionTest>();
+			ct.GetType().GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ct, new object[] { wall });
+			Assert.True(glo.EPwHRAf && glo.egmFA[0]);
+			Assert.Equal(c, glo.egmIdA[0]);
+			ct.GetType().GetMethod("OnTriggerExit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ct, new object[] { wall });
+			Assert.False(glo.EPwHRAf);
+			// reset catheter (navigation settings window)
+			Sim.Do("click g614");
+			Sim.Do("frames 2");
+			Assert.True(mh.insTipN == 0 && mh.insBaseN == 0);
+			Assert.Equal(Vector3.zero, cath.transform.eulerAngles);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void PathwayPreExcitesAndAblatingItBlocksIt()
+		{
+			Global glo = EpLab();
+			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
+			Sim.Do("click Anatomy");
+			Sim.Do("click Atria cross-section");     // the whole atria, pathway end in view
+			Sim.Do("click Anatomy");
+			Sim.Do("click ecgIcon");
+			Sim.Do("click Accessory pathway");
+			Sim.Do("click nextUIcon");               // the next pathway site
+			Assert.True(glo.accessoryF && lfA.AccPath[glo.apA]);
+			Assert.All(PreExcited(400), Assert.True);
+			// D on the ablation row, the tip dragged onto the pathway's atrial end, then ablate
+			Press("Toggle", "Delete", 4);
+			Sim.Do("drag " + At(Sim.Get<Marker>("/Marker").abl1.transform.position) + " " + At(lfA.cPos[glo.apA]));
+			Assert.True(glo.ablCapF && glo.ablAF && lfA.AccPath[glo.egmIdA[10]]);
+			Press("Button", "Ablate the AV node");
+			Sim.Do("frames 2");
+			Assert.True(lfA.aba[glo.egmIdA[10]]);
+			Assert.Equal(lfA.cPos[glo.egmIdA[10]], glo.ablMark.transform.GetChild(0).position);
+			bool[] after = PreExcited(500);
+			Assert.NotEmpty(after);
+			Assert.All(after, Assert.False);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void PathwayOffRestoresTheRegions()
+		{
+			EpLab();
 			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
 			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
 			int[] ra = (int[])lfA.R.Clone(), rv = (int[])lfV.R.Clone();
-			AccPath accP = Sim.Get<AccPath>("/Scr2");
-			accP.initAccPath(3, true);
+			Sim.Do("click ecgIcon");
+			Sim.Do("click Accessory pathway");
 			Assert.Contains(27, lfA.R);
-			accP.clearAccPath();
+			Assert.Contains(28, lfV.R);
+			Sim.Do("click Accessory pathway");
 			Assert.Equal(ra, lfA.R);
 			Assert.Equal(rv, lfV.R);
 		}
 
 		[Fact]
-		public void OccludedBranchLowersSupplyApdAndCvOfItsCells()
+		public void DefibrillatorChargesAndItsShockDepolarisesAllAndShakes()
 		{
-			Global glo = Started();
+			Global glo = EpLab();
 			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
-			Sim.Do("frames 2");
+			Transform ep = GameObject.Find("/EP").transform;
+			Vector3 home = ep.position;
+			Sim.Do("click ecgIcon");
+			Sim.Do("click Defibrillator");
+			Sim.Do("screen");                        // (clears the list of sounds played)
+			Sim.Do("click g107");                    // Charge
+			Sim.Do("frames 1");
+			Assert.True(glo.defibChargingF);
+			Assert.Contains("sound: snd4", Sim.Do("screen"));
+			Sim.Until(() => glo.defibChargedF, 100);
+			Sim.Do("click g108");                    // Shock
+			Sim.Do("frames 1");
+			Assert.False(glo.defibShockF || glo.defibChargedF);
+			Assert.Equal(home + new Vector3(5f, 5f, 5f), ep.position);   // the scene shakes
+			Assert.Contains("sound: snd6", Sim.Do("screen"));
+			int t = glo.defibShockST;
+			Assert.All(Enumerable.Range(0, lfV.nC).Where(i => lfV.on[i] && !lfV.abe[i] && !lfV.aba[i] && !lfV.RPa[i] && !lfV.LAPa[i] && !lfV.LPPa[i]),
+				i => Assert.True(lfV.aT[i] >= t && lfV.aT[i] <= t + glo.dT));
+			Sim.Do("frames 3");
+			Assert.Equal(home, ep.position);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void SyncShockFollowsTheSurfaceRWaveIn13EgmView()
+		{
+			Global glo = EpLab();
+			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
+			ECG ecg = Sim.Get<ECG>("/ECG");
+			MethodInfo step = typeof(ECG).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic);
+			Vector3 lead = (Vector3)Sim.Get<LoadECGL>("/ECG").ecgLVn[glo.ecgSet];
+			glo.defibSyncF = true;
+			// the ventricles depolarised along the surface lead: an R wave
+			for (int i = 0; i < lfV.nC; i++)
+			{
+				lfV.aF[i] = true;
+				lfV.cAP[i] = 2f;
+				glo.actDirV[i] = lead;
+			}
+			step.Invoke(ecg, null);
+			Assert.True(glo.sim13EGMF && Mathf.Abs(glo.ecgV[glo.ecgSet]) > 0.5f);
+			Assert.True(glo.defibOnRwave);
+			for (int i = 0; i < lfV.nC; i++) lfV.aF[i] = false;
+			step.Invoke(ecg, null);
+			Assert.False(glo.defibOnRwave);
+		}
+
+		[Fact]
+		public void OccludedBranchLowersApdAndCvOfTheCellsItSupplies()
+		{
+			Global glo = EpLab();
+			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
 			float[] apd0 = (float[])lfV.apd.Clone(), cv0 = (float[])lfV.cv.Clone();
-			glo.ischF = true;
-			glo.ischCVF = true;
-			glo.ischStenosis = 0.9f;
-			glo.resetIschemia = true;
+			Sim.Do("click editIcon");
+			Sim.Do("click EP");
+			Sim.Do("click Ischaemia");               // the parameter editor's ischaemia row
+			Sim.Do("click CV");
+			for (int i = 0; i < 4; i++) Press("Button", "plusIcon", 0, "Ischaemia");   // stenosis + 0.4
 			Sim.Do("frames 2");
+			Assert.Equal(0.9f, glo.ischStenosis, 3);
 			int[] hit = Enumerable.Range(0, lfV.nC).Where(i => lfV.bs[i] < 0.5f).ToArray();
 			Assert.NotEmpty(hit);
-			Assert.True(hit.Length < lfV.nC);
+			Assert.True(hit.Length < lfV.nC / 2);
 			Assert.All(hit, i => Assert.True(lfV.apd[i] < apd0[i] && lfV.cv[i] < cv0[i]));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
 		[Fact]
-		public void BundleBranchBlockBlocksItsCells()
+		public void ClickedBundleBranchBlocksItsCells()
 		{
-			Global glo = Started();
+			Global glo = EpLab();
 			LoadCT lfCT = Sim.Get<LoadCT>("/Fiber/CT");
-			glo.bbbF = true;
-			glo.bbbId = glo.lbbbId;
-			glo.setBBBf = true;
-			Sim.Do("frames 1");
-			Assert.True(lfCT.block[glo.lbbbId]);
-			glo.bbbF = false;
-			glo.setBBBf = true;
-			Sim.Do("frames 1");
-			Assert.DoesNotContain(true, lfCT.block);
+			Sim.Do("key K shift ctrl");              // block placing on
+			Assert.True(glo.bbbActF);
+			Sim.Do("click " + At(lfCT.cPos[glo.ctIdRBB + 5]));
+			Assert.True(glo.bbbF);
+			int id = glo.bbbId;
+			Assert.True(lfCT.block[id]);
+			// a beat: the blocked cells stay at rest
+			for (int f = 0; f < 250; f++)
+			{
+				Sim.Do("frames 1");
+				Assert.False(lfCT.aF[id]);
+			}
+			Assert.Equal(0, Player.ExceptionCount);
 		}
 
 		[Fact]
 		public void ContractionFollowsTheCurveSinceDepolarisation()
 		{
-			Global glo = Started();
+			Sim.Start();
+			Sim.LogIn(1);
+			Global glo = Sim.Glo;
 			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
 			LoadAP lAP = Sim.Get<LoadAP>("/Fiber/cell");
-			glo.showEP = true;
-			glo.conF = true;                 // contraction on (TutoGuiActions.actionCon)
-			Sim.Do("frames 2");
-			Sim.Until(() => !glo.resetConCellF, 10);   // the first beat's repolarisation resets all
-			// a cell that depolarised 50 ms ago, with a 200 ms contraction (as SimV starts it)
-			int c = lfV.nC / 2;
-			lfV.conF[c] = true;
-			lfV.conT[c] = glo.T - 50;
-			lfV.conDur[c] = 200f;
-			Sim.Do("frames 1");
-			Assert.Equal(lAP.conA[50 * lAP.conN / 200], lfV.conV[c]);
-			lfV.conT[c] = glo.T - 250;       // past its duration: the cell relaxes
-			Sim.Do("frames 1");
-			Assert.False(lfV.conF[c]);
+			Sim.Do("click closeIcon");               // the text window
+			Sim.Do("click ecgIcon");
+			Sim.Do("click Contraction");
+			Assert.True(glo.conF);
+			Sim.Until(() => lfV.conF.Contains(true), 300);
+			int c = Array.IndexOf(lfV.conF, true);
+			Sim.Do("frames 20");
+			int i = Math.Min(Mathf.FloorToInt((glo.T - lfV.conT[c]) * lAP.conN / lfV.conDur[c]), lAP.conN - 1);
+			Assert.Equal(lAP.conA[i], lfV.conV[c]);
+			Assert.True(lfV.conV[c] > 0f);
+			Sim.Until(() => !lfV.conF[c], 300);
 			Assert.Equal(0f, lfV.conV[c]);
 		}
 	}

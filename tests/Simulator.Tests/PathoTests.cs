@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -12,132 +13,220 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>
-	/// Parameters, pathology cases and drugs (issue 11). The pathology menu, the drug buttons, the
-	/// parameter panel and the base editor are offered only to editions that a login reaches, and the
-	/// servers' stand-in refuses every login: each test starts where the program stands (behind the
-	/// login notice, the clock at rest) and raises the request that the locked control raises.
-	/// </summary>
+	/// <summary>Parameters, pathology cases and drugs (issue 11), from the main screen behind the login.</summary>
 	public class PathoTests
 	{
-		// Job 2: a pick in the pathology menu (TutoGui.EPsimMenu) sets pathoId, resetOnLoad and
-		// loadLocalPatho; with the combination icon on, comboPathoId and loadCummulative.
+		// Job 2: the EP menu's pathology list (TutoGui.EPsimMenu) loads a case (WWWPathoData), and
+		// the combination icon adds a second one on top.
 		[Fact]
-		public void ChoosingACaseLoadsItsFileAndACombinationAddsTheSecond()
+		public void ChoosingACaseFromTheMenuLoadsItAndACombinationAddsASecond()
 		{
 			Sim.Start();
-			Sim.Until(() => Sim.Glo.go);
+			Sim.LogIn();
 			Global glo = Sim.Glo;
-			float cycle = glo.SAcycleDur;
-			glo.pathoId = 12;
-			glo.resetOnLoad = true;
-			glo.loadLocalPatho = true;
-			Sim.Until(() => glo.pathoLoaded, 50);
-			// p/patho_12_ST.txt: a sinus rate of 120 per minute, so the sinus cycle is 500 ms
+			LoadCT lfCT = Sim.Get<LoadCT>("/Fiber/CT");
+			Click("Clinical electrophysiology");
+			Sim.Do("frames 5");     // the EP view lays its panels out
+			Click("Pathology menu");
+			Click("Sinus tachycardia");
+			Sim.Until(() => glo.SARate == 120f, 20);
+			// p/patho_12_ST.txt: a sinus rate of 120 per minute; the His bundle fires every 500 ms
 			Assert.False(glo.failPathoLocalLoad);
 			Assert.Equal("ST", ((ArrayList)glo.state[12])[1]);
-			Assert.Equal(120f, glo.SARate);
-			Assert.Equal(500f, glo.SAcycleDur);
-			Assert.True(glo.SAcycleDur < cycle);
+			Assert.Contains("Label [128 50 266 19] \"Sinus tachycardia\"", Sim.Do("screen"));
+			Assert.InRange(Cycle(() => lfCT.aT[0], 1), 490, 510);
 
-			// LBBB on top: its bundle block and its ablation lines are added, the faster rate stays
-			glo.pathoSelectF2 = true;
-			glo.comboPathoId = 1;
-			glo.loadCummulative = true;
+			// LBBB on top: its bundle block and ablation lines are added, the faster rate stays
+			Click("Combine a second pathology");
+			Click("Pathology menu");
+			Click("Left bundle branch block");
 			Sim.Do("frames 5");
 			Assert.True(glo.bbbF);
+			Assert.True(lfCT.block[glo.lbbbId]);
 			Assert.True(glo.comboABLF);
 			Assert.False(glo.failABLLocalLoad);
 			Assert.Equal(120f, glo.SARate);
+			Assert.Contains("\"Left bundle branch block\"", Sim.Do("screen"));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 4 and the defaults of job 2: the base editor's export (TutoGuiEdit: uploadPathoWWW)
-		// posts the live parameters and, for the base case 0, makes them the defaults
-		// (DefaultParams.setDefaults); the file's old default then maps to the new one on import.
+		// Job 1: the parameter panel (TutoGuiPar.paramWF) in the EP view.
 		[Fact]
-		public void ExportingTheBaseCasePostsItAndRefreshesTheDefaults()
+		public void TheParameterPanelSetsTheRatesAndTheAVConduction()
 		{
-			using (WebStandIn web = new WebStandIn())
-			{
-				try
-				{
-					Sim.Start();
-					Sim.Until(() => Sim.Glo.go);
-					Global glo = Sim.Glo;
-					glo.pathoId = 0;
-					glo.SARate = 80f;
-					glo.uploadPathoWWW = true;
-					Sim.Until(() => glo.SARateDef == 80f, 100);
-					Assert.Equal(70f, glo.SARateDef2);
-					Assert.True(SpinWait.SpinUntil(() => web.Lines().Contains("POST /patho.example/cgi-bin/patho_upload.pl 200"), 10000));
-					Assert.Contains("&p_3=80&", File.ReadLines(web.Log).Last(l => l.Contains("patho_upload")));
+			Sim.Start();
+			Sim.LogIn();
+			Global glo = Sim.Glo;
+			Click("Clinical electrophysiology");
+			Sim.Do("frames 5");     // the EP view lays its panels out
+			Click("Parameters");
+			ClickOnRow("Rate (bpm)", "minusIcon");
+			Assert.Equal(65f, glo.SARate);
+			// the His bundle fires every 923 ms instead of 857
+			Assert.InRange(Cycle(() => Sim.Get<LoadCT>("/Fiber/CT").aT[0], 2), 915, 930);
+			for (int i = 0; i < 12; i++) ClickOnRow("Rate (bpm)", "minusIcon");
+			Assert.Equal(glo.SARateMin, glo.SARate);
+			ClickOnRow("Rate (bpm)", "");
+			Assert.Equal(glo.SARateDef, glo.SARate);
+			ClickOnRow("Action potential duration (ms)", "plusIcon");
+			Assert.Equal(glo.APDepiDef[3] + 10f, glo.APDepi[3]);
+			ClickOnRow("Conduction velocity (m/s)", "minusIcon");
+			Assert.Equal(0.19f, glo.avCV, 3);
+			Click("Retrograde conduction off");
+			Assert.True(glo.AVretroF);
 
-					// import from the server: the stand-in has no case file, so the local set loads,
-					// which is the one the export cached in slot 0
-					glo.SARate = 60f;
-					glo.resetOnLoad = true;
-					glo.downloadPathoWWW = true;
-					Sim.Until(() => glo.failPathoDownload && glo.SARate == 80f, 100);
-					Sim.Do("frames 1");
-					Assert.Equal(80f, glo.SARateDef2);
-					Assert.Equal(0, Player.ExceptionCount);
-				}
-				finally
-				{
-					Environment.SetEnvironmentVariable("WEB_HOST", null);
-				}
-			}
+			// AV conduction off: the atria go on at the sinus rate, the ventricles at the Purkinje
+			// escape rhythm
+			Click("AV conducted");
+			Assert.True(glo.avBlockF && glo.escRhyPur);
+			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
+			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
+			int[] n = Activations(600, () => lfA.aT[3000], () => lfV.aT[5000]);
+			Assert.True(n[0] >= 3 && n[1] <= 2, "atria " + n[0] + ", ventricles " + n[1]);
+			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 3: a drug button stores the parameters and gives the drug (TutoGui.PHAsimMenu);
-		// Tuto0.Update gives them back when the drug wears off. The clock stands behind the login
-		// notice, so the test moves it on.
+		// Job 3: a drug button (TutoGui.PHAsimMenu) gives the drug; Tuto0.Update takes it back when
+		// it wears off.
 		[Fact]
 		public void ADrugChangesItsParametersUntilItWearsOff()
 		{
 			Sim.Start();
-			Sim.Until(() => Sim.Glo.go);
+			Sim.LogIn();
 			Global glo = Sim.Glo;
-			TutoGuiPar par = Sim.Get<TutoGuiPar>("/Tuto");
-			float apd = glo.APDepi[3], cycle = glo.SAcycleDur;
-
-			glo.verapamilGuiF = true;
-			par.storeVerapamilParams();
-			par.adminVerapamil();
-			// 5 steps of 5 per minute off the sinus rate, 5 of 20 ms on the AV node's APD
-			Assert.Equal(45f, glo.SARate);
-			Assert.Equal(apd + 100f, glo.APDepi[3]);
-			Assert.True(glo.SAcycleDur > cycle);
-			Sim.Do("frames 2");
-			Assert.True(glo.verapamilF);
-
-			glo.T = glo.verapamilST + glo.verapamilN * glo.verapamilDUR + glo.dT;
-			Sim.Do("frames 1");
-			Assert.False(glo.verapamilF);
-			Assert.False(glo.verapamilGuiF);
-			Assert.Equal(70f, glo.SARate);
-			Assert.Equal(apd, glo.APDepi[3]);
-			Assert.Equal(cycle, glo.SAcycleDur);
-
-			// adenosine blocks the AV node (its CV clamped at the floor) for adenosineDUR
 			float cv = glo.CV[3];
-			glo.adenosineGuiF = true;
-			par.storeAdenosineParams();
-			par.adminAdenosine();
-			Assert.True(glo.CV[3] < cv);
-			glo.T += glo.adenosineDUR + glo.dT;
-			Sim.Do("frames 1");
-			Assert.False(glo.adenosineGuiF);
+			Click("Close");
+			Click("Pharmacology");
+			Click("Adenosine");
+			Assert.True(glo.adenosineF);
+			Assert.Equal(glo.adenosineCVtarget, glo.CV[3]);
+			Assert.Contains("\"adenosineIcon_on\"", Sim.Do("screen"));
+			// the AV node blocks: the ventricles stop
+			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
+			Assert.InRange(Activations(600, () => lfV.aT[5000])[0], 0, 2);
+			Sim.Until(() => !glo.adenosineF, 300);
 			Assert.Equal(cv, glo.CV[3]);
+			Sim.Do("frames 1");
+			Assert.Contains("\"adenosineIcon\"", Sim.Do("screen"));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		/// <summary>The servers' stand-in on a free loopback port, with WEB_HOST pointing at it.</summary>
+		// Job 4: the base editor (TutoGuiEdit, edition 1 on the desktop) exports the base case to the
+		// server, which makes its parameters the defaults (DefaultParams.setDefaults), and imports it.
+		[Fact]
+		public void TheEditorExportsTheBaseCaseAndImportsItBack()
+		{
+			using (WebStandIn web = new WebStandIn())
+			{
+				Sim.Start();
+				Sim.LogIn();
+				web.On();
+				Global glo = Sim.Glo;
+				Click("editIcon");
+				Click("EP");
+				ClickOnRow("SA Rate (bpm)", "plusIcon");
+				Assert.Equal(71f, glo.SARate);
+				Click("exportIcon");
+				Click("Upload to server");
+				Sim.Until(() => glo.SARateDef == 71f, 200);
+				Assert.Equal(70f, glo.SARateDef2);
+				Assert.True(SpinWait.SpinUntil(() => web.Lines().Contains("POST /patho.example/cgi-bin/patho_upload.pl 200"), 10000));
+				Assert.Contains("&p_3=71&", File.ReadLines(web.Log).Last(l => l.Contains("patho_upload")));
+
+				// the stand-in holds no case file: the import falls back to the set the export cached
+				ClickOnRow("SA Rate (bpm)", "minusIcon");
+				ClickOnRow("SA Rate (bpm)", "minusIcon");
+				Click("importIcon");
+				Click("Download from server");
+				Sim.Until(() => glo.failPathoDownload && glo.SARate == 71f, 200);
+				Sim.Do("frames 1");
+				Assert.Equal(71f, glo.SARateDef2);
+				Assert.Equal(0, Player.ExceptionCount);
+			}
+		}
+
+		/// <summary>
+		/// Runs frames until the cell's activation time (aT) has stepped on n times, and returns the
+		/// last step: its cycle. A time reset (a load, a new layout) starts the count again.
+		/// </summary>
+		static int Cycle(Func<int> aT, int n)
+		{
+			int last = 0, d = 0;
+			for (int i = 0; i < 1000 && n > 0; i++)
+			{
+				Player.Frames(1);
+				int a = aT();
+				if (a == 0 || a == last) continue;
+				if (a > last && last > 0) { d = a - last; n--; }
+				last = a;
+			}
+			Assert.Equal(0, n);
+			return d;
+		}
+
+		/// <summary>Runs frames and counts the activation times that each cell shows.</summary>
+		static int[] Activations(int frames, params Func<int>[] aT)
+		{
+			int[] n = new int[aT.Length], last = new int[aT.Length];
+			for (int i = 0; i < frames; i++)
+			{
+				Player.Frames(1);
+				for (int k = 0; k < aT.Length; k++)
+				{
+					int a = aT[k]();
+					if (a > 0 && a != last[k]) n[k]++;
+					if (a > 0) last[k] = a;
+				}
+			}
+			return n;
+		}
+
+		/// <summary>Clicks the control with this text or tooltip.</summary>
+		static void Click(string text)
+		{
+			string[] screen = Screen();
+			Click(screen.First(l => !l.StartsWith("Label") && !l.StartsWith("Box") && l.Contains("\"" + text + "\"")), screen);
+		}
+
+		/// <summary>Clicks the control with this text (any, if empty) on the row of the labelled one.</summary>
+		static void ClickOnRow(string label, string text)
+		{
+			string[] screen = Screen();
+			string row = screen.First(l => l.Contains("\"" + label + "\""));
+			Click(text == "" ? row : screen.First(l => l.Contains("\"" + text + "\"") && Rect(l)[1] == Rect(row)[1]), screen);
+		}
+
+		static string[] Screen() => Sim.Do("screen").Split('\n').Where(l => l.Contains('[')).ToArray();
+
+		/// <summary>
+		/// Clicks a point of the control that no other window covers: the tooltip window
+		/// (TutoGui.toolTip) stays where the pointer was until the next repaint.
+		/// </summary>
+		static void Click(string control, string[] screen)
+		{
+			float[] r = Rect(control);
+			List<float[]> others = screen.Where(l => l.StartsWith("Window")).Select(Rect)
+				.Where(w => r[0] < w[0] || r[1] < w[1] || r[0] + r[2] > w[0] + w[2] || r[1] + r[3] > w[1] + w[3]).ToList();
+			foreach (float fy in new[] { .5f, .15f, .85f })
+				foreach (float fx in new[] { .5f, .15f, .85f })
+				{
+					float x = r[0] + fx * r[2], y = r[1] + fy * r[3];
+					if (others.Any(w => x >= w[0] && x < w[0] + w[2] && y >= w[1] && y < w[1] + w[3])) continue;
+					Sim.Do(FormattableString.Invariant($"click {x} {y}"));
+					return;
+				}
+			Assert.Fail("covered: " + control);
+		}
+
+		static float[] Rect(string line) => line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1)
+			.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+
+		/// <summary>The servers' stand-in on a free loopback port; On() points WEB_HOST at it until disposed.</summary>
 		sealed class WebStandIn : IDisposable
 		{
 			readonly Process server;
 			readonly List<string> lines = new List<string>();
+			readonly string host;
 			public readonly string Log;
 
 			public WebStandIn()
@@ -161,8 +250,10 @@ namespace Simulator.Tests
 				};
 				server.BeginOutputReadLine();
 				Assert.True(ready.Wait(120000), "the servers' stand-in did not start");
-				Environment.SetEnvironmentVariable("WEB_HOST", "http://127.0.0.1:" + port);
+				host = "http://127.0.0.1:" + port;
 			}
+
+			public void On() { Environment.SetEnvironmentVariable("WEB_HOST", host); }
 
 			public string[] Lines() { lock (lines) return lines.ToArray(); }
 

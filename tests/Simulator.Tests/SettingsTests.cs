@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -12,40 +13,68 @@ using Xunit;
 namespace Simulator.Tests
 {
 	/// <summary>The start per edition, the settings, language, login, licence and notices (issue 16).</summary>
-	public class SettingsTests : IClassFixture<SettingsTests.WebStandIn>
+	public class SettingsTests : IClassFixture<SettingsTests.WebStandIn>, IDisposable
 	{
 		readonly WebStandIn www;
 
 		public SettingsTests(WebStandIn www) { this.www = www; }
 
-		const string Motd = "Message of the day: welcome.\\n\\n\\nClick to continue.";
+		// every test ends offline
+		public void Dispose() => Environment.SetEnvironmentVariable("WEB_HOST", null);
 
-		/// <summary>Clicks into the first text field on the screen, as the user does before typing.</summary>
-		static void ClickTextField()
+		// points the engine at the servers' stand-in
+		void Online()
 		{
-			string line = Sim.Do("screen").Split('\n').First(l => l.StartsWith("TextField"));
+			www.Mark();
+			Environment.SetEnvironmentVariable("WEB_HOST", www.Host);
+		}
+
+		const string Motd = "Message of the day: welcome.\\n\\n\\nClick to continue.";
+		const string Web = "WebGLPlayer", Host = "https://webgl-host.example/", Offline = "connected to the internet", Expired = "guide has expired";
+		const string Refused = "POST /licence-server.example/cgi-bin/valrenor_user_log.pl 403";
+
+		// the screen's lines of one kind of control that hold the text
+		static string[] Lines(string kind, string text = "") =>
+			Sim.Do("screen").Split('\n').Where(l => l.StartsWith(kind) && l.Contains(text)).ToArray();
+
+		// clicks the centre of a control given by its screen line
+		static void ClickAt(string line)
+		{
 			float[] r = line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
-				.Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+				.Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
 			Sim.Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
 		}
 
-		// J1: each edition sets its name and version as Startup says and stops at its own screen
+		// waits until the stand-in has logged the request n times
+		bool Served(string line, int n = 1) => SpinWait.SpinUntil(() => www.Requests().Count(r => r == line) == n, 10000);
+
+		// online: logs in once the lists are refused and the message of the day is closed
+		static void LogInOnline()
+		{
+			Global g = Sim.Glo;
+			Sim.Until(() => g.sulError && g.mulError && g.tulError && g.bulError && g.ipError && g.motdNoticeF, 500);
+			Sim.Do("frames 10");
+			Sim.Do("click " + Motd);
+			Sim.LogIn();
+		}
+
+		// J1: each edition sets its name and version as Startup says and stops at its own gate
 		[Theory]
 		[InlineData("LinuxPlayer", "", 3, "Base User", 4.24f, "Welcome Base User")]
 		[InlineData("WindowsPlayer", "", 3, "WINDOWS User", 4.24f, "Welcome WINDOWS User")]
 		[InlineData("OSXPlayer", "", 3, "macOS User", 4.24f, "Welcome macOS User")]
-		[InlineData("WebGLPlayer", "https://webgl-host.example/epi/?lid=3", 3, "WebGL User", 4.24f, "Welcome WebGL User")]
-		[InlineData("WebGLPlayer", "https://webgl-host.example/fd/", 15, "FreeDemo User", 4.24f, "connected to the internet")]
-		[InlineData("WebGLPlayer", "https://webgl-host.example/talteren/", 15, "DistributorA User", 4.24f, "connected to the internet")]
-		[InlineData("WebGLPlayer", "https://webgl-host.example/zalbefen/", 15, "DistributorB User", 4.24f, "connected to the internet")]
-		[InlineData("WebGLPlayer", "https://webgl-host.example/melvaria/epg2/", 17, "WebGL vEPG", 2f, "guide has expired")]
-		[InlineData("WebGLPlayer", "https://webgl-host.example/melvaria/csp/", 18, "WebGL vCSP", 1f, "guide has expired")]
-		[InlineData("IPhonePlayer", "", 17, "iOS vEPG", 2f, "guide has expired")]
-		[InlineData("Android", "", 17, "Android vEPG", 2f, "guide has expired")]
-		[InlineData("WebGLPlayer", "https://elsewhere.example/epi/", 0, "", 0f, "unlicensed web page")]
+		[InlineData(Web, Host + "epi/?lid=3", 3, "WebGL User", 4.24f, "Welcome WebGL User")]
+		[InlineData(Web, Host + "fd/", 15, "FreeDemo User", 4.24f, Offline)]
+		[InlineData(Web, Host + "talteren/", 15, "DistributorA User", 4.24f, Offline)]
+		[InlineData(Web, Host + "zalbefen/", 15, "DistributorB User", 4.24f, Offline)]
+		[InlineData(Web, Host + "melvaria/epg2/", 17, "WebGL vEPG", 2f, Expired)]
+		[InlineData(Web, Host + "melvaria/csp/", 18, "WebGL vCSP", 1f, Expired)]
+		[InlineData("IPhonePlayer", "", 17, "iOS vEPG", 2f, Expired)]
+		[InlineData("Android", "", 17, "Android vEPG", 2f, Expired)]
+		[InlineData(Web, "https://elsewhere.example/epi/", 0, "", 0f, "unlicensed web page")]
 		public void EditionStartsWithItsNameVersionAndScreen(string platform, string url, int product, string name, float version, string shown)
 		{
-			Sim.Start(new[] { "--platform", platform, "--url", url }, 150);
+			Sim.Start(new[] { "--platform", platform, "--url", url }, 60);
 			// a page at any other address is stopped before the start
 			Assert.Equal(product != 0, Sim.Glo.go);
 			Assert.Equal(product, Sim.Glo.productTag);
@@ -53,7 +82,7 @@ namespace Simulator.Tests
 			Assert.Equal(version, Sim.Glo.version);
 			Assert.Contains(shown, Sim.Do("screen"));
 			Assert.Equal(0, Player.ExceptionCount);
-			if (platform != "WebGLPlayer" || product == 0) return;
+			if (platform != Web || product == 0) return;
 			Assert.Equal(url.Contains("?lid=3") ? 3 : 0, Sim.Glo.tutoLevelIDfromURL);
 			// the page's call when the browser leaves full screen
 			Sim.Do("send /WebWindow resetScreen 1");
@@ -63,162 +92,215 @@ namespace Simulator.Tests
 			Assert.Equal(FullScreenMode.FullScreenWindow, Screen.fullScreenMode);
 		}
 
-		// J2: behind the login screen the top bar's settings are drawn inert; nothing toggles
+		// J2: each button of the settings column and the top bar toggles its setting; the screen follows
 		[Fact]
-		public void SettingsAndTopBarStayLockedBehindTheLoginScreen()
+		public void SettingsColumnAndTopBarToggle()
 		{
-			Sim.Start(new[] { "--platform", "WindowsPlayer" }, 60);
-			foreach (string c in new[] { "fsIcon_g", "dualScreenIcon_g", "Main menu" })
-				Assert.StartsWith("clicked", Sim.Do("click " + c));
-			Global glo = Sim.Glo;
-			Assert.True(glo.blockGUIF && glo.starterSplashF);
-			Assert.False(glo.fullScreenAppF || glo.dualScreenF || glo.mainMenuF || glo.purchaseNoticePROF || glo.toolF);
-			// offline, the language button is not drawn at all
-			Assert.DoesNotContain("tip \"Language\"", Sim.Do("screen"));
+			Sim.Start(new[] { "--platform", "WindowsPlayer" }, 5);
+			Sim.LogIn();
+			Global g = Sim.Glo;
+			Sim.Do("click Settings");
+			var toggles = new (string tip, Func<bool> on)[] {
+				("Sound", () => g.sounds), ("Background colour", () => g.brightF), ("Clock", () => g.timeReportF),
+				("Index pointers", () => g.indexF), ("Automatic camera", () => g.autoCamF), ("Set camera", () => g.setCamF),
+				("Tooltips", () => g.toolTipF), ("Run in background", () => Application.runInBackground),
+				("Camera", () => g.snapshotInfoF), ("Camera", () => g.snapshotInfoF),
+				("Full screen", () => g.fullScreenAppF), ("Full screen", () => g.fullScreenAppF), ("Dual screen", () => g.dualScreenF) };
+			foreach (var t in toggles)
+			{
+				bool before = t.on();
+				Assert.StartsWith("clicked", Sim.Do("click " + t.tip));
+				Sim.Do("frames 2");
+				Assert.NotEqual(before, t.on());
+			}
+			Assert.Contains("Duration 00 : 00", Sim.Do("screen"));
+			Assert.Equal(FullScreenMode.Windowed, Screen.fullScreenMode);
+			float z = g.bgndHSV.z;
+			Sim.Do("click plusIcon");
+			Assert.Equal(z + 0.1f, g.bgndHSV.z, 3);
+			Sim.Do("click Main menu");
+			Sim.Do("click About");
+			ClickAt(Lines("Button", "Simulator v4.24")[0]);
+			Assert.False(g.aboutF || g.blockGUIF);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J3: English from the local texts offline; German from the servers' stand-in, and the notice speaks German
+		// J3: English from the local texts; the picker loads German from the servers' stand-in
 		[Fact]
-		public void LanguageIsEnglishOfflineAndGermanFromTheServer()
+		public void LanguagePickerLoadsGermanFromTheServer()
 		{
-			string[] web = { "--platform", "WebGLPlayer", "--url", "https://webgl-host.example/fd/", "--language", "German" };
-			using (www.On())
-			{
-				Sim.Start(web);
-				Sim.Until(() => Sim.Glo.go, 500);
-				Sim.Do("frames 5");
-				Assert.Equal(2, Sim.Glo.languageId);
-				Assert.Contains("Es besteht nur limitiert Zugriff auf die Inhalte", Sim.Do("screen"));
-				Assert.Contains("GET /texts.example/epicardio_gui_de.txt 200", www.Requests());
-				Assert.Equal(0, Player.ExceptionCount);
-			}
-			Sim.Start(web.Take(4).ToArray(), 20);
+			Online();
+			Sim.Start(null, 5);
+			LogInOnline();
 			Assert.Equal(0, Sim.Glo.languageId);
-			Assert.Contains("Please make sure you are connected to the internet", Sim.Do("screen"));
+			Sim.Do("click Language");
+			Sim.Do("click de");
+			Sim.Until(() => Sim.Glo.languageId == 2 && !Sim.Glo.updateAfterLanguageF, 300);
+			Assert.Single(Lines("Button", "\"de\" tip \"Language\""));
+			Assert.True(Served("GET /texts.example/epicardio_gui_de.txt 200"));
+			Assert.True(Served("GET /texts.example/epicardio_text_de_2.txt 200"));
+			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J4: the licence server refuses its lists, so a typed name is not let in
+		// J4: the refused lists keep a typed name out; a standalone name is checked (no licence: -3); only the free
+		// editions may close the offline notice
 		[Fact]
 		public void LoginWithANameIsRefused()
 		{
-			using (www.On())
+			Online();
+			Sim.Start(null, 5);
+			Sim.Until(() => Sim.Glo.motdNoticeF && Sim.Glo.sulError, 500);
+			Sim.Do("click " + Motd);
+			foreach (string name in new[] { "somebody", "standalone_user_1" })
 			{
-				Sim.Start(null, 5);
-				Sim.Until(() => Sim.Glo.motdNoticeF && Sim.Glo.sulError, 500);
-				Sim.Do("click " + Motd);
 				Sim.Do("click Login");
-				ClickTextField();
-				Sim.Do("type somebody");
+				ClickAt(Lines("TextField")[0]);
+				Sim.Do("type " + name);
 				Sim.Do("key Return");
 				Sim.Do("frames 20");
-				Assert.Equal("somebody", Sim.Glo.userLogin);
+				Assert.Equal(name, Sim.Glo.userLogin);
 				Assert.False(Sim.Glo.loggedinF || Sim.Glo.loadedAllUserLicences || Sim.Glo.ipPassF);
-				Assert.Equal(3, Sim.Glo.productTag);
-				Assert.Contains("Please make sure you are connected to the internet", Sim.Do("screen"));
-				Assert.Contains("GET /licence-server.example/cgi-data/l/valrenor_sul.txt 403", www.Requests());
-				Assert.Equal(0, Player.ExceptionCount);
+				Assert.Equal(name == "somebody" ? 3 : -3, Sim.Glo.productTag);
+				Sim.Do("click Please make sure you are connected to the internet and restart the app");
+				Assert.True(Sim.Glo.noInternetNoticeF && Sim.Glo.blockGUIF);
+				Sim.Do("click closeIcon");
 			}
-		}
-
-		// the standalone names skip the wait for the lists, find no licence (-3) and stay behind the offline notice
-		[Fact]
-		public void StandaloneNameIsCheckedAndRefused()
-		{
-			Sim.Start(null, 20);
-			Sim.Do("click Login");
-			ClickTextField();
-			Sim.Do("type standalone_user_1");
-			Sim.Do("key Return");
-			Sim.Do("frames 20");
-			Assert.Equal(-3, Sim.Glo.productTag);
-			Assert.False(Sim.Glo.loggedinF);
-			// only the demo logins and the free editions may close it
-			Sim.Do("click Please make sure you are connected to the internet and restart the app");
-			Assert.True(Sim.Glo.noInternetNoticeF && Sim.Glo.blockGUIF);
-			Assert.False(Sim.Glo.allowStandaloneF);
+			Assert.True(Served("GET /licence-server.example/cgi-data/l/valrenor_sul.txt 403"));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J6: the message of the day comes from the servers' stand-in; the version file holds the installed one
+		// J5: on a first access the EULA opens; Accept appears at the end of the text
 		[Fact]
-		public void MessageOfTheDayShowsAndClosesOnAClick()
+		public void EulaOpensOnFirstAccessAndIsAcceptedAtItsEnd()
 		{
-			using (www.On())
+			Sim.Start(null, 5);
+			// a login that passed on a device without a lock file yet
+			Sim.Glo.firstAccess = true;
+			Sim.LogIn();
+			Sim.Do("frames 2");
+			Assert.Single(Lines("Box", "END-USER LICENCE AGREEMENT (PART 1 OF 2)"));
+			Assert.Empty(Lines("Button", "\"Accept\""));
+			Assert.Equal("open URL https://eula-files.example/EULA.pdf", Sim.Do("click PDF").Split('\n')[0]);
+			for (int i = 0; i < 8; i++) Sim.Do("drag 600 520 600 160");
+			Sim.Do("click Accept");
+			Assert.True(Sim.Glo.acceptLicence && Sim.Glo.tutoTextF);
+			Assert.False(Sim.Glo.showLicence || Sim.Glo.blockGUIF);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		// J6: the message of the day and the (installed) version number come from the servers' stand-in; the review
+		// request opens the feedback form: a half-filled one is refused, a full one posted (the licence server refuses it)
+		[Fact]
+		public void MessageOfTheDayAndFeedback()
+		{
+			Online();
+			Sim.Start(null, 5);
+			Sim.Until(() => Sim.Glo.motdNoticeF, 500);
+			Assert.Single(Lines("Button", Motd));
+			Assert.True(Served("GET /updates.example/version.txt 200"));
+			Assert.False(Sim.Glo.versionNoticeF);
+			LogInOnline();
+			for (int full = 0; full < 2; full++)
 			{
-				Sim.Start(null, 5);
-				Sim.Until(() => Sim.Glo.motdNoticeF, 500);
-				Assert.StartsWith("clicked", Sim.Do("click " + Motd));
-				Sim.Do("frames 2");
-				Assert.False(Sim.Glo.motdNoticeF || Sim.Glo.versionNoticeF);
-				Assert.Contains("Welcome Base User", Sim.Do("screen"));
-				Assert.Contains("GET /updates.example/version.txt 200", www.Requests());
-				Assert.Equal(0, Player.ExceptionCount);
+				Sim.Do("click Main menu");
+				Sim.Do("click Review");
+				Sim.Do("click Please review this guide.");
+				if (full == 1)
+				{
+					ClickAt(Lines("TextField")[0]);
+					Sim.Do("type Clear and useful");
+					foreach (string t in Lines("Toggle(off)", "g312")) ClickAt(t);
+				}
+				Sim.Do("click Submit");
+				Sim.Until(() => Sim.Glo.feedbackErrorNoticeF || Sim.Glo.feedbackUploadErrorNoticeF, 200);
+				Assert.Equal(full == 0, Sim.Glo.feedbackErrorNoticeF);
+				ClickAt(Lines("Button", "Click to continue.")[0]);
 			}
+			Assert.True(Served("POST /licence-server.example/cgi-bin/valrenor_fb.pl 403"));
+			Assert.False(Sim.Glo.reviewedF);
+			Assert.Equal(0, Player.ExceptionCount);
 		}
 
 		// J7: quitting shows the quit notice first and posts the usage report (refused by the licence server)
 		[Fact]
 		public void QuitShowsTheQuitNoticeThenQuits()
 		{
-			using (www.On())
+			Online();
+			Sim.Start(null, 20);
+			// the player's window is closed, as the user does: the first time the user cancels, then quits
+			foreach (string answer in new[] { "Click to continue.", "Quit" })
 			{
-				Sim.Start(null, 20);
-				// the player's window is closed, as the user does; the first time the user cancels
 				Application.Quit();
 				Sim.Do("frames 1");
 				Assert.Contains("Do you want to quit?", Sim.Do("screen"));
 				Sim.Until(() => !Sim.Glo.quitUploadStartF, 500);
-				Sim.Do("click Click to continue.");
-				Assert.False(Sim.Glo.quitNoticeF || Sim.Glo.quitF);
-				Assert.Contains("Welcome Base User", Sim.Do("screen"));
-				Application.Quit();
-				Sim.Do("frames 1");
-				Assert.True(Sim.Glo.quitNoticeF);
-				Sim.Until(() => !Sim.Glo.quitUploadStartF, 500);
-				Assert.Contains("POST /licence-server.example/cgi-bin/valrenor_user_log.pl 403", www.Requests());
-				Sim.Do("click Quit");
-				Assert.True(Sim.Glo.quitF);
-				float t = Time.time;
-				Sim.Do("frames 5");
-				Assert.Equal(t, Time.time);
-				Assert.Equal(0, Player.ExceptionCount);
+				Sim.Do("click " + answer);
+				Assert.Equal(answer == "Quit", Sim.Glo.quitF || Sim.Glo.quitNoticeF);
 			}
+			Assert.True(Served(Refused, 2));
+			float t = Time.time;
+			Sim.Do("frames 5");
+			Assert.Equal(t, Time.time);
+			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J7: the web edition reports usage every 300 s; edition 15 ends its trial after 900 s (the offline notice stays on top)
+		// J7: the web edition reports usage every 300 s (edition 15, at its gate; its trial ends at 900 s)
 		[Fact]
-		public void WebEditionReportsUsageEvery300sAndEndsTheTrial()
+		public void WebEditionReportsUsageEvery300s()
 		{
-			using (www.On())
-			{
-				Sim.Start(new[] { "--platform", "WebGLPlayer", "--url", "https://webgl-host.example/fd/" }, 5);
-				// one second a frame, once the web edition has set its own frame rate
-				Time.captureFramerate = 1;
-				Sim.Until(() => Sim.Glo.tFRinitF, 100);
-				Time.captureFramerate = 1;
-				Func<int, bool> posted = n => SpinWait.SpinUntil(() => www.Requests().Count(r => r == "POST /licence-server.example/cgi-bin/valrenor_user_log.pl 403") == n, 10000);
-				// at the login of the free demo, then at 0, 300 and 600 s
-				Sim.Do("frames 880");
-				Assert.True(posted(4));
-				Assert.True(Sim.Glo.uploadOnceTrial);
-				// at 900 s, and at the end of the trial
-				Sim.Do("frames 30");
-				Assert.True(posted(6));
-				Assert.False(Sim.Glo.uploadOnceTrial);
-				// the offline notice, raised by the refused lists, stays on top of the trial notice
-				Assert.True(Sim.Glo.blockGUIF);
-				Assert.Contains("connected to the internet", Sim.Do("screen"));
-				Assert.Equal(0, Player.ExceptionCount);
-			}
+			Online();
+			Sim.Start(new[] { "--platform", Web, "--url", Host + "fd/" }, 5);
+			// one second a frame, once the edition has set its own frame rate
+			Time.captureFramerate = 1;
+			Sim.Until(() => Sim.Glo.tFRinitF, 100);
+			Time.captureFramerate = 1;
+			// at the start of the free demo, then at 0, 300 and 600 s
+			Sim.Do("frames 880");
+			Assert.True(Served(Refused, 4));
+			// at 900 s, and at the end of the trial
+			Sim.Do("frames 30");
+			Assert.True(Served(Refused, 6));
+			Assert.False(Sim.Glo.uploadOnceTrial);
+			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		/// <summary>The servers' stand-in on a free loopback port; On() points WEB_HOST at it until disposed.</summary>
+		// J7: edition 3: the locked rows answer with the purchase notice; after 900 s the trial ends: the clock stops, only Quit
+		[Fact]
+		public void Edition3IsLockedAndItsTrialEnds()
+		{
+			Sim.Start(new[] { "--platform", "WindowsPlayer" }, 5);
+			Sim.LogIn(3);
+			Global g = Sim.Glo;
+			foreach (string row in new[] { "Full screen", "ECG test" })
+			{
+				if (row == "ECG test") Sim.Do("click Main menu");
+				Sim.Do("click " + row);
+				Assert.True(g.purchaseNoticeF || g.purchaseNoticePROF);
+				Assert.Equal("open URL https://vendor.example", Sim.Do("click Please purchase the full version to continue.").Split('\n')[0]);
+				ClickAt(Lines("Button", "This feature is part of the full version")[0]);
+				Assert.False(g.purchaseNoticeF || g.purchaseNoticePROF || g.blockGUIF || g.fullScreenAppF || g.ecgTestShowF);
+			}
+			Sim.Do("click Main menu");
+			Time.captureFramerate = 1;
+			Sim.Until(() => g.tFRinitF, 100);
+			Time.captureFramerate = 1;
+			Sim.Do("frames 900");
+			Assert.Contains("The trial has ended.", Sim.Do("screen"));
+			float t = g.T;
+			Sim.Do("frames 20");
+			Assert.Equal(t, g.T);
+			Sim.Do("click The trial has ended.");
+			Assert.True(g.quitF);
+			Assert.Equal(3, g.productTag);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		/// <summary>The servers' stand-in on a free loopback port, for the whole class.</summary>
 		public sealed class WebStandIn : IDisposable
 		{
+			public readonly string Host;
 			readonly Process server;
 			readonly List<string> log = new List<string>();
-			readonly string host;
 			int mark;
 
 			public WebStandIn()
@@ -230,39 +312,26 @@ namespace Simulator.Tests
 				free.Start();
 				int port = ((IPEndPoint)free.LocalEndpoint).Port;
 				free.Stop();
-				host = "http://127.0.0.1:" + port;
-				ProcessStartInfo psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(root, "stubs", "server") + "\" -- " + port);
-				psi.RedirectStandardOutput = true;
-				server = Process.Start(psi);
+				Host = "http://127.0.0.1:" + port;
+				server = Process.Start(new ProcessStartInfo("dotnet", $"run --project \"{Path.Combine(root, "stubs", "server")}\" -- {port}") { RedirectStandardOutput = true });
 				ManualResetEventSlim ready = new ManualResetEventSlim();
 				server.OutputDataReceived += (s, e) => {
-					if (e.Data == null) return;
-					lock (log) log.Add(e.Data);
-					if (e.Data.StartsWith("serving")) ready.Set();
+					lock (log) if (e.Data != null) log.Add(e.Data);
+					if (e.Data != null && e.Data.StartsWith("serving")) ready.Set();
 				};
 				server.BeginOutputReadLine();
 				Assert.True(ready.Wait(120000), "the servers' stand-in did not start");
 			}
 
-			public IDisposable On()
-			{
-				lock (log) mark = log.Count;
-				Environment.SetEnvironmentVariable("WEB_HOST", host);
-				return new Off();
-			}
+			public void Mark() { lock (log) mark = log.Count; }
 
-			/// <summary>The requests served since On().</summary>
+			/// <summary>The requests served since Mark().</summary>
 			public string[] Requests() { lock (log) return log.Skip(mark).ToArray(); }
 
 			public void Dispose()
 			{
 				server.Kill(true);
 				server.WaitForExit();
-			}
-
-			sealed class Off : IDisposable
-			{
-				public void Dispose() { Environment.SetEnvironmentVariable("WEB_HOST", null); }
 			}
 		}
 	}
