@@ -1092,6 +1092,8 @@ public class Init : MonoBehaviour {
 		glo.imgWrect = centred(30 * bs, 20 * bs);
 		glo.ecgRect = centred(glo.resECGXnl, glo.resECGYnl);
 		glo.ecgTestRect = centred(40 * bs, 30 * bs);
+		// quiz: WWWEcgQuiz draws its rows 20 bs wide from x = bs and down to 16 bs + 4 sp
+		glo.quizRect = centred(22 * bs, 17 * bs + 5 * sp);
 	}
 
 	private Rect centred(float w, float h) {

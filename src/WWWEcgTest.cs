@@ -656,7 +656,7 @@ public class WWWEcgTest : MonoBehaviour
         // the same order, with the same choices.
         Random.InitState(glo.T);
 
-        int n, j, k;
+        int n, j, k, m;
         bool f;
 
 
@@ -702,9 +702,9 @@ public class WWWEcgTest : MonoBehaviour
                     {
                         MCQ[k] = randomId();
                         f      = true;
-                        for (j = 0; j < glo.ecgTestMCQN; j++)
+                        for (m = 0; m < glo.ecgTestMCQN; m++)
                         {
-                            if (k != j && MCQ[k] == MCQ[j]) { f = false; }
+                            if (k != m && MCQ[k] == MCQ[m]) { f = false; }
                         }
                     }
                 }

@@ -1268,10 +1268,11 @@ public class WWWTextWindow : MonoBehaviour {
                 }
             }
             else if (glo.tutoMCQp != 4 || glo.tutoLevelId != 57) {
-                if (glo.tutoMCQp == 4 && glo.tutoLevelId == 60) {
-                    // Pages 4 to 20 exist only at level 60 and use slots 183 to 199 directly. Page
-                    // 4 reads question 183 and options 732 to 735.
-                    int iQ = 3 * glo.tutoLevelId + 3;
+                if (glo.tutoMCQp == 4 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
+                    // Pages 4 to 20 exist only at levels 60 and 71, in slots 3*level+page-1 (+17 past
+                    // level 60, as on pages 1 to 3). Page 4 reads question 183 and options 732 to
+                    // 735 at level 60, question 233 at level 71.
+                    int iQ = 3 * glo.tutoLevelId + 3 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -1357,10 +1358,10 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 5 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 5 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 5 reads question 184 with options 736 to 739, and its picks feed
                     // tutoQ5F.
-                    int iQ = 3 * glo.tutoLevelId + 4;
+                    int iQ = 3 * glo.tutoLevelId + 4 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -1446,9 +1447,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 6 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 6 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 6 reads question 185 with options 740 to 743.
-                    int iQ = 3 * glo.tutoLevelId + 5;
+                    int iQ = 3 * glo.tutoLevelId + 5 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -1534,9 +1535,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 7 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 7 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 7 reads question 186 with options 744 to 747.
-                    int iQ = 3 * glo.tutoLevelId + 6;
+                    int iQ = 3 * glo.tutoLevelId + 6 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -1622,9 +1623,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 8 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 8 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 8 reads question 187 with options 748 to 751.
-                    int iQ = 3 * glo.tutoLevelId + 7;
+                    int iQ = 3 * glo.tutoLevelId + 7 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -1710,9 +1711,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 9 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 9 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 9 reads question 188 with options 752 to 755.
-                    int iQ = 3 * glo.tutoLevelId + 8;
+                    int iQ = 3 * glo.tutoLevelId + 8 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -1798,9 +1799,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 10 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 10 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 10 reads question 189 with options 756 to 759.
-                    int iQ = 3 * glo.tutoLevelId + 9;
+                    int iQ = 3 * glo.tutoLevelId + 9 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -1886,9 +1887,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 11 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 11 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 11 reads question 190 with options 760 to 763.
-                    int iQ = 3 * glo.tutoLevelId + 10;
+                    int iQ = 3 * glo.tutoLevelId + 10 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -1974,9 +1975,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 12 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 12 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 12 reads question 191 with options 764 to 767.
-                    int iQ = 3 * glo.tutoLevelId + 11;
+                    int iQ = 3 * glo.tutoLevelId + 11 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -2062,9 +2063,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 13 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 13 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 13 reads question 192 with options 768 to 771.
-                    int iQ = 3 * glo.tutoLevelId + 12;
+                    int iQ = 3 * glo.tutoLevelId + 12 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -2150,9 +2151,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 14 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 14 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 14 reads question 193 with options 772 to 775.
-                    int iQ = 3 * glo.tutoLevelId + 13;
+                    int iQ = 3 * glo.tutoLevelId + 13 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -2238,9 +2239,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 15 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 15 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 15 reads question 194 with options 776 to 779.
-                    int iQ = 3 * glo.tutoLevelId + 14;
+                    int iQ = 3 * glo.tutoLevelId + 14 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -2326,9 +2327,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 16 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 16 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 16 reads question 195 with options 780 to 783.
-                    int iQ = 3 * glo.tutoLevelId + 15;
+                    int iQ = 3 * glo.tutoLevelId + 15 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -2414,11 +2415,8 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 17 && glo.tutoLevelId == 60 || (glo.productTag == 18 || glo.tutoLevelId == 71)) {
-                    // && binds tighter than ||. This branch therefore takes level 60 page 17, and
-                    // also any page from 4 up when productTag is 18 or the level is 71. At level
-                    // 71 that reads question 3*71+16 = 229 and stores the pick in tutoQ17A.
-                    int iQ = 3 * glo.tutoLevelId + 16;
+                else if (glo.tutoMCQp == 17 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
+                    int iQ = 3 * glo.tutoLevelId + 16 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -2504,9 +2502,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 18 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 18 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 18 reads question 197 with options 788 to 791.
-                    int iQ = 3 * glo.tutoLevelId + 17;
+                    int iQ = 3 * glo.tutoLevelId + 17 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -2592,9 +2590,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 19 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 19 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 19 reads question 198 with options 792 to 795.
-                    int iQ = 3 * glo.tutoLevelId + 18;
+                    int iQ = 3 * glo.tutoLevelId + 18 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -2680,9 +2678,9 @@ public class WWWTextWindow : MonoBehaviour {
                         }
                     }
                 }
-                else if (glo.tutoMCQp == 20 && glo.tutoLevelId == 60) {
+                else if (glo.tutoMCQp == 20 && (glo.tutoLevelId == 60 || glo.tutoLevelId == 71)) {
                     // Page 20 reads question 199 with options 796 to 799.
-                    int iQ = 3 * glo.tutoLevelId + 19;
+                    int iQ = 3 * glo.tutoLevelId + 19 + (glo.tutoLevelId > 60 ? 17 : 0);
                     string col1str = glo.tutoQ [iQ];
                     if (!glo.tutoMCQsubmitF) {
                         gstyle = "mdt1Text";
@@ -3269,7 +3267,7 @@ public class WWWTextWindow : MonoBehaviour {
         float vsense = 2f;
         float ssense = 2f;
         // Points per correct answer are dmax (100/3) for ordinary three-question levels, vmel (10)
-        // for level 57 and vmelAF (5) for level 60. Three correct ordinary answers add to about
+        // for level 57 and vmelAF (5) for the twenty-question levels 60 and 71. Three correct ordinary answers add to about
         // 100 and round to 100; two add to 66.67 and round to 67.
         float dmax = 100f / 3f;
         float vmel = 10f;
@@ -3298,7 +3296,7 @@ public class WWWTextWindow : MonoBehaviour {
                     if (glo.tutoLevelId == 57) {
                         glo.tutoMCQscoreQ1 = vmel;
                     }
-                    else if (glo.tutoLevelId == 60) {
+                    else if (glo.tutoLevelId == 60 || glo.tutoLevelId == 71) {
                         glo.tutoMCQscoreQ1 = vmelAF;
                     }
                     else {
@@ -3324,7 +3322,7 @@ public class WWWTextWindow : MonoBehaviour {
                     if (glo.tutoLevelId == 57) {
                         glo.tutoMCQscoreQ2 = vmel;
                     }
-                    else if (glo.tutoLevelId == 60) {
+                    else if (glo.tutoLevelId == 60 || glo.tutoLevelId == 71) {
                         glo.tutoMCQscoreQ2 = vmelAF;
                     }
                     else {
@@ -3350,7 +3348,7 @@ public class WWWTextWindow : MonoBehaviour {
                     if (glo.tutoLevelId == 57) {
                         glo.tutoMCQscoreQ3 = vmel;
                     }
-                    else if (glo.tutoLevelId == 60) {
+                    else if (glo.tutoLevelId == 60 || glo.tutoLevelId == 71) {
                         glo.tutoMCQscoreQ3 = vmelAF;
                     }
                     else {
@@ -3361,12 +3359,13 @@ public class WWWTextWindow : MonoBehaviour {
             }
         }
         // Questions 4 to 20 are scored only for the productTag 17/18 and level 60/71 group. They
-        // always count vmelAF and use no +17 offset, so at level 60 question 4 reads slot 183 and
-        // question 20 reads slot 199. Twenty correct answers at 5 points give 100.
+        // always count vmelAF and take the slots the display reads (+17 past level 60), so at
+        // level 60 question 4 reads slot 183 and question 20 reads slot 199. Twenty correct
+        // answers at 5 points give 100.
         if (glo.productTag == 17 || glo.tutoLevelId == 60 || glo.productTag == 18 || glo.tutoLevelId == 71) {
             iQ = 3;
             glo.tutoMCQscoreQ4 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3378,7 +3377,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 4;
             glo.tutoMCQscoreQ5 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3390,7 +3389,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 5;
             glo.tutoMCQscoreQ6 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3402,7 +3401,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 6;
             glo.tutoMCQscoreQ7 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3414,7 +3413,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 7;
             glo.tutoMCQscoreQ8 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3426,7 +3425,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 8;
             glo.tutoMCQscoreQ9 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3438,7 +3437,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 9;
             glo.tutoMCQscoreQ10 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3450,7 +3449,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 10;
             glo.tutoMCQscoreQ11 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3462,7 +3461,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 11;
             glo.tutoMCQscoreQ12 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3474,7 +3473,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 12;
             glo.tutoMCQscoreQ13 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3486,7 +3485,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 13;
             glo.tutoMCQscoreQ14 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3498,7 +3497,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 14;
             glo.tutoMCQscoreQ15 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3510,7 +3509,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 15;
             glo.tutoMCQscoreQ16 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3522,7 +3521,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 16;
             glo.tutoMCQscoreQ17 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3534,7 +3533,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 17;
             glo.tutoMCQscoreQ18 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3546,7 +3545,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 18;
             glo.tutoMCQscoreQ19 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {
@@ -3558,7 +3557,7 @@ public class WWWTextWindow : MonoBehaviour {
             }
             iQ = 19;
             glo.tutoMCQscoreQ20 = 0;
-            iQ = 3 * glo.tutoLevelId + iQ;
+            iQ = 3 * glo.tutoLevelId + iQ + (glo.tutoLevelId > 60 ? 17 : 0);
             for (int i = 0; i < 4; i++) {
                 iA = 4 * iQ + i;
                 if (glo.tutoAc [iA] == 1) {

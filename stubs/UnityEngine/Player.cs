@@ -606,32 +606,34 @@ namespace UnityEngine
 		}
 
 		// the pointer moves to the point first, as a real mouse does
-		static List<Event> MoveAndPress(Vector2 p)
+		// a person moves the pointer, the screen repaints (tooltips follow it), then presses
+		static int MoveAndPress(Vector2 p)
 		{
-			List<Event> list = new List<Event>();
+			int n = 1;
 			Vector2 from = Input.guiMouse;
 			if (from.x != p.x || from.y != p.y)
 			{
 				Event move = MouseEvent(EventType.MouseMove, p);
 				move.delta = p - from;
-				list.Add(move);
+				inputFrames.Enqueue(new List<Event> { move });
+				n++;
 			}
-			list.Add(MouseEvent(EventType.MouseDown, p));
-			return list;
+			inputFrames.Enqueue(new List<Event> { MouseEvent(EventType.MouseDown, p) });
+			return n;
 		}
 
 		static string Click(Vector2 p, string what)
 		{
-			inputFrames.Enqueue(MoveAndPress(p));
+			int n = MoveAndPress(p);
 			inputFrames.Enqueue(new List<Event> { MouseEvent(EventType.MouseUp, p) });
-			Frames(2);
+			Frames(n + 1);
 			return what.Length > 0 ? "clicked " + what : "";
 		}
 
 		static string Drag(Vector2 from, Vector2 to)
 		{
 			const int steps = 4;
-			inputFrames.Enqueue(MoveAndPress(from));
+			int n = MoveAndPress(from);
 			Vector2 last = from;
 			for (int i = 1; i <= steps; i++)
 			{
@@ -642,7 +644,7 @@ namespace UnityEngine
 				inputFrames.Enqueue(new List<Event> { e });
 			}
 			inputFrames.Enqueue(new List<Event> { MouseEvent(EventType.MouseUp, to) });
-			Frames(steps + 2);
+			Frames(n + steps + 1);
 			return "";
 		}
 

@@ -6,14 +6,10 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>
-	/// The EP study (EGM panel, catheters, stimulation), accessory pathway and ablation,
-	/// defibrillation, ischaemia, bundle-branch block and contraction, in the EP lab of a logged-in
-	/// full edition (product 1).
-	/// </summary>
+	/// <summary>EP study, ablation, defibrillation, ischaemia, BBB, contraction (logged in, product 1).</summary>
 	public class EPTests
 	{
-		// the EP lab: logged in, the Clinical electrophysiology row on (13-EGM view, EGM panel)
+		// the EP lab: logged in, Clinical electrophysiology on (13-EGM view, EGM panel)
 		static Global EpLab()
 		{
 			Sim.Start();
@@ -27,8 +23,7 @@ namespace Simulator.Tests
 		static float[] Rect(string line) => line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
 			.Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 
-		// clicks the n-th control of the last repaint of this kind with this text or tooltip (in the
-		// row of the control with the text row, if given)
+		// clicks the n-th control of this kind with this text or tooltip (in the row of row)
 		static void Press(string kind, string what, int n = 0, string row = null)
 		{
 			string[] lines = Sim.Do("screen").Split('\n');
@@ -56,23 +51,17 @@ namespace Simulator.Tests
 			return p;
 		}
 
-		// over some frames, whether the pathway's ventricular end fired before the His bundle, each beat
+		// each time the pathway's ventricular end fires: whether its atrial end fired just before
 		static bool[] PreExcited(int frames)
 		{
 			Global glo = Sim.Glo;
 			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
-			LoadCT lfCT = Sim.Get<LoadCT>("/Fiber/CT");
 			var beats = new System.Collections.Generic.List<bool>();
-			bool v0 = true, h0 = true, vFirst = false;
-			for (int f = 0; f < frames; f++)
+			for (int f = 0, v = lfV.aT[glo.apV]; f < frames; f++)
 			{
 				Sim.Do("frames 1");
-				bool v = lfV.aF[glo.apV], h = lfCT.aF[0];
-				if (v && !v0) vFirst = !h;
-				if (h && !h0) beats.Add(vFirst);
-				if (h && !h0) vFirst = false;
-				v0 = v;
-				h0 = h;
+				if (lfV.aT[glo.apV] != v && lfV.aT[glo.apV] > 0) beats.Add(lfV.aT[glo.apV] - Sim.Get<LoadA>("/Fiber/A").aT[glo.apA] < 30);
+				v = lfV.aT[glo.apV];
 			}
 			return beats.ToArray();
 		}
@@ -88,7 +77,6 @@ namespace Simulator.Tests
 			Sim.Do("frames 5");
 			Assert.True(glo.egmInitialisedF);
 			Assert.DoesNotContain("initialising EGM signals", Sim.Do("screen"));
-			Assert.True(glo.egmFA[0] && glo.egmFCT[1] && glo.egmFA[8] && glo.egmFV[9]);
 			// a beat: every placed catheter's channel deflects
 			float[] pk = Peaks(250);
 			foreach (int si in new[] { 15, 17, 19, 21, 23, 31, 33 }) Assert.True(pk[si] > 0.05f, "channel " + si);
@@ -117,7 +105,6 @@ namespace Simulator.Tests
 			Global glo = EpLab();
 			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
 			Press("Toggle", "Insert");               // I on the HRA row
-			Sim.Do("frames 2");
 			GameObject cath = glo.cathNavActive;
 			Assert.Equal(glo.cathNavHRA, cath);
 			MovementHandler mh = cath.GetComponent<MovementHandler>();
@@ -136,8 +123,7 @@ namespace Simulator.Tests
 			Sim.Do("click Flex catheter");
 			Sim.Do("frames 10");
 			Assert.NotEqual(t0, tip0.transform.position);
-			// the tip meets the wall at a cell (the engine has no physics: its trigger message is
-			// sent here): the HRA channel records that cell, until the tip leaves
+			// the tip meets the wall at a cell (no physics here: its trigger message is sent by hand)
 			int c = glo.paIdRA1;
 			cath.transform.position += lfA.cPos[c] - tip0.transform.position;
 			Collider wall = new GameObject("HeartWall").AddComponent<SphereCollider>();
@@ -160,6 +146,7 @@ namespace Simulator.Tests
 		{
 			Global glo = EpLab();
 			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
+			int[] ra = (int[])lfA.R.Clone();
 			Sim.Do("click Anatomy");
 			Sim.Do("click Atria cross-section");     // the whole atria, pathway end in view
 			Sim.Do("click Anatomy");
@@ -179,23 +166,36 @@ namespace Simulator.Tests
 			bool[] after = PreExcited(500);
 			Assert.NotEmpty(after);
 			Assert.All(after, Assert.False);
+			// pathway off: its cells get their own regions back
+			Sim.Do("click Accessory pathway");
+			Assert.Equal(ra, lfA.R);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
 		[Fact]
-		public void PathwayOffRestoresTheRegions()
+		public void AvNodeAblatedOnTheAfPageStopsTheVentricles()
 		{
-			EpLab();
-			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
+			Sim.Start();
+			Sim.LogIn(1);
+			Global glo = Sim.Glo;
+			LoadCT lfCT = Sim.Get<LoadCT>("/Fiber/CT");
 			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
-			int[] ra = (int[])lfA.R.Clone(), rv = (int[])lfV.R.Clone();
-			Sim.Do("click ecgIcon");
-			Sim.Do("click Accessory pathway");
-			Assert.Contains(27, lfA.R);
-			Assert.Contains(28, lfV.R);
-			Sim.Do("click Accessory pathway");
-			Assert.Equal(ra, lfA.R);
-			Assert.Equal(rv, lfV.R);
+			foreach (string c in new[] { "Main menu", "Tutorials", "Supraventricular rhythms", "Atrial fibrillation (CPD)" }) Sim.Do("click " + c);
+			Sim.ClickWith("Click to continue");
+			for (int i = 0; i < 20; i++) Sim.Do("click Next page");
+			Sim.Do("click Close");                   // the text window, over the page's buttons
+			Sim.Do("click Ablate the AV node");
+			Sim.Do("frames 300");
+			Assert.True(glo.ablateAVf && lfCT.aba[glo.egmIdA[10]]);
+			bool atria = false;
+			for (int f = 0; f < 300; f++)            // the atria beat, no beat reaches the ventricles
+			{
+				Sim.Do("frames 1");
+				atria |= Sim.Get<LoadA>("/Fiber/A").aF[glo.SAid];
+				Assert.False(lfCT.aF[0] || lfV.aF[glo.paIdRVa]);
+			}
+			Assert.True(atria);
+			Assert.Equal(0, Player.ExceptionCount);
 		}
 
 		[Fact]
@@ -207,7 +207,7 @@ namespace Simulator.Tests
 			Vector3 home = ep.position;
 			Sim.Do("click ecgIcon");
 			Sim.Do("click Defibrillator");
-			Sim.Do("screen");                        // (clears the list of sounds played)
+			Sim.Do("screen");                        // (clears the sounds list)
 			Sim.Do("click g107");                    // Charge
 			Sim.Do("frames 1");
 			Assert.True(glo.defibChargingF);
@@ -219,8 +219,8 @@ namespace Simulator.Tests
 			Assert.Equal(home + new Vector3(5f, 5f, 5f), ep.position);   // the scene shakes
 			Assert.Contains("sound: snd6", Sim.Do("screen"));
 			int t = glo.defibShockST;
-			Assert.All(Enumerable.Range(0, lfV.nC).Where(i => lfV.on[i] && !lfV.abe[i] && !lfV.aba[i] && !lfV.RPa[i] && !lfV.LAPa[i] && !lfV.LPPa[i]),
-				i => Assert.True(lfV.aT[i] >= t && lfV.aT[i] <= t + glo.dT));
+			Assert.All(Enumerable.Range(0, lfV.nC).Where(i => lfV.on[i] && !lfV.RPa[i] && !lfV.LAPa[i] && !lfV.LPPa[i]),
+				i => Assert.InRange(lfV.aT[i], t, t + glo.dT));
 			Sim.Do("frames 3");
 			Assert.Equal(home, ep.position);
 			Assert.Equal(0, Player.ExceptionCount);

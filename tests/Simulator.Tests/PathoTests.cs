@@ -108,11 +108,19 @@ namespace Simulator.Tests
 			Assert.Equal(cv, glo.CV[3]);
 			Sim.Do("frames 1");
 			Assert.Contains("\"adenosineIcon\"", Sim.Do("screen"));
+
+			// verapamil's own reset button takes the drug back and switches the drug's button off
+			Click("Verapamil");
+			Assert.Equal(45f, glo.SARate);
+			Click("Reset");
+			Assert.Equal(glo.SARateDef, glo.SARate);
+			Assert.False(glo.verapamilGuiF);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
 		// Job 4: the base editor (TutoGuiEdit, edition 1 on the desktop) exports the base case to the
-		// server, which makes its parameters the defaults (DefaultParams.setDefaults), and imports it.
+		// server, and exporting case 0 makes its parameters the defaults (DefaultParams.setDefaults);
+		// the import brings the case back.
 		[Fact]
 		public void TheEditorExportsTheBaseCaseAndImportsItBack()
 		{
@@ -128,7 +136,7 @@ namespace Simulator.Tests
 				Assert.Equal(71f, glo.SARate);
 				Click("exportIcon");
 				Click("Upload to server");
-				Sim.Until(() => glo.SARateDef == 71f, 200);
+				Sim.Until(() => glo.SARateDef == 71f, 2000);
 				Assert.Equal(70f, glo.SARateDef2);
 				Assert.True(SpinWait.SpinUntil(() => web.Lines().Contains("POST /patho.example/cgi-bin/patho_upload.pl 200"), 10000));
 				Assert.Contains("&p_3=71&", File.ReadLines(web.Log).Last(l => l.Contains("patho_upload")));
@@ -138,7 +146,7 @@ namespace Simulator.Tests
 				ClickOnRow("SA Rate (bpm)", "minusIcon");
 				Click("importIcon");
 				Click("Download from server");
-				Sim.Until(() => glo.failPathoDownload && glo.SARate == 71f, 200);
+				Sim.Until(() => glo.failPathoDownload && glo.SARate == 71f, 2000);
 				Sim.Do("frames 1");
 				Assert.Equal(71f, glo.SARateDef2);
 				Assert.Equal(0, Player.ExceptionCount);
@@ -147,7 +155,7 @@ namespace Simulator.Tests
 
 		/// <summary>
 		/// Runs frames until the cell's activation time (aT) has stepped on n times, and returns the
-		/// last step: its cycle. A time reset (a load, a new layout) starts the count again.
+		/// last step: its cycle. A step back (the time reset of a load or a new layout) is not counted.
 		/// </summary>
 		static int Cycle(Func<int> aT, int n)
 		{

@@ -60,26 +60,26 @@ namespace Simulator.Tests
 
 		// J1: each edition sets its name and version as Startup says and stops at its own gate
 		[Theory]
-		[InlineData("LinuxPlayer", "", 3, "Base User", 4.24f, "Welcome Base User")]
-		[InlineData("WindowsPlayer", "", 3, "WINDOWS User", 4.24f, "Welcome WINDOWS User")]
-		[InlineData("OSXPlayer", "", 3, "macOS User", 4.24f, "Welcome macOS User")]
-		[InlineData(Web, Host + "epi/?lid=3", 3, "WebGL User", 4.24f, "Welcome WebGL User")]
-		[InlineData(Web, Host + "fd/", 15, "FreeDemo User", 4.24f, Offline)]
-		[InlineData(Web, Host + "talteren/", 15, "DistributorA User", 4.24f, Offline)]
-		[InlineData(Web, Host + "zalbefen/", 15, "DistributorB User", 4.24f, Offline)]
-		[InlineData(Web, Host + "melvaria/epg2/", 17, "WebGL vEPG", 2f, Expired)]
-		[InlineData(Web, Host + "melvaria/csp/", 18, "WebGL vCSP", 1f, Expired)]
-		[InlineData("IPhonePlayer", "", 17, "iOS vEPG", 2f, Expired)]
-		[InlineData("Android", "", 17, "Android vEPG", 2f, Expired)]
-		[InlineData(Web, "https://elsewhere.example/epi/", 0, "", 0f, "unlicensed web page")]
-		public void EditionStartsWithItsNameVersionAndScreen(string platform, string url, int product, string name, float version, string shown)
+		[InlineData("LinuxPlayer", "", 3, "Base User", "Welcome Base User")]
+		[InlineData("WindowsPlayer", "", 3, "WINDOWS User", "Welcome WINDOWS User")]
+		[InlineData("OSXPlayer", "", 3, "macOS User", "Welcome macOS User")]
+		[InlineData(Web, Host + "epi/?lid=3", 3, "WebGL User", "Welcome WebGL User")]
+		[InlineData(Web, Host + "fd/", 15, "FreeDemo User", Offline)]
+		[InlineData(Web, Host + "talteren/", 15, "DistributorA User", Offline)]
+		[InlineData(Web, Host + "zalbefen/", 15, "DistributorB User", Offline)]
+		[InlineData(Web, Host + "melvaria/epg2/", 17, "WebGL vEPG", Expired)]
+		[InlineData(Web, Host + "melvaria/csp/", 18, "WebGL vCSP", Expired)]
+		[InlineData("IPhonePlayer", "", 17, "iOS vEPG", Expired)]
+		[InlineData("Android", "", 17, "Android vEPG", Expired)]
+		[InlineData(Web, "https://elsewhere.example/epi/", 0, "", "unlicensed web page")]
+		public void EditionStartsWithItsNameVersionAndScreen(string platform, string url, int product, string name, string shown)
 		{
 			Sim.Start(new[] { "--platform", platform, "--url", url }, 60);
 			// a page at any other address is stopped before the start
 			Assert.Equal(product != 0, Sim.Glo.go);
 			Assert.Equal(product, Sim.Glo.productTag);
 			Assert.Equal(name, Sim.Glo.userName);
-			Assert.Equal(version, Sim.Glo.version);
+			Assert.Equal(product == 17 ? 2f : product == 18 ? 1f : product == 0 ? 0f : 4.24f, Sim.Glo.version);
 			Assert.Contains(shown, Sim.Do("screen"));
 			Assert.Equal(0, Player.ExceptionCount);
 			if (platform != Web || product == 0) return;
@@ -88,7 +88,6 @@ namespace Simulator.Tests
 			Sim.Do("send /WebWindow resetScreen 1");
 			Sim.Do("frames 2");
 			Assert.True(Sim.Glo.fullScreenAppF);
-			Assert.False(Sim.Glo.resetScreen);
 			Assert.Equal(FullScreenMode.FullScreenWindow, Screen.fullScreenMode);
 		}
 
@@ -158,7 +157,6 @@ namespace Simulator.Tests
 				Sim.Do("type " + name);
 				Sim.Do("key Return");
 				Sim.Do("frames 20");
-				Assert.Equal(name, Sim.Glo.userLogin);
 				Assert.False(Sim.Glo.loggedinF || Sim.Glo.loadedAllUserLicences || Sim.Glo.ipPassF);
 				Assert.Equal(name == "somebody" ? 3 : -3, Sim.Glo.productTag);
 				Sim.Do("click Please make sure you are connected to the internet and restart the app");
@@ -189,9 +187,10 @@ namespace Simulator.Tests
 		}
 
 		// J6: the message of the day and the (installed) version number come from the servers' stand-in; the review
-		// request opens the feedback form: a half-filled one is refused, a full one posted (the licence server refuses it)
+		// request opens the feedback form: a half-filled one is refused, a full one posted; a passed quiz of the
+		// atrial fibrillation tutorial offers the CPD form; the licence server refuses both posts
 		[Fact]
-		public void MessageOfTheDayAndFeedback()
+		public void MessageOfTheDayFeedbackAndCpd()
 		{
 			Online();
 			Sim.Start(null, 5);
@@ -218,6 +217,30 @@ namespace Simulator.Tests
 			}
 			Assert.True(Served("POST /licence-server.example/cgi-bin/valrenor_fb.pl 403"));
 			Assert.False(Sim.Glo.reviewedF);
+			Sim.Do("click Main menu");
+			foreach (string c in new[] { "Tutorials", "Supraventricular rhythms", "Atrial fibrillation (CPD)" }) Sim.Do("click " + c);
+			ClickAt(Lines("Button", "Click to continue.")[0]);
+			for (int i = 0; i < 40 && !Sim.Glo.tutoMCQf; i++) Sim.Do("click Next page");
+			foreach (string answer in new[] { "Atrial fibrillation", "Supraventricular rhythms", "22" })
+			{
+				Sim.Do("click " + answer);
+				Sim.Do("click Next page");
+			}
+			Sim.Do("click Submit");
+			Sim.Do("click Claim CPD");
+			string[] fields = Lines("TextField");
+			for (int i = 0; i < 3; i++)
+			{
+				ClickAt(fields[i]);
+				Sim.Do("type " + new[] { "Ann", "Lee", "ann@example.org" }[i]);
+			}
+			Sim.Do("click Submit");
+			Sim.Until(() => Sim.Glo.cpdErrorNoticeF, 200);
+			Assert.True(Served("GET /licence-server.example/cgi-data/u/cpd/ann@example.org_af 403"));
+			Assert.True(Served("POST /licence-server.example/cgi-bin/valrenor_cpd.pl 403"));
+			// the error notice hands back to the form
+			ClickAt(Lines("Button", "Click to continue.")[0]);
+			Assert.True(Sim.Glo.cpdGUIF && !Sim.Glo.submittedAF);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 

@@ -34,13 +34,22 @@ namespace Simulator.Tests
 
 		static Color[] Colors(string path) => GameObject.Find(path).GetComponent<MeshFilter>().sharedMesh.colors;
 
-		// the mean of a vertex's six hood cells, as ShowMapLA paints it
-		static Color Hood(int[][] p, int v, Color[] cell, bool[] on)
+		// each vertex carries the mean of its six hood cells' colours (cells not "on" count as clear)
+		static void Painted(string path, int[][] hood, Color[] cell, bool[] on)
 		{
-			Color c = Color.clear;
-			foreach (int[] h in p) if (on[h[v]]) c += cell[h[v]];
-			return c / 6f;
+			Color[] m = Colors(path);
+			for (int v = 0; v < m.Length; v++)
+			{
+				Color c = Color.clear;
+				foreach (int[] h in hood) if (on[h[v]]) c += cell[h[v]];
+				c = c / 6f;
+				Assert.True(Mathf.Abs(c.r - m[v].r) + Mathf.Abs(c.g - m[v].g) + Mathf.Abs(c.b - m[v].b) + Mathf.Abs(c.a - m[v].a) < 1e-3f, path + " " + v);
+			}
 		}
+
+		static bool Shows(string text) => Sim.Do("screen").Contains("\"" + text + "\"");
+
+		static string MaxMV => Mathf.RoundToInt(-90 + Sim.Glo.apCMax * 110) + "mV";
 
 		// J3/J4: the AP map that the EP view opens: the surfaces carry the cells' live potential colours
 		[Fact]
@@ -49,30 +58,24 @@ namespace Simulator.Tests
 			Global glo = LoggedIn();
 			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
 			LoadASH sh = Sim.Get<LoadASH>("/Fiber/A");
-			Click("Clinical electrophysiology");
+			Click(glo.guiName[27]);
 			Assert.True(glo.apMapF && glo.aVisF && glo.vVisF && glo.aF);
 			Assert.True(On("/EP/Sur/LAb") && On("/EP/Sur/Vb"));
 			Sim.Until(() => Colors("/EP/Sur/LAb").Any(c => c.a > 0), 300);
 			// paused, the map holds the potentials of its last frame
-			Click("Pause");
-			Color[] lab = Colors("/EP/Sur/LAb");
-			int[][] p = { sh.labP1, sh.labP2, sh.labP3, sh.labP4, sh.labP5, sh.labP6 };
-			for (int v = 0; v < lab.Length; v++)
-				Assert.True(Near(Hood(p, v, lfA.cApCol, lfA.apF), lab[v]), "vertex " + v);
-			Click("Play");
+			Click(glo.toolTipName[64]);
+			Painted("/EP/Sur/LAb", new[] { sh.labP1, sh.labP2, sh.labP3, sh.labP4, sh.labP5, sh.labP6 }, lfA.cApCol, lfA.apF);
+			Click(glo.toolTipName[141]);
 			Sim.Until(() => Colors("/EP/Sur/Vb").Any(c => c.a > 0), 100);
 			// the colour bar of the ECG menu shows the potential range
 			Click("ecgIcon");
-			Click("Action potential colours");
-			Assert.True(glo.colBarF);
-			string screen = Sim.Do("screen");
-			Assert.Contains("\"" + glo.guiName[269] + "\"", screen);
-			Assert.Contains("\"" + Mathf.RoundToInt(-90 + glo.apCMax * 110) + "mV\"", screen);
+			Click(glo.toolTipName[57]);
+			Assert.True(glo.colBarF && Shows(glo.guiName[269]) && Shows(MaxMV));
 			// the map off: the surfaces are cleared and the colour bar goes
-			Click("Action potential map");
+			Click(glo.toolTipName[152]);
 			Assert.False(glo.apMapF || glo.colBarF);
 			Assert.All(Colors("/EP/Sur/LAb").Concat(Colors("/EP/Sur/Vb")), c => Assert.Equal(0f, c.a));
-			Assert.DoesNotContain("\"" + glo.guiName[269] + "\"", Sim.Do("screen"));
+			Assert.False(Shows(glo.guiName[269]));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
@@ -83,39 +86,30 @@ namespace Simulator.Tests
 			Global glo = LoggedIn();
 			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
 			LoadASH sh = Sim.Get<LoadASH>("/Fiber/A");
-			Click("Clinical electrophysiology");
+			Click(glo.guiName[27]);
 			Click("ecgIcon");
-			Click("Isochrone map");
+			Click(glo.toolTipName[153]);
 			for (int i = 0; i < 16; i++) Click("plusIcon");
 			Assert.Equal(glo.aIsoMapDurMax, glo.aIsoMapDur);
-			Click("Start map recording");
+			Click(glo.toolTipName[155]);
 			Assert.True(glo.aIsoMapStartF && glo.aVisF);
 			Sim.Until(() => glo.aIsoMapEndF, 250);
 			Sim.Do("frames 1");
-			string screen = Sim.Do("screen");
-			Assert.Contains("\"" + glo.guiName[504] + "\"", screen);
-			Assert.Contains("\"" + glo.aIsoMapDur + "ms\"", screen);
-			Color[] la = Colors("/EP/Sur/LA");
+			Assert.True(Shows(glo.guiName[504]) && Shows(glo.aIsoMapDur + "ms"));
 			int[][] p = { sh.laP1, sh.laP2, sh.laP3, sh.laP4, sh.laP5, sh.laP6 };
-			for (int v = 0; v < la.Length; v++)
-				Assert.True(Near(Hood(p, v, lfA.cIsoCol, lfA.cIsoColF), la[v]), "vertex " + v);
-			Assert.True(la.Distinct().Count() > 10);
+			Painted("/EP/Sur/LA", p, lfA.cIsoCol, lfA.cIsoColF);
+			Assert.True(Colors("/EP/Sur/LA").Distinct().Count() > 10);
 			// the voltage map: the peak potential of each cell over the next cycle
-			Click("Voltage map");
+			Click(glo.toolTipName[154]);
 			for (int i = 0; i < 16; i++) Click("plusIcon");
-			Click("Start map recording");
+			Click(glo.toolTipName[155]);
 			Assert.True(glo.aVoltMapStartF && !glo.aIsoMapF);
 			Sim.Until(() => glo.aVoltMapEndF, 250);
 			Sim.Do("frames 1");
-			screen = Sim.Do("screen");
-			Assert.Contains("\"" + Mathf.RoundToInt(-90 + glo.apCMax * 110) + "mV\"", screen);
-			la = Colors("/EP/Sur/LA");
-			for (int v = 0; v < la.Length; v++)
-				Assert.True(Near(Hood(p, v, lfA.cVoltCol, lfA.cVoltColF), la[v]), "vertex " + v);
+			Assert.True(Shows(MaxMV));
+			Painted("/EP/Sur/LA", p, lfA.cVoltCol, lfA.cVoltColF);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
-
-		static bool Near(Color a, Color b) => Mathf.Abs(a.r - b.r) + Mathf.Abs(a.g - b.g) + Mathf.Abs(a.b - b.b) + Mathf.Abs(a.a - b.a) < 1e-3f;
 
 		// the centre of the n-th control of the last repaint with this text or tooltip
 		static Vector2 Centre(string text, int n = 0)
@@ -136,7 +130,7 @@ namespace Simulator.Tests
 			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
 			Click("closeIcon");
 			Click("ecgIcon");
-			Click("Action potentials");
+			Click(glo.toolTipName[56]);
 			Assert.True(glo.APf && glo.Kf);
 			string screen = Sim.Do("screen");
 			foreach (string l in new[] { "AP", "AP0", "Rect", "Thresh" }) Assert.Contains("line \"" + l + "\"", screen);
@@ -152,24 +146,25 @@ namespace Simulator.Tests
 			Vector2 e = Centre("•", 3);
 			Sim.Do(FormattableString.Invariant($"drag {e.x} {e.y} {e.x} {e.y + 2 * glo.bs}"));
 			Assert.True(glo.modifiedAPCurve);
-			Click("Apply");
+			Click(glo.guiName[222]);
 			Assert.False(glo.modifiedAPCurve);
 			Assert.True(lAP.apV[128] < before[128] - 0.1f);
 			// the ventricular cells take their potentials from the new template
 			var fresh = lAP.apV.Where(v => before.All(b => Mathf.Abs(b - v) > 1e-4f)).ToList();
 			Sim.Until(() => lfV.cAP.Where((a, c) => lfV.aF[c]).Any(a => fresh.Any(v => Mathf.Abs(a - 1f - v) < 1e-5f)), 400);
+			// the tissue button steps to the atrial curve, whose knots sit on the atrial template
+			Click("V");
+			Assert.Equal("A", glo.APCurveIdStr);
+			Assert.Equal(Screen.height - glo.apBaseY - glo.apSizeY * lAP.apA[128], Centre("•", 3).y, 1);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		static Color32[] Particles(string path)
+		static ParticleSystem.Particle[] Particles(string path)
 		{
-			ParticleSystem ps = GameObject.Find(path).GetComponent<ParticleSystem>();
+			ParticleSystem ps = Sim.Get<ParticleSystem>(path);
 			var p = new ParticleSystem.Particle[ps.main.maxParticles];
-			int n = ps.GetParticles(p);
-			return p.Take(n).Select(x => x.startColor).ToArray();
+			return p.Take(ps.GetParticles(p)).ToArray();
 		}
-
-		static bool Same(Color32 a, Color32 b) => a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
 
 		// J6: the fibres view: one particle per atrial and ventricular cell, in its cell's live colour
 		[Fact]
@@ -180,16 +175,21 @@ namespace Simulator.Tests
 			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
 			Click("closeIcon");
 			Click("ecgIcon");
-			Click("Fibres");
+			Click(glo.toolTipName[59]);
 			Assert.True(On("/EP/Par/A") && On("/EP/Par/V"));
-			Sim.Until(() => Particles("/EP/Par/V").Any(c => c.a > 0), 400);
-			void Check(Color32[] par, bool[] apF, Color[] col)
+			Sim.Until(() => Particles("/EP/Par/V").Any(p => p.startColor.a > 0), 400);
+			// each particle at its cell, turned along its fibre, in its cell's colour (clear at rest)
+			void Check(ParticleSystem.Particle[] par, bool[] apF, Color[] col, Vector3[] pos, Vector3[] dir)
 			{
 				Assert.Equal(apF.Length, par.Length);
-				for (int c = 0; c < par.Length; c++) Assert.True(Same(apF[c] ? (Color32)col[c] : (Color32)Color.clear, par[c]), "cell " + c);
+				for (int c = 0; c < par.Length; c++)
+				{
+					Assert.Equal(apF[c] ? (Color32)col[c] : (Color32)Color.clear, par[c].startColor);
+					Assert.True(par[c].position.Equals(pos[c]) && Mathf.Abs(Mathf.Cos(par[c].rotation3D.y * Mathf.Deg2Rad) - dir[c].y) < 1e-4f);
+				}
 			}
-			Check(Particles("/EP/Par/V"), lfV.apF, lfV.cApCol);
-			Check(Particles("/EP/Par/A"), lfA.apF, lfA.cApCol);
+			Check(Particles("/EP/Par/V"), lfV.apF, lfV.cApCol, lfV.cPos, lfV.cDir);
+			Check(Particles("/EP/Par/A"), lfA.apF, lfA.cApCol, lfA.cPos, lfA.cDir);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
@@ -201,7 +201,7 @@ namespace Simulator.Tests
 		{
 			Global glo = LoggedIn();
 			Click("closeIcon");
-			Click("Anatomy");
+			Click(glo.toolTipName[1]);
 			// tooltip of the button -> the parts it switches
 			var parts = new (int, string[])[] {
 				(11, new[] { "H_LA", "H_RA", "CT_SA" }), (14, new[] { "H_LV", "H_RV" }), (17, new[] { "CT_CT" }),
@@ -244,7 +244,7 @@ namespace Simulator.Tests
 			Global glo = Sim.Glo;
 			Click(glo.toolTipName[tip]);
 			Sim.Until(() => !glo.smoothCamF && !glo.smoothCamGo, 150);
-			Assert.Equal(glo.Eye, GameObject.Find("/MainCamera/CamAt/Camera").transform.position);
+			Assert.Equal(glo.Eye, Sim.Get<Camera>("/MainCamera/CamAt/Camera").transform.position);
 			return Fwd;
 		}
 
@@ -256,7 +256,7 @@ namespace Simulator.Tests
 		{
 			Global glo = LoggedIn();
 			Click("closeIcon");
-			Click("Anatomy");
+			Click(glo.toolTipName[1]);
 			Vector3 ap = View(24);
 			if (!glo.camAPf) ap = View(24);
 			Assert.Equal(180f, Mathf.Abs(Turn(ap, View(24))), 0);
@@ -276,7 +276,7 @@ namespace Simulator.Tests
 			Click(glo.toolTipName[30]);
 			Assert.True(Vector3.Dot(glo.Eye - eye, diag) < 0);
 			// auto camera (settings): a swing about the vertical; two more clicks (spin, off) stop it
-			Click("Settings");
+			Click(glo.toolTipName[0]);
 			Click(glo.toolTipName[9]);
 			Assert.True(glo.autoCamF);
 			Sim.Do("frames 50");
@@ -298,8 +298,8 @@ namespace Simulator.Tests
 		public void TutorialTextBoxPointsAtItsTargetWithAnIndexCurve()
 		{
 			Global glo = LoggedIn();
-			Click("Main menu");
-			Click("Tutorials");
+			Click(glo.toolTipName[146]);
+			Click(glo.guiName[18]);
 			Click("Anatomy and ECG basics");
 			ClickAt(Centre("Anatomy", 1));
 			Sim.Do("frames 8");
@@ -318,6 +318,5 @@ namespace Simulator.Tests
 			Assert.All(Line("circleCurvePage1"), p => Assert.Equal(4 * glo.bs, (p - glo.iTar1).magnitude, 1));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
-
 	}
 }
