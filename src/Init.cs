@@ -1072,7 +1072,9 @@ public class Init : MonoBehaviour {
 		float ey = top + glo.bsL + sp;
 		// the parameter panel's rows reach 19 bs (AV toggle, escape toggle, the + buttons)
 		glo.paramRect = new Rect(ex, ey, 20 * bs, 24 * bs);
-		glo.paPESuRect = new Rect(ex, ey, 12 * bs, 16 * bs);
+		// the temporary pacing unit leaves room on its left for what is drawn beside it there (the
+		// exercise notice, 10 bs, and the wire label of Marker, 12 bs)
+		glo.paPESuRect = new Rect(ex + 12 * bs, ey, 12 * bs, 16 * bs);
 		glo.paPEScRect = new Rect(ex, ey, 12 * bs, 16 * bs);
 		glo.paABLcRect = new Rect(ex, ey, 12 * bs, 8 * bs);
 		glo.paPESepgRect = new Rect(ex, ey, 12 * bs, 20 * bs);

@@ -182,6 +182,24 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
+		// Job 4: the MPP guide (level 58) opens its panel: pacing on, and the measure window.
+		[Fact]
+		public void TheMPPGuidePanelPacesAndMeasures()
+		{
+			Sim.Start();
+			Sim.LogIn();
+			Global glo = Sim.Glo;
+			Open("Pacing", "MPP");
+			Assert.Equal(58, glo.tutoLevelId);
+			Sim.Do("click Pacing on or off");
+			Sim.Do("click Measure");
+			string s = Sim.Do("screen");
+			Assert.Contains("Toggle(on) [17.5 99 152 19] \"Pacing Off\"", s);
+			Assert.Contains("Label [17.5 126 218.5 19] \"Delay = none\"", s);
+			Assert.True(glo.lvefF);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
 		// Job 5: with voice on, the page's clip plays; the missing action clip lets the page advance.
 		[Fact]
 		public void VoicePlaysThePageClipAndAMissingActionClipAdvancesThePage()
@@ -205,21 +223,17 @@ namespace Simulator.Tests
 		{
 			Sim.Do("click Main menu");
 			Sim.Do("click Tutorials");
-			foreach (string r in rows) Click("Button", r, true);
+			foreach (string r in rows) Click("Button", r);
 		}
 
-		/// <summary>
-		/// Clicks the first (or last) control of that kind and text; at its right end where asked: the pointer
-		/// comes from the left, and the tooltip window that followed it is still there for a click
-		/// that moves and presses in one frame.
-		/// </summary>
-		static void Click(string kind, string text, bool right = false, bool last = false)
+		/// <summary>Clicks the first (or last) control of that kind and text.</summary>
+		static void Click(string kind, string text, bool last = false)
 		{
 			var lines = Sim.Do("screen").Split('\n').Where(l => l.StartsWith(kind + " [") && l.Contains("\"" + text + "\""));
 			string line = last ? lines.Last() : lines.First();
 			float[] r = line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
 				.Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-			Sim.Do(FormattableString.Invariant($"click {(right ? r[0] + r[2] - 4 : r[0] + r[2] / 2)} {r[1] + r[3] / 2}"));
+			Sim.Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
 		}
 
 		/// <summary>The servers' stand-in on a free loopback port, for the tests of this class.</summary>
