@@ -880,9 +880,10 @@ public class Init : MonoBehaviour {
 
 	/// <summary>
 	/// Per-cell lead weights of the surface leads that calcEHV reads (0-2 limb, 6-11 chest): the
-	/// potential falls with distance, so a cell weighs (dRef / d)^cellDistPow, d its distance to the
-	/// lead's electrode and dRef the shortest electrode-cell distance of all these leads (1 for
-	/// every cell with cellDistF off). The far limb electrodes thus see the heart weaker than the
+	/// potential falls with distance, so a cell weighs (dRef / d)^cellDistPow (1 with cellDistF off),
+	/// d its distance to the lead's electrode and dRef 1.5 times the shortest electrode-cell distance
+	/// of all these leads: lead II's R wave is then about 1 mV, as the 10 mm/mV display and the
+	/// 0.5 mV sync threshold expect. The far limb electrodes thus see the heart weaker than the
 	/// chest ones, as the lead gains of calcEHV (1 limb, 0.04-0.14 chest) expect. Limb channels 0,
 	/// 1, 2 sit at the left arm, right arm and left leg (ECG.calcSignal), the chest channels at
 	/// V1-V6; products 4, 8 and 9 use the alternative electrode set, as LoadECGL does.
@@ -907,6 +908,7 @@ public class Init : MonoBehaviour {
 				dRef = Mathf.Min(dRef, minDist(lfV.cPos, p));
 			}
 		}
+		dRef *= 1.5f;
 		for (int si = 0; si < 12; si++) {
 			if (e[si] < 0) continue;
 			Vector3 p = lECGL.ecgL[e[si]];
@@ -1072,9 +1074,7 @@ public class Init : MonoBehaviour {
 		float ey = top + glo.bsL + sp;
 		// the parameter panel's rows reach 19 bs (AV toggle, escape toggle, the + buttons)
 		glo.paramRect = new Rect(ex, ey, 20 * bs, 24 * bs);
-		// the temporary pacing unit leaves room on its left for what is drawn beside it there (the
-		// exercise notice, 10 bs, and the wire label of Marker, 12 bs)
-		glo.paPESuRect = new Rect(ex + 12 * bs, ey, 12 * bs, 16 * bs);
+		glo.paPESuRect = new Rect(ex, ey, 12 * bs, 16 * bs);
 		glo.paPEScRect = new Rect(ex, ey, 12 * bs, 16 * bs);
 		glo.paABLcRect = new Rect(ex, ey, 12 * bs, 8 * bs);
 		glo.paPESepgRect = new Rect(ex, ey, 12 * bs, 20 * bs);

@@ -73,7 +73,7 @@ namespace Simulator.Tests
 			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
 			Assert.Contains("initialising EGM signals", Sim.Do("screen"));
 			// D on the HRA, HIS, CS and RVA rows
-			for (int row = 0; row < 4; row++) Press("Toggle", "Delete", row);
+			for (int row = 0; row < 4; row++) Press("Toggle", "Place at its default cells", row);
 			Sim.Do("frames 5");
 			Assert.True(glo.egmInitialisedF);
 			Assert.DoesNotContain("initialising EGM signals", Sim.Do("screen"));
@@ -87,7 +87,7 @@ namespace Simulator.Tests
 			for (int i = 0; i < 5; i++) Press("Button", "minusIcon_y");
 			Assert.Equal(0.1f, glo.EPwHRAscf);
 			// P on the HRA row opens the stimulation box on that electrode; S1 and ON pace from it
-			Press("Toggle", "Place");
+			Press("Toggle", "Pace from this catheter");
 			Assert.True(glo.paPEScBox);
 			Assert.Equal(glo.egmIdA[0], glo.paId[8]);
 			Sim.Do("click g229");
@@ -104,7 +104,7 @@ namespace Simulator.Tests
 		{
 			Global glo = EpLab();
 			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
-			Press("Toggle", "Insert");               // I on the HRA row
+			Press("Toggle", "Navigate the catheter");   // I on the HRA row
 			GameObject cath = glo.cathNavActive;
 			Assert.Equal(glo.cathNavHRA, cath);
 			MovementHandler mh = cath.GetComponent<MovementHandler>();
@@ -156,7 +156,7 @@ namespace Simulator.Tests
 			Assert.True(glo.accessoryF && lfA.AccPath[glo.apA]);
 			Assert.All(PreExcited(400), Assert.True);
 			// D on the ablation row, the tip dragged onto the pathway's atrial end, then ablate
-			Press("Toggle", "Delete", 4);
+			Press("Toggle", "Place at its default cells", 4);
 			Sim.Do("drag " + At(Sim.Get<Marker>("/Marker").abl1.transform.position) + " " + At(lfA.cPos[glo.apA]));
 			Assert.True(glo.ablCapF && glo.ablAF && lfA.AccPath[glo.egmIdA[10]]);
 			Press("Button", "Ablate the AV node");
@@ -208,12 +208,12 @@ namespace Simulator.Tests
 			Sim.Do("click ecgIcon");
 			Sim.Do("click Defibrillator");
 			Sim.Do("screen");                        // (clears the sounds list)
-			Sim.Do("click g107");                    // Charge
+			Sim.Do("click Charge");
 			Sim.Do("frames 1");
 			Assert.True(glo.defibChargingF);
 			Assert.Contains("sound: snd4", Sim.Do("screen"));
 			Sim.Until(() => glo.defibChargedF, 100);
-			Sim.Do("click g108");                    // Shock
+			Sim.Do("click Shock");
 			Sim.Do("frames 1");
 			Assert.False(glo.defibShockF || glo.defibChargedF);
 			Assert.Equal(home + new Vector3(5f, 5f, 5f), ep.position);   // the scene shakes
@@ -227,27 +227,29 @@ namespace Simulator.Tests
 		}
 
 		[Fact]
-		public void SyncShockFollowsTheSurfaceRWaveIn13EgmView()
+		public void SyncShockWaitsForTheNextRWaveIn13EgmView()
 		{
 			Global glo = EpLab();
-			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
-			ECG ecg = Sim.Get<ECG>("/ECG");
-			MethodInfo step = typeof(ECG).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic);
-			Vector3 lead = (Vector3)Sim.Get<LoadECGL>("/ECG").ecgLVn[glo.ecgSet];
-			glo.defibSyncF = true;
-			// the ventricles depolarised along the surface lead: an R wave
-			for (int i = 0; i < lfV.nC; i++)
+			Sim.Do("click ecgIcon");
+			Sim.Do("click Defibrillator");
+			Sim.Do("click Sync");                    // R-wave detection on
+			Assert.True(glo.defibSyncF && glo.ecgRwaveDetectF);
+			Sim.Do("click Charge");
+			Sim.Until(() => glo.defibChargedF, 200);
+			Sim.Until(() => Mathf.Abs(glo.ecgV[glo.ecgSet]) < 0.1f, 300);   // between R waves
+			Sim.Do("click Shock");                   // held until the next R wave of the lead
+			float v = 0f;
+			int waited = 0;
+			for (; waited < 400 && glo.defibShockF; waited++)
 			{
-				lfV.aF[i] = true;
-				lfV.cAP[i] = 2f;
-				glo.actDirV[i] = lead;
+				v = Mathf.Abs(glo.ecgV[glo.ecgSet]);
+				Sim.Do("frames 1");
 			}
-			step.Invoke(ecg, null);
-			Assert.True(glo.sim13EGMF && Mathf.Abs(glo.ecgV[glo.ecgSet]) > 0.5f);
-			Assert.True(glo.defibOnRwave);
-			for (int i = 0; i < lfV.nC; i++) lfV.aF[i] = false;
-			step.Invoke(ecg, null);
-			Assert.False(glo.defibOnRwave);
+			Assert.True(glo.sim13EGMF && !glo.defibShockF && !glo.defibChargedF);
+			Assert.True(waited > 1, "shock not held");
+			Assert.True(v > 0.5f || Mathf.Abs(glo.ecgV[glo.ecgSet]) > 0.5f, "shock off the R wave: " + v);
+			Assert.Equal(glo.T, glo.defibShockST);
+			Assert.Equal(0, Player.ExceptionCount);
 		}
 
 		[Fact]

@@ -18,7 +18,7 @@ namespace Simulator.Tests
 
 		static void Run(int n) => Player.Frames(n);
 
-		// logged in, the tutorial text window closed, past the layout's clock reset
+		// logged in, the text window closed, past the layout's clock reset
 		static void Started()
 		{
 			Sim.Start();
@@ -39,11 +39,11 @@ namespace Simulator.Tests
 		static string Spot(Func<string, bool> text, float dx = 0)
 		{
 			string l = Sim.Do("screen").Split('\n').First(x => x.Contains('"') && text(x.Split('"')[1]));
-			float[] r = l.Substring(l.IndexOf('[') + 1, l.IndexOf(']') - l.IndexOf('[') - 1).Split(' ').Select(float.Parse).ToArray();
+			float[] r = l.Substring(l.IndexOf('[') + 1, l.IndexOf(']') - l.IndexOf('[') - 1).Split(' ').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 			return FormattableString.Invariant($"{r[0] + r[2] / 2 + dx} {r[1] + r[3] / 2}");
 		}
 
-		// the - (dir -1) or + (dir 1) of a knob row of the wire's box, beside its value
+		// the - or + (dir) of a knob row of the wire's box, beside its value
 		static void Knob(string unit, int dir, Func<bool> done, int max) =>
 			Click(Spot(t => t.EndsWith(unit) && t.Length > unit.Length && char.IsDigit(t[t.Length - unit.Length - 1]), dir < 0 ? -42.75f : 38f), done, max);
 
@@ -67,20 +67,13 @@ namespace Simulator.Tests
 		static Vector3 Target(int tissue, IEnumerable<int> cells, bool orCT = false)
 		{
 			Vector3[][] pos = { lfA.cPos, lfCT.cPos, lfV.cPos };
-			Vector3[][] scr = pos.Select(ps => ps.Select(x => Cam.WorldToScreenPoint(x)).ToArray()).ToArray();
 			Func<int, int, bool> ok = (t, i) => t == 1 || (t == 0 ? lfA.on[i] && !lfA.abe[i] && (lfA.B[i] || !glo.crossFA) : lfV.on[i] && !lfV.abe[i] && (lfV.B[i] || !glo.crossFV));
+			Vector3[][] scr = pos.Select((ps, t) => Enumerable.Range(0, ps.Length).Where(i => ok(t, i)).Select(i => Cam.WorldToScreenPoint(ps[i])).ToArray()).ToArray();
+			Func<Vector3, Vector2, float> d2 = (c, p) => ((Vector2)c - p).sqrMagnitude;
 			foreach (int at in cells.Where(i => ok(tissue, i)).Take(60))
 			{
-				float[] gd = new float[3];
-				for (int t = 0; t < 3; t++)
-				{
-					float m = gd[t] = float.PositiveInfinity;
-					for (int i = 0; i < scr[t].Length; i++)
-					{
-						float d = ((Vector2)scr[t][i] - (Vector2)scr[tissue][at]).sqrMagnitude;
-						if (ok(t, i) && d + scr[t][i].z < m) { m = d + scr[t][i].z; gd[t] = d; }
-					}
-				}
+				Vector2 p = Cam.WorldToScreenPoint(pos[tissue][at]);
+				float[] gd = scr.Select(c => d2(c.MinBy(x => d2(x, p) + x.z), p)).ToArray();
 				int w = Array.IndexOf(gd, gd.Min());
 				if (gd.Count(d => d == gd[w]) == 1 && gd[w] < 5000 && (w == tissue || w == 1 && orCT)) return pos[tissue][at];
 			}
@@ -155,6 +148,9 @@ namespace Simulator.Tests
 			// the Sense knob above the beats' peak (cAP - 1): unsensed, they no longer inhibit it
 			Knob("mV", 1, () => glo.paSV[6] > 0.975f, 200);
 			Assert.NotEmpty(Onsets(6, 400));
+			// the MODE key: VVI to VOO, asynchronous, the S1 train of the set rate
+			Click("MODE " + glo.paModeStr, () => glo.paModeStr == "VOO" && glo.paDPF[6]);
+			Assert.NotEmpty(Onsets(6, 350));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
@@ -177,10 +173,6 @@ namespace Simulator.Tests
 			DragTip(7, Target(0, Enumerable.Range(0, lfA.nC).Where(i => lfA.RA[i]).OrderByDescending(i => lfA.cPos[i].y)));
 			Assert.True(glo.paFV[6] && glo.paFA[7]);
 			Click("powerIcon", () => glo.paFFepg);
-			// DDD at 80 ppm over a sinus rate of 70: the atrium paced, the ventricle an AV delay later
-			List<int> v = new List<int>();
-			List<int> a = Onsets(7, 200, () => { if (glo.paV[6] > 0) v.Add(glo.T); });
-			Assert.True(a.Count > 0 && v.Count > 0 && v[0] - a[0] >= glo.paPD[7], "A " + string.Join(",", a) + " V " + string.Join(",", v));
 			// the Mode Selection's call, each mode at 50 ppm (the rate's call), under the sinus rate
 			TutoGuiPar gp = Sim.Get<TutoGuiPar>("/Tuto");
 			gp.GetType().GetMethod("setPaDualRate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(gp, new object[] { 7, 6, 50f });
@@ -189,8 +181,8 @@ namespace Simulator.Tests
 			{
 				gp.setPaDualMode(7, 6, glo.epgDualModeId = Array.IndexOf(modes, n), true, true);
 				bool aSensed = false, vSensed = false;
-				v.Clear();
-				a = Onsets(7, 200, () => { aSensed |= glo.paSst[7] > -1; vSensed |= glo.paSst[6] > -1; if (glo.paV[6] > 0) v.Add(glo.T); });
+				List<int> v = new List<int>();
+				List<int> a = Onsets(7, 200, () => { aSensed |= glo.paSst[7] > -1; vSensed |= glo.paSst[6] > -1; if (glo.paV[6] > 0) v.Add(glo.T); });
 				Assert.Equal(n, glo.paModeStr);
 				Assert.True(a.Count > 0 == (n[0] == 'D' || n[0] == 'A') && v.Count > 0 == (n[0] == 'D' || n[0] == 'V'), n + " paced A " + a.Count + " V " + v.Count);
 				Assert.True(aSensed == (n[1] == 'D' || n[1] == 'A') && (!vSensed || n[1] != 'A' && n[1] != 'O'), n + " sensed A " + aSensed + " V " + vSensed);
@@ -224,9 +216,7 @@ namespace Simulator.Tests
 			glo.paGO[8] = true;
 			List<int> on = Onsets(8, 450);
 			int[] d = on.Zip(on.Skip(1), (x, y) => y - x).ToArray();
-			Assert.True(d.Length == 4 && d[0] >= 595 && d[0] <= 600, "stimuli " + string.Join(",", on));
-			Assert.Equal(new[] { 600, 400, 300 }, d.Skip(1));
-			Assert.False(glo.paGO[8]);
+			Assert.True(d.Length == 4 && d[0] >= 595 && d[0] <= 600 && d.Skip(1).SequenceEqual(new[] { 600, 400, 300 }) && !glo.paGO[8], "stimuli " + string.Join(",", on));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
@@ -256,7 +246,7 @@ namespace Simulator.Tests
 		public void MultipointPacingSlDelayLvefAndAnEctopicFocus()
 		{
 			Sim.Start();
-			// the S-L markers (septum, four lateral LV sites) of the scene's art, before Marker.Start snaps them
+			// the scene's art: S-L markers on the septum and four lateral LV sites, before Marker.Start
 			int[] lat = Enumerable.Range(0, lfV.nC).Where(i => lfV.LV[i] && lfV.B[i] && !lfV.SE[i]).Where((x, k) => k % 100 == 0).Take(4).ToArray();
 			GameObject.Find("/Marker/slS").transform.position = lfV.cPos[Enumerable.Range(0, lfV.nC).First(i => lfV.SE[i] && lfV.B[i])];
 			for (int q = 0; q < 4; q++) GameObject.Find("/Marker/slL" + (q + 1)).transform.position = lfV.cPos[lat[q]];
