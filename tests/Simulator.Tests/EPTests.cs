@@ -90,8 +90,8 @@ namespace Simulator.Tests
 			Press("Toggle", "Pace from this catheter");
 			Assert.True(glo.paPEScBox);
 			Assert.Equal(glo.egmIdA[0], glo.paId[8]);
-			Sim.Do("click g229");
-			Sim.Do("click g508");
+			Sim.Do("click S1");
+			Sim.Do("click Start/Stop");
 			Sim.Until(() => glo.paV[8] > 0, 100);
 			int t = glo.T, c = glo.paId[8];
 			Sim.Do("frames 2");
@@ -134,7 +134,7 @@ namespace Simulator.Tests
 			ct.GetType().GetMethod("OnTriggerExit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ct, new object[] { wall });
 			Assert.False(glo.EPwHRAf);
 			// reset catheter (navigation settings window)
-			Sim.Do("click g614");
+			Sim.Do("click Reset catheter");
 			Sim.Do("frames 2");
 			Assert.True(mh.insTipN == 0 && mh.insBaseN == 0);
 			Assert.Equal(Vector3.zero, cath.transform.eulerAngles);
@@ -159,7 +159,7 @@ namespace Simulator.Tests
 			Press("Toggle", "Place at its default cells", 4);
 			Sim.Do("drag " + At(Sim.Get<Marker>("/Marker").abl1.transform.position) + " " + At(lfA.cPos[glo.apA]));
 			Assert.True(glo.ablCapF && glo.ablAF && lfA.AccPath[glo.egmIdA[10]]);
-			Press("Button", "Ablate the AV node");
+			Press("Button", "Apply ablation");
 			Sim.Do("frames 2");
 			Assert.True(lfA.aba[glo.egmIdA[10]]);
 			Assert.Equal(lfA.cPos[glo.egmIdA[10]], glo.ablMark.transform.GetChild(0).position);
@@ -184,7 +184,7 @@ namespace Simulator.Tests
 			Sim.ClickWith("Click to continue");
 			for (int i = 0; i < 20; i++) Sim.Do("click Next page");
 			Sim.Do("click Close");                   // the text window, over the page's buttons
-			Sim.Do("click Ablate the AV node");
+			Sim.Do("click Apply ablation");
 			Sim.Do("frames 300");
 			Assert.True(glo.ablateAVf && lfCT.aba[glo.egmIdA[10]]);
 			bool atria = false;
@@ -236,8 +236,8 @@ namespace Simulator.Tests
 			Assert.True(glo.defibSyncF && glo.ecgRwaveDetectF);
 			Sim.Do("click Charge");
 			Sim.Until(() => glo.defibChargedF, 200);
-			Sim.Until(() => Mathf.Abs(glo.ecgV[glo.ecgSet]) < 0.1f, 300);   // between R waves
-			Sim.Do("click Shock");                   // held until the next R wave of the lead
+			Sim.Until(() => Mathf.Abs(glo.ecgV[glo.ecgSet]) < 0.1f, 300);
+			Sim.Do("click Shock");                   // held until the lead's next R wave
 			float v = 0f;
 			int waited = 0;
 			for (; waited < 400 && glo.defibShockF; waited++)

@@ -191,56 +191,5 @@ namespace Simulator.Tests
 			Sim.Do("frames 2");
 		}
 
-		/// <summary>The servers' stand-in on a free loopback port; On() points WEB_HOST at it until disposed.</summary>
-		sealed class WebStandIn : IDisposable
-		{
-			readonly Process server;
-			readonly string host, log;
-			readonly long logStart;
-
-			public WebStandIn()
-			{
-				string root = AppContext.BaseDirectory;
-				while (!File.Exists(Path.Combine(root, "stubs", "server", "Server.csproj")))
-					root = Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(root));
-				log = Path.Combine(root, "stubs", "server", "posted.log");
-				logStart = File.Exists(log) ? new FileInfo(log).Length : 0;
-				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-				free.Start();
-				int port = ((IPEndPoint)free.LocalEndpoint).Port;
-				free.Stop();
-				ProcessStartInfo psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(root, "stubs", "server") + "\" -- " + port);
-				psi.RedirectStandardOutput = true;
-				server = Process.Start(psi);
-				ManualResetEventSlim ready = new ManualResetEventSlim();
-				server.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.StartsWith("serving")) ready.Set(); };
-				server.BeginOutputReadLine();
-				Assert.True(ready.Wait(120000), "the servers' stand-in did not start");
-				host = "http://127.0.0.1:" + port;
-			}
-
-			public void On() { Environment.SetEnvironmentVariable("WEB_HOST", host); }
-
-			/// <summary>Whether a form posted to that path since the start holds that part (waits for it a while).</summary>
-			public bool Posted(string path, string part)
-			{
-				return SpinWait.SpinUntil(() => {
-					Player.Frames(1);
-					if (!File.Exists(log)) return false;
-					using (FileStream f = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-					{
-						f.Seek(logStart, SeekOrigin.Begin);
-						return new StreamReader(f).ReadToEnd().Split('\n').Any(l => l.StartsWith(path + " ") && l.Contains(part));
-					}
-				}, 10000);
-			}
-
-			public void Dispose()
-			{
-				Environment.SetEnvironmentVariable("WEB_HOST", null);
-				server.Kill(true);
-				server.WaitForExit();
-			}
-		}
 	}
 }

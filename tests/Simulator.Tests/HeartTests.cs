@@ -46,41 +46,6 @@ namespace Simulator.Tests
 			return Sim.Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
 		}
 
-		// the servers' stand-in on a free loopback port; Posts() are the POSTs it has served
-		sealed class Web : IDisposable
-		{
-			readonly Process server;
-			readonly List<string> log = new List<string>();
-			public readonly string Host;
-
-			public Web()
-			{
-				string root = AppContext.BaseDirectory;
-				while (!File.Exists(Path.Combine(root, "stubs", "server", "Server.csproj")))
-					root = Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(root));
-				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-				free.Start();
-				int port = ((IPEndPoint)free.LocalEndpoint).Port;
-				free.Stop();
-				Host = "http://127.0.0.1:" + port;
-				var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(root, "stubs", "server") + "\" -- " + port) { RedirectStandardOutput = true };
-				server = Process.Start(psi);
-				var ready = new ManualResetEventSlim();
-				server.OutputDataReceived += (o, e) =>
-				{
-					if (e.Data == null) return;
-					lock (log) log.Add(e.Data);
-					if (e.Data.StartsWith("serving")) ready.Set();
-				};
-				server.BeginOutputReadLine();
-				Assert.True(ready.Wait(120000), "the servers' stand-in did not start");
-			}
-
-			public string[] Posts() { lock (log) return log.Where(l => l.StartsWith("POST")).ToArray(); }
-
-			public void Dispose() { server.Kill(true); server.WaitForExit(); }
-		}
-
 		static List<Vector2> Trace(int lead)
 		{
 			FieldInfo f = typeof(WWWEcgGui).GetField("gS12", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -217,7 +182,7 @@ namespace Simulator.Tests
 			Assert.Equal((paper + 1) % 4, glo.ecgPaperResId);
 			Sim.Do("click Full-screen ECG");
 			Assert.False(glo.fullScreenECGF);
-			using (var web = new Web())
+			using (var web = new WebStandIn())
 			{
 				Environment.SetEnvironmentVariable("WEB_HOST", web.Host);
 				try
@@ -225,8 +190,8 @@ namespace Simulator.Tests
 					Sim.Do("click editIcon");
 					Sim.Do("click Export signals");
 					Assert.True(glo.exportSig12F);
-					Sim.Until(() => web.Posts().Count(r => r.StartsWith("POST /signals.example/")) == 12, 1500);
-					Assert.All(web.Posts(), r => Assert.EndsWith(" 200", r));
+					Sim.Until(() => web.Requests().Where(r => r.StartsWith("POST")).Count(r => r.StartsWith("POST /signals.example/")) == 12, 1500);
+					Assert.All(web.Requests().Where(r => r.StartsWith("POST")), r => Assert.EndsWith(" 200", r));
 				}
 				finally { Environment.SetEnvironmentVariable("WEB_HOST", null); }
 			}

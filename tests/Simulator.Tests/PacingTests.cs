@@ -27,9 +27,8 @@ namespace Simulator.Tests
 			Run(60);
 		}
 
-		// The console's click (text, tooltip or "x y"). The first after a pointer move can miss (the
-		// hover changes what is drawn between press and release): a user clicks again.
-		static void Click(string what, Func<bool> done, int max = 3)
+		// the console's click (text, tooltip or "x y"), up to max times until done
+		static void Click(string what, Func<bool> done, int max = 1)
 		{
 			for (int i = 0; i < max && !done(); i++) { Sim.Do("screen"); Sim.Do("click " + what); }
 			Assert.True(done(), "clicked " + what);
@@ -100,7 +99,6 @@ namespace Simulator.Tests
 			Started();
 			Click("Pacing", () => glo.guiPACp);
 			Click("Pacemaker", () => glo.paPESu);
-			Sim.Do("click " + entry);                          // twice: the first may miss, a second is the same
 			Sim.Do("click " + entry);
 			Assert.True(entry == "Jugular" ? glo.paceWireJugF && !glo.paceWireFemF : glo.paceWireFemF);
 			Click("Pacing wire", () => glo.paceWire1F);

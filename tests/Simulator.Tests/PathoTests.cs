@@ -138,7 +138,7 @@ namespace Simulator.Tests
 				Click("Upload to server");
 				Sim.Until(() => glo.SARateDef == 71f, 2000);
 				Assert.Equal(70f, glo.SARateDef2);
-				Assert.True(SpinWait.SpinUntil(() => web.Lines().Contains("POST /patho.example/cgi-bin/patho_upload.pl 200"), 10000));
+				Assert.True(SpinWait.SpinUntil(() => web.Requests().Contains("POST /patho.example/cgi-bin/patho_upload.pl 200"), 10000));
 				Assert.Contains("&p_3=71&", File.ReadLines(web.Log).Last(l => l.Contains("patho_upload")));
 
 				// the stand-in holds no case file: the import falls back to the set the export cached
@@ -229,48 +229,5 @@ namespace Simulator.Tests
 		static float[] Rect(string line) => line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1)
 			.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
 
-		/// <summary>The servers' stand-in on a free loopback port; On() points WEB_HOST at it until disposed.</summary>
-		sealed class WebStandIn : IDisposable
-		{
-			readonly Process server;
-			readonly List<string> lines = new List<string>();
-			readonly string host;
-			public readonly string Log;
-
-			public WebStandIn()
-			{
-				string root = AppContext.BaseDirectory;
-				while (!File.Exists(Path.Combine(root, "stubs", "server", "Server.csproj")))
-					root = Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(root));
-				Log = Path.Combine(root, "stubs", "server", "posted.log");
-				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-				free.Start();
-				int port = ((IPEndPoint)free.LocalEndpoint).Port;
-				free.Stop();
-				ProcessStartInfo psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(root, "stubs", "server") + "\" -- " + port);
-				psi.RedirectStandardOutput = true;
-				server = Process.Start(psi);
-				ManualResetEventSlim ready = new ManualResetEventSlim();
-				server.OutputDataReceived += (s, e) => {
-					if (e.Data == null) return;
-					lock (lines) lines.Add(e.Data);
-					if (e.Data.StartsWith("serving")) ready.Set();
-				};
-				server.BeginOutputReadLine();
-				Assert.True(ready.Wait(120000), "the servers' stand-in did not start");
-				host = "http://127.0.0.1:" + port;
-			}
-
-			public void On() { Environment.SetEnvironmentVariable("WEB_HOST", host); }
-
-			public string[] Lines() { lock (lines) return lines.ToArray(); }
-
-			public void Dispose()
-			{
-				Environment.SetEnvironmentVariable("WEB_HOST", null);
-				server.Kill(true);
-				server.WaitForExit();
-			}
-		}
 	}
 }

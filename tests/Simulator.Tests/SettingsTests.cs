@@ -13,7 +13,7 @@ using Xunit;
 namespace Simulator.Tests
 {
 	/// <summary>The start per edition, the settings, language, login, licence and notices (issue 16).</summary>
-	public class SettingsTests : IClassFixture<SettingsTests.WebStandIn>, IDisposable
+	public class SettingsTests : IClassFixture<WebStandIn>, IDisposable
 	{
 		readonly WebStandIn www;
 
@@ -208,7 +208,7 @@ namespace Simulator.Tests
 				{
 					ClickAt(Lines("TextField")[0]);
 					Sim.Do("type Clear and useful");
-					foreach (string t in Lines("Toggle(off)", "g312")) ClickAt(t);
+					foreach (string t in Lines("Toggle(off)", "Answer 1")) ClickAt(t);
 				}
 				Sim.Do("click Submit");
 				Sim.Until(() => Sim.Glo.feedbackErrorNoticeF || Sim.Glo.feedbackUploadErrorNoticeF, 200);
@@ -318,44 +318,5 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		/// <summary>The servers' stand-in on a free loopback port, for the whole class.</summary>
-		public sealed class WebStandIn : IDisposable
-		{
-			public readonly string Host;
-			readonly Process server;
-			readonly List<string> log = new List<string>();
-			int mark;
-
-			public WebStandIn()
-			{
-				string root = AppContext.BaseDirectory;
-				while (!File.Exists(Path.Combine(root, "stubs", "server", "Server.csproj")))
-					root = Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(root));
-				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-				free.Start();
-				int port = ((IPEndPoint)free.LocalEndpoint).Port;
-				free.Stop();
-				Host = "http://127.0.0.1:" + port;
-				server = Process.Start(new ProcessStartInfo("dotnet", $"run --project \"{Path.Combine(root, "stubs", "server")}\" -- {port}") { RedirectStandardOutput = true });
-				ManualResetEventSlim ready = new ManualResetEventSlim();
-				server.OutputDataReceived += (s, e) => {
-					lock (log) if (e.Data != null) log.Add(e.Data);
-					if (e.Data != null && e.Data.StartsWith("serving")) ready.Set();
-				};
-				server.BeginOutputReadLine();
-				Assert.True(ready.Wait(120000), "the servers' stand-in did not start");
-			}
-
-			public void Mark() { lock (log) mark = log.Count; }
-
-			/// <summary>The requests served since Mark().</summary>
-			public string[] Requests() { lock (log) return log.Skip(mark).ToArray(); }
-
-			public void Dispose()
-			{
-				server.Kill(true);
-				server.WaitForExit();
-			}
-		}
 	}
 }

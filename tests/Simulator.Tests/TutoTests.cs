@@ -13,7 +13,7 @@ using Xunit;
 namespace Simulator.Tests
 {
 	/// <summary>Tutorials, guides and the tutorial quiz (issue 14), from the main screen behind the login.</summary>
-	public class TutoTests : IClassFixture<TutoTests.WebStandIn>, IDisposable
+	public class TutoTests : IClassFixture<WebStandIn>, IDisposable
 	{
 		readonly WebStandIn www;
 
@@ -236,45 +236,5 @@ namespace Simulator.Tests
 			Sim.Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
 		}
 
-		/// <summary>The servers' stand-in on a free loopback port, for the tests of this class.</summary>
-		public sealed class WebStandIn : IDisposable
-		{
-			readonly Process server;
-			readonly List<string> lines = new List<string>();
-			public readonly string Host, Log;
-
-			public static string Root()
-			{
-				string root = AppContext.BaseDirectory;
-				while (!File.Exists(Path.Combine(root, "stubs", "server", "Server.csproj")))
-					root = Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(root));
-				return root;
-			}
-
-			public WebStandIn()
-			{
-				string root = Root();
-				Log = Path.Combine(root, "stubs", "server", "posted.log");
-				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-				free.Start();
-				int port = ((IPEndPoint)free.LocalEndpoint).Port;
-				free.Stop();
-				server = Process.Start(new ProcessStartInfo("dotnet", $"run --project \"{Path.Combine(root, "stubs", "server")}\" -- {port}") { RedirectStandardOutput = true });
-				server.OutputDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
-				server.BeginOutputReadLine();
-				Assert.True(Served("serving", 120000), "the servers' stand-in did not start");
-				Host = "http://127.0.0.1:" + port;
-			}
-
-			/// <summary>Waits until the stand-in has logged a line that starts so.</summary>
-			public bool Served(string start, int ms = 10000) =>
-				SpinWait.SpinUntil(() => { lock (lines) return lines.Any(l => l.StartsWith(start)); }, ms);
-
-			public void Dispose()
-			{
-				server.Kill(true);
-				server.WaitForExit();
-			}
-		}
 	}
 }
