@@ -20,15 +20,12 @@ namespace Simulator.Tests
 			return Sim.Glo;
 		}
 
-		static float[] Rect(string line) => line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
-			.Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-
 		// clicks the n-th control of this kind with this text or tooltip (in the row of row)
 		static void Press(string kind, string what, int n = 0, string row = null)
 		{
 			string[] lines = Sim.Do("screen").Split('\n');
-			float y = row == null ? 0 : Rect(lines.First(l => l.Contains("\"" + row + "\"")))[1];
-			float[] r = Rect(lines.Where(l => l.StartsWith(kind) && l.Contains("\"" + what + "\"") && (row == null || Rect(l)[1] == y)).ElementAt(n));
+			float y = row == null ? 0 : Sim.Rect(lines.First(l => l.Contains("\"" + row + "\"")))[1];
+			float[] r = Sim.Rect(lines.Where(l => l.StartsWith(kind) && l.Contains("\"" + what + "\"") && (row == null || Sim.Rect(l)[1] == y)).ElementAt(n));
 			Sim.Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
 		}
 

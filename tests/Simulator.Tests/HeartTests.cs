@@ -1,14 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using Vectrosity;
 using Xunit;
@@ -35,15 +29,10 @@ namespace Simulator.Tests
 			for (int k = 0; k < n; k++) { Sim.Do("frames 1"); each(); }
 		}
 
-		// a screen line's rect: x, y, width, height
-		static float[] Rect(string line) => line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
-			.Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-
 		// clicks the centre of the n-th control drawn with this text
 		static string Click(string text, int n)
 		{
-			float[] r = Rect(Sim.Do("screen").Split('\n').Where(l => l.Contains(" \"" + text + "\"")).ElementAt(n));
-			return Sim.Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
+			return Sim.ClickAt(Sim.Do("screen").Split('\n').Where(l => l.Contains(" \"" + text + "\"")).ElementAt(n));
 		}
 
 		static List<Vector2> Trace(int lead)
@@ -143,7 +132,7 @@ namespace Simulator.Tests
 			float[] cells = (float[])Sim.Get<LoadV>("/Fiber/V").cAP.Clone();
 			Sim.Do("frames 30");
 			Assert.Equal(y, Trace(1).Select(q => q.y).ToArray());
-			float sy = Rect(Sim.Do("screen").Split('\n').First(l => l.StartsWith("HorizontalSlider")))[1] + 9;
+			float sy = Sim.Rect(Sim.Do("screen").Split('\n').First(l => l.StartsWith("HorizontalSlider")))[1] + 9;
 			Sim.Do(FormattableString.Invariant($"drag {glo.gStart12.x + glo.gT12} {sy} {glo.gStart12.x + 20} {sy}"));
 			Assert.True(glo.tScroll < 0);
 			Assert.NotEqual(cells, Sim.Get<LoadV>("/Fiber/V").cAP);
@@ -163,7 +152,7 @@ namespace Simulator.Tests
 			Run(250, () => most = Math.Max(most, Math.Abs(glo.ecgV[2])));
 			Assert.True(most > 0.01f);
 			Assert.Contains("] \"III\"", Sim.Do("screen"));
-			Func<float> strip = () => Rect(Sim.Do("screen").Split('\n').First(l => l.EndsWith("tip \"Pause\"")))[0];
+			Func<float> strip = () => Sim.Rect(Sim.Do("screen").Split('\n').First(l => l.EndsWith("tip \"Pause\"")))[0];
 			float x = strip();
 			Sim.Do("click ECG left");
 			Sim.Do("frames 2");

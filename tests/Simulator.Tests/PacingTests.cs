@@ -38,7 +38,7 @@ namespace Simulator.Tests
 		static string Spot(Func<string, bool> text, float dx = 0)
 		{
 			string l = Sim.Do("screen").Split('\n').First(x => x.Contains('"') && text(x.Split('"')[1]));
-			float[] r = l.Substring(l.IndexOf('[') + 1, l.IndexOf(']') - l.IndexOf('[') - 1).Split(' ').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			float[] r = Sim.Rect(l);
 			return FormattableString.Invariant($"{r[0] + r[2] / 2 + dx} {r[1] + r[3] / 2}");
 		}
 

@@ -1,12 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -201,7 +197,7 @@ namespace Simulator.Tests
 		{
 			string[] screen = Screen();
 			string row = screen.First(l => l.Contains("\"" + label + "\""));
-			Click(text == "" ? row : screen.First(l => l.Contains("\"" + text + "\"") && Rect(l)[1] == Rect(row)[1]), screen);
+			Click(text == "" ? row : screen.First(l => l.Contains("\"" + text + "\"") && Sim.Rect(l)[1] == Sim.Rect(row)[1]), screen);
 		}
 
 		static string[] Screen() => Sim.Do("screen").Split('\n').Where(l => l.Contains('[')).ToArray();
@@ -212,8 +208,8 @@ namespace Simulator.Tests
 		/// </summary>
 		static void Click(string control, string[] screen)
 		{
-			float[] r = Rect(control);
-			List<float[]> others = screen.Where(l => l.StartsWith("Window")).Select(Rect)
+			float[] r = Sim.Rect(control);
+			List<float[]> others = screen.Where(l => l.StartsWith("Window")).Select(Sim.Rect)
 				.Where(w => r[0] < w[0] || r[1] < w[1] || r[0] + r[2] > w[0] + w[2] || r[1] + r[3] > w[1] + w[3]).ToList();
 			foreach (float fy in new[] { .5f, .15f, .85f })
 				foreach (float fx in new[] { .5f, .15f, .85f })
@@ -226,8 +222,6 @@ namespace Simulator.Tests
 			Assert.Fail("covered: " + control);
 		}
 
-		static float[] Rect(string line) => line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1)
-			.Split(' ').Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
 
 	}
 }

@@ -1,11 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -36,14 +30,6 @@ namespace Simulator.Tests
 		// the screen's lines of one kind of control that hold the text
 		static string[] Lines(string kind, string text = "") =>
 			Sim.Do("screen").Split('\n').Where(l => l.StartsWith(kind) && l.Contains(text)).ToArray();
-
-		// clicks the centre of a control given by its screen line
-		static void ClickAt(string line)
-		{
-			float[] r = line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
-				.Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-			Sim.Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
-		}
 
 		// waits until the stand-in has logged the request n times
 		bool Served(string line, int n = 1) => SpinWait.SpinUntil(() => www.Requests().Count(r => r == line) == n, 10000);
@@ -119,7 +105,7 @@ namespace Simulator.Tests
 			Assert.Equal(z + 0.1f, g.bgndHSV.z, 3);
 			Sim.Do("click Main menu");
 			Sim.Do("click About");
-			ClickAt(Lines("Button", "Simulator v4.24")[0]);
+			Sim.ClickAt(Lines("Button", "Simulator v4.24")[0]);
 			Assert.False(g.aboutF || g.blockGUIF);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
@@ -153,7 +139,7 @@ namespace Simulator.Tests
 			foreach (string name in new[] { "somebody", "standalone_user_1" })
 			{
 				Sim.Do("click Login");
-				ClickAt(Lines("TextField")[0]);
+				Sim.ClickAt(Lines("TextField")[0]);
 				Sim.Do("type " + name);
 				Sim.Do("key Return");
 				Sim.Do("frames 20");
@@ -206,20 +192,20 @@ namespace Simulator.Tests
 				Sim.Do("click Please review this guide.");
 				if (full == 1)
 				{
-					ClickAt(Lines("TextField")[0]);
+					Sim.ClickAt(Lines("TextField")[0]);
 					Sim.Do("type Clear and useful");
-					foreach (string t in Lines("Toggle(off)", "Answer 1")) ClickAt(t);
+					foreach (string t in Lines("Toggle(off)", "Answer 1")) Sim.ClickAt(t);
 				}
 				Sim.Do("click Submit");
 				Sim.Until(() => Sim.Glo.feedbackErrorNoticeF || Sim.Glo.feedbackUploadErrorNoticeF, 200);
 				Assert.Equal(full == 0, Sim.Glo.feedbackErrorNoticeF);
-				ClickAt(Lines("Button", "Click to continue.")[0]);
+				Sim.ClickAt(Lines("Button", "Click to continue.")[0]);
 			}
 			Assert.True(Served("POST /licence-server.example/cgi-bin/valrenor_fb.pl 403"));
 			Assert.False(Sim.Glo.reviewedF);
 			Sim.Do("click Main menu");
 			foreach (string c in new[] { "Tutorials", "Supraventricular rhythms", "Atrial fibrillation (CPD)" }) Sim.Do("click " + c);
-			ClickAt(Lines("Button", "Click to continue.")[0]);
+			Sim.ClickAt(Lines("Button", "Click to continue.")[0]);
 			for (int i = 0; i < 40 && !Sim.Glo.tutoMCQf; i++) Sim.Do("click Next page");
 			foreach (string answer in new[] { "Atrial fibrillation", "Supraventricular rhythms", "22" })
 			{
@@ -231,7 +217,7 @@ namespace Simulator.Tests
 			string[] fields = Lines("TextField");
 			for (int i = 0; i < 3; i++)
 			{
-				ClickAt(fields[i]);
+				Sim.ClickAt(fields[i]);
 				Sim.Do("type " + new[] { "Ann", "Lee", "ann@example.org" }[i]);
 			}
 			Sim.Do("click Submit");
@@ -239,7 +225,7 @@ namespace Simulator.Tests
 			Assert.True(Served("GET /licence-server.example/cgi-data/u/cpd/ann@example.org_af 403"));
 			Assert.True(Served("POST /licence-server.example/cgi-bin/valrenor_cpd.pl 403"));
 			// the error notice hands back to the form
-			ClickAt(Lines("Button", "Click to continue.")[0]);
+			Sim.ClickAt(Lines("Button", "Click to continue.")[0]);
 			Assert.True(Sim.Glo.cpdGUIF && !Sim.Glo.submittedAF);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
@@ -300,7 +286,7 @@ namespace Simulator.Tests
 				Sim.Do("click " + row);
 				Assert.True(g.purchaseNoticeF || g.purchaseNoticePROF);
 				Assert.Equal("open URL https://vendor.example", Sim.Do("click Please purchase the full version to continue.").Split('\n')[0]);
-				ClickAt(Lines("Button", "This feature is part of the full version")[0]);
+				Sim.ClickAt(Lines("Button", "This feature is part of the full version")[0]);
 				Assert.False(g.purchaseNoticeF || g.purchaseNoticePROF || g.blockGUIF || g.fullScreenAppF || g.ecgTestShowF);
 			}
 			Sim.Do("click Main menu");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -55,14 +56,20 @@ namespace Simulator.Tests
 			Until(() => !glo.blockGUIF && !glo.disclaimerNoticeF, 20);
 		}
 
-		/// <summary>Clicks the first control of the last repaint whose text holds the given part.</summary>
-		public static string ClickWith(string part)
+		/// <summary>A screen line's rect: x, y, width, height.</summary>
+		public static float[] Rect(string line) => line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
+			.Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+		/// <summary>Clicks the centre of a control given by its screen line.</summary>
+		public static string ClickAt(string line)
 		{
-			string line = Do("screen").Split('\n').First(l => l.Contains('"') && l.Contains(part.Replace("\n", "\\n")));
-			float[] r = line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
-				.Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			float[] r = Rect(line);
 			return Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
 		}
+
+		/// <summary>Clicks the first control of the last repaint whose text holds the given part.</summary>
+		public static string ClickWith(string part) =>
+			ClickAt(Do("screen").Split('\n').First(l => l.Contains('"') && l.Contains(part.Replace("\n", "\\n"))));
 
 		/// <summary>Runs frames until the condition holds; fails after the limit.</summary>
 		public static void Until(Func<bool> done, int limit = 3000)

@@ -1,12 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -230,10 +224,7 @@ namespace Simulator.Tests
 		static void Click(string kind, string text, bool last = false)
 		{
 			var lines = Sim.Do("screen").Split('\n').Where(l => l.StartsWith(kind + " [") && l.Contains("\"" + text + "\""));
-			string line = last ? lines.Last() : lines.First();
-			float[] r = line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
-				.Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-			Sim.Do(FormattableString.Invariant($"click {r[0] + r[2] / 2} {r[1] + r[3] / 2}"));
+			Sim.ClickAt(last ? lines.Last() : lines.First());
 		}
 
 	}

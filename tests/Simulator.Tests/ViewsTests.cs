@@ -115,8 +115,7 @@ namespace Simulator.Tests
 		static Vector2 Centre(string text, int n = 0)
 		{
 			string line = Sim.Do("screen").Split('\n').Where(l => l.Contains("] \"" + text + "\"") || l.EndsWith("tip \"" + text + "\"")).ElementAt(n);
-			float[] r = line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(' ')
-				.Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			float[] r = Sim.Rect(line);
 			return new Vector2(r[0] + r[2] / 2, r[1] + r[3] / 2);
 		}
 
