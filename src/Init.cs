@@ -409,17 +409,18 @@ public class Init : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Un-places a lead: no cell (-1, which every Sim skips) and no tissue.
+	/// Puts a lead back at its default cell and tissue, where the start put it (the screens'
+	/// markers read its cell on every page).
 	/// </summary>
 	public void resetPAId(int paceId) {
-		glo.paId[paceId] = -1;
-		glo.paFA[paceId] = false;
-		glo.paFCT[paceId] = false;
-		glo.paFV[paceId] = false;
+		glo.paId[paceId] = glo.paIdDef;
+		glo.paFA[paceId] = glo.paFADef;
+		glo.paFCT[paceId] = glo.paFCTDef;
+		glo.paFV[paceId] = glo.paFVDef;
 	}
 
 	/// <summary>
-	/// Stops and un-places every lead; with b the ectopic foci that a pathology embeds (paEmbeded)
+	/// Stops every lead and puts it back at its default cell; with b the ectopic foci that a pathology embeds (paEmbeded)
 	/// go on firing, as closing the pacing tools leaves the rhythm of the case.
 	/// </summary>
 	public void resetPAall(bool b) {

@@ -48,9 +48,9 @@ namespace Simulator.Tests
 				glo.paId[1] = 100; glo.paFV[1] = true; glo.paF[1] = true; glo.paEmbeded[1] = true;
 				glo.paId[2] = 200; glo.paFV[2] = true; glo.paF[2] = true; glo.paEmbeded[2] = false;
 				ini.resetPAall(k == 0);
-				Assert.Equal(-1, glo.paId[2]);
-				Assert.False(glo.paF[2] || glo.paFV[2]);
-				Assert.Equal(k == 0 ? 100 : -1, glo.paId[1]);
+				Assert.Equal(glo.paIdDef, glo.paId[2]);
+				Assert.False(glo.paF[2]);
+				Assert.Equal(k == 0 ? 100 : glo.paIdDef, glo.paId[1]);
 				Assert.Equal(k == 0, glo.paF[1]);
 			}
 		}
