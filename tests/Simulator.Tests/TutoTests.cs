@@ -212,6 +212,27 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
+		// The page step on every level: each opens, as its menu row opens it, and pages forward to
+		// its end and back with no exception (the pages' markers read the leads' cells)
+		[Fact]
+		public void EveryLevelPagesToItsEndAndBackWithNoException()
+		{
+			Sim.Start();
+			Sim.LogIn();
+			Global glo = Sim.Glo;
+			TutoPageActions pa = Sim.Get<TutoPageActions>("/Tuto");
+			for (int level = 0; level <= 71; level++)
+			{
+				glo.tutoLevelId = level;
+				pa.tutoLevel();
+				int n = pa.nofPages();
+				for (int p = 1; p < n; p++) { pa.actionNextPage(); Player.Frames(2); }
+				Assert.Equal(n - 1, glo.tutoPageId);
+				for (int p = 1; p < n; p++) { pa.actionPrevPage(); Player.Frames(2); }
+				Assert.True(Player.ExceptionCount == 0, "level " + level);
+			}
+		}
+
 		/// <summary>Main menu, Tutorials, then each row in turn.</summary>
 		static void Open(params string[] rows)
 		{
