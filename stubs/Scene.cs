@@ -170,6 +170,9 @@ public class Scene
 		// the pathology menu's case per row (pathoMenuN rows), as the pages pair pathoId and
 		// pathoSelectedId (TutoPageActions.3, TutoGui.17); row 22 (AFWPW) is not drawn
 		glo.pathoMenuId = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 36, 37, 11, 12, 13, 14, 16, 18, 20, 21, 22, 41, 23, 38, 24, 31, 33, 39, 40 };
+		// the MPP measure window's dP/dt: index 0 without MPP, paQvectIdd + 1 (vectors 0-6) with it;
+		// the values are not in the code: 0
+		glo.dPdtMPP = new int[8];
 		Model(glo);
 
 		foreach (MonoBehaviour b in scripts) Blanks(b);
@@ -245,6 +248,8 @@ public class Scene
 		Part("/Prefabs/top/tip", "Untagged", true);
 		GameObject bot = Part("/Prefabs/bot", "Untagged", false);
 		GameObject sphere = Part("/Prefabs/sphere", "Untagged", true);
+		// the wall spheres as wide as the spacing of the wall's vertices, so that they close it
+		sphere.transform.localScale = new Vector3(wallGrid, wallGrid, wallGrid);
 
 		foreach (string n in new[] { "HRA", "HIS", "CS", "RVA", "ABL" })
 		{
@@ -260,6 +265,8 @@ public class Scene
 				Part(p, i == 3 ? n + "TIP" : n + "RP", true);
 			}
 			Add("/CathNav/" + n, typeof(CollisionTest), typeof(MovementHandler), typeof(BendHandler), typeof(RevisedRH), typeof(SetPosition));
+			// its parts' wall contacts reach CollisionTest here
+			c.AddComponent<Rigidbody>();
 			c.GetComponent<CollisionTest>().Catheter = c;
 			c.GetComponent<BendHandler>().Catheter = c;
 			c.GetComponent<RevisedRH>().Catheter = c;
@@ -289,6 +296,8 @@ public class Scene
 		go.tag = tag;
 		if (sphere) go.AddComponent<SphereCollider>();
 		else go.AddComponent<CapsuleCollider>();
+		// a catheter's parts are triggers, as in the navigation's default body contact
+		if (path.StartsWith("/CathNav")) go.GetComponent<Collider>().isTrigger = true;
 		go.transform.localPosition = path.StartsWith("/Prefabs") ? Vector3.zero : 0.5f * Vector3.forward;
 		return go;
 	}
@@ -341,6 +350,23 @@ public class Scene
 		return s;
 	}
 
+	// Size in mm of the cubes that each keep one wall vertex (and of the wall spheres)
+	const float wallGrid = 6f;
+
+	// Vertices of a heart wall for ColliderGenerator's spheres: the first cell of a tissue (flag
+	// column col) in each cube of wallGrid
+	static List<Vector3> Wall(List<string[]> rows, int col)
+	{
+		List<Vector3> v = new List<Vector3>();
+		HashSet<(int, int, int)> cubes = new HashSet<(int, int, int)>();
+		foreach (string[] r in rows)
+		{
+			Vector3 p = At(r);
+			if (r[col] == "1" && cubes.Add((Mathf.FloorToInt(p.x / wallGrid), Mathf.FloorToInt(p.y / wallGrid), Mathf.FloorToInt(p.z / wallGrid)))) v.Add(p);
+		}
+		return v;
+	}
+
 	static void Model(Global glo)
 	{
 		int i, j;
@@ -360,6 +386,11 @@ public class Scene
 		SetMesh("/EP/Sur/V", Cells(v, -1, -1));
 		SetMesh("/EP/Sur/Vb", Cells(v, 15, -1));
 		SetMesh("/CON/Vb", Cells(v, 15, -1));
+		// heart walls for the catheter's contact: RA, LA, RV (flag 8), LV (flag 9)
+		SetMesh("/Anatomy/H_RA", Wall(a, 6));
+		SetMesh("/Anatomy/H_LA", Wall(a, 7));
+		SetMesh("/Anatomy/H_RV", Wall(v, 8));
+		SetMesh("/Anatomy/H_LV", Wall(v, 9));
 		// conduction system: the interior cells; the exterior cells are the vertices of Fiber/CT_ex,
 		// here one at each interior cell
 		SetMesh("/EP/Sur/CT", Cells(ct, -1, -1));

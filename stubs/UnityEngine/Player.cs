@@ -85,6 +85,7 @@ namespace UnityEngine
 			Input.Reset();
 			Screen.Reset();
 			Random.Reset();
+			Triggers.Reset();
 			GUI.Reset();
 			Event.current = null;
 			Vectrosity.VectorLine.live.Clear();
@@ -109,6 +110,7 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
+			Triggers.Added(c);
 			MonoBehaviour b = c as MonoBehaviour;
 			if ((object)b == null) return;
 			Messages m = new Messages { ordinal = behaviours.Count + 1 };
@@ -411,6 +413,7 @@ namespace UnityEngine
 			{
 				fixedTime += fixedDeltaTime;
 				Each(2);
+				Triggers.Step();
 			}
 			Each(3);
 			RunCoroutines(false);

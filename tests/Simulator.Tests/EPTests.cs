@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -120,15 +119,15 @@ namespace Simulator.Tests
 			Sim.Do("click Flex catheter");
 			Sim.Do("frames 10");
 			Assert.NotEqual(t0, tip0.transform.position);
-			// the tip meets the wall at a cell (no physics here: its trigger message is sent by hand)
-			int c = glo.paIdRA1;
-			cath.transform.position += lfA.cPos[c] - tip0.transform.position;
-			Collider wall = new GameObject("HeartWall").AddComponent<SphereCollider>();
+			// pushed on, the catheter meets the heart wall and its tip finds the cell under it
 			CollisionTest ct = cath.GetComponent<CollisionTest>();
-			ct.GetType().GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ct, new object[] { wall });
-			Assert.True(glo.EPwHRAf && glo.egmFA[0]);
-			Assert.Equal(c, glo.egmIdA[0]);
-			ct.GetType().GetMethod("OnTriggerExit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ct, new object[] { wall });
+			Assert.False(ct.wallColliding || glo.EPwHRAf);
+			for (int i = 0; i < 40 && !glo.EPwHRAf; i++) Sim.Do("click Insert catheter");
+			Assert.True(ct.wallColliding && glo.EPwHRAf && glo.egmFA[0]);
+			Vector3 tip = GameObject.FindGameObjectsWithTag("HRATIP")[0].transform.position;
+			Assert.True((lfA.cPos[glo.egmIdA[0]] - tip).magnitude <= 10f);
+			// pulled back, it leaves the wall and the recording stops
+			for (int i = 0; i < 40 && glo.EPwHRAf; i++) Sim.Do("click Retract catheter");
 			Assert.False(glo.EPwHRAf);
 			// reset catheter (navigation settings window)
 			Sim.Do("click Reset catheter");

@@ -177,7 +177,13 @@ namespace Simulator.Tests
 			string[] modes = { "DDD", "DDI", "DOO", "AAI", "AOO", "VVI", "VOO", "OOO" };
 			foreach (string n in modes)
 			{
-				gp.setPaDualMode(7, 6, glo.epgDualModeId = Array.IndexOf(modes, n), true, true);
+				// the keys: Down to Mode Selection (8), ENTER opens it on the active mode, Up/Down to
+				// the mode, ENTER sets it
+				int m = Array.IndexOf(modes, n);
+				Click("bdownIcon", () => glo.epgDualLowerMenuId == 8, 12);
+				Click("enterIcon", () => glo.epgDualModeF, 5);
+				Click(glo.epgDualLowerMenuId > m ? "bupIcon" : "bdownIcon", () => glo.epgDualLowerMenuId == m, 12);
+				Click("enterIcon", () => glo.epgDualModeId == m && !glo.epgDualModeF, 5);
 				bool aSensed = false, vSensed = false;
 				List<int> v = new List<int>();
 				List<int> a = Onsets(7, 200, () => { aSensed |= glo.paSst[7] > -1; vSensed |= glo.paSst[6] > -1; if (glo.paV[6] > 0) v.Add(glo.T); });
@@ -204,14 +210,19 @@ namespace Simulator.Tests
 		public void StimulationBoxGivesAnS1TrainThenS2AndS3AtTheirCouplingIntervals()
 		{
 			Started();
-			Sim.Get<Init>("/Scr").findDefaultRVAcells();       // the RVA row's D
-			glo.epWirePid = 10;                                   // its P: the box on that electrode
-			pac.setupCEPpacing(glo.epWirePid, false);
-			glo.paS1[8] = glo.paS2[8] = glo.paS3[8] = true;      // S1 x 3 at 600, S2 at 400, S3 at 300
-			glo.paNOBs1[8] = 3;
-			pac.calcTotalPace(8, false);
-			pac.resetPAtime(8, false);                            // ON
-			glo.paGO[8] = true;
+			// EP: the EGM window's RVA row, its D (default cells) and P (pace from it: the box)
+			Click(Spot(t => t == glo.guiName[27]), () => glo.guiEPp);
+			string rva = Sim.Do("screen").Split('\n').First(l => l.EndsWith("\"RVA\""));
+			float ry = Sim.Rect(rva)[1] + 9.5f;
+			Click(FormattableString.Invariant($"594.5 {ry}"), () => glo.EPwRVAdef);
+			Click(FormattableString.Invariant($"613.5 {ry}"), () => glo.paPEScBox && glo.epWirePid == 10);
+			// S1 x 3 at 600, S2 at 400, S3 at 300 (the box's defaults), then Start
+			Click("S1", () => glo.paS1[8]);
+			Click("S2", () => glo.paS2[8]);
+			Click("S3", () => glo.paS3[8]);
+			string nob = Sim.Do("screen").Split('\n').First(l => l.Contains("\"minusIcon\" tip \"Number of beats\""));
+			for (int i = 0; i < 8 && glo.paNOBs1[8] > 3; i++) Sim.ClickAt(nob);
+			Click("Start/Stop", () => glo.paGO[8]);
 			List<int> on = Onsets(8, 450);
 			int[] d = on.Zip(on.Skip(1), (x, y) => y - x).ToArray();
 			Assert.True(d.Length == 4 && d[0] >= 595 && d[0] <= 600 && d.Skip(1).SequenceEqual(new[] { 600, 400, 300 }) && !glo.paGO[8], "stimuli " + string.Join(",", on));
@@ -249,16 +260,28 @@ namespace Simulator.Tests
 			GameObject.Find("/Marker/slS").transform.position = lfV.cPos[Enumerable.Range(0, lfV.nC).First(i => lfV.SE[i] && lfV.B[i])];
 			for (int q = 0; q < 4; q++) GameObject.Find("/Marker/slL" + (q + 1)).transform.position = lfV.cPos[lat[q]];
 			Sim.LogIn();
+			Click("Close", () => !glo.tutoTextF);
 			Run(60);
 			Assert.NotEqual(glo.slRefCS, glo.slRefCL1);
-			// level 58's reset (actionResetMPP), the delay window's delays, Pacing on (PAPaceMPP), Measure
-			Sim.Get<TutoGuiActions>("/Tuto").actionResetMPP(false);
-			Run(5);
-			glo.paceDelay1 = 20;
-			glo.paceDelay2 = 40;
-			glo.paFFmpp = true;
-			pac.actionQVect(glo.paFFmpp, false);
-			glo.slF = glo.conF = glo.lvefF = true;
+			// Main menu, Tutorials, Pacing, MPP (level 58); its window: Pacing On, Delay (each LV
+			// lead's button, then the up arrow: 5 ms a press), the delay window closed, Measure
+			Click("Main menu", () => glo.mainMenuF);
+			Click("Tutorials", () => glo.tutoTmenuF);
+			Sim.ClickWith("\"Pacing\"");
+			Click("MPP", () => glo.tutoLevelId == 58);
+			Click("Close", () => !glo.tutoTextF);                  // else the arrows page the text
+			Click("Pacing On", () => glo.paFFmpp);
+			Click("Delay", () => glo.mppDelayF);
+			Click("Prox4 - RV coil", () => glo.LV1DF);
+			for (int i = 0; i < 4; i++) Sim.Do("key UpArrow");
+			Click("Mid2 - RV coil", () => glo.LV2DF);
+			for (int i = 0; i < 8; i++) Sim.Do("key UpArrow");
+			Assert.True(glo.paceDelay1 == 20 && glo.paceDelay2 == 40, "delays " + glo.paceDelay1 + " " + glo.paceDelay2);
+			Click("264.5 81.5", () => !glo.mppDelayF);                // its close key
+			Click("Measure", () => glo.slF && glo.lvefF);
+			// the ECG panel's contraction key: the LVEF is measured on the contracting heart
+			Click("ecgIcon", () => glo.guiECGp);
+			Click("conIcon", () => glo.conF);
 			Dictionary<int, int> first = new Dictionary<int, int>();
 			int sl = 0;
 			Onsets(1, 400, () => { sl = Math.Max(sl, glo.slDelay); for (int l = 1; l <= 4; l++) if (glo.paV[l] > 0 && !first.ContainsKey(l)) first[l] = glo.T; });
