@@ -1081,7 +1081,8 @@ public class Init : MonoBehaviour {
 		glo.paPESepgRect = new Rect(ex, ey, 12 * bs, 20 * bs);
 		glo.cathNavRect = new Rect(ex, ey, 12 * bs, 10 * bs);
 		glo.graphRect = new Rect(ex, ey, 16 * bs, 10 * bs);
-		glo.mppGuiRect = new Rect(ex, ey, 14 * bs, 10 * bs);
+		// the MPP panel: the title and ten rows of bs + 2 sp
+		glo.mppGuiRect = new Rect(ex, ey, 14 * bs, 16 * bs);
 		glo.mppVectorRect = new Rect(ex, ey, 14 * bs, 12 * bs);
 		glo.mppDelayRect = new Rect(ex, ey, 14 * bs, 8 * bs);
 		glo.mppRVLeadRect = new Rect(ex, ey, 12 * bs, 8 * bs);
@@ -1094,6 +1095,7 @@ public class Init : MonoBehaviour {
 		glo.rndRect = centred(24 * bs, 12 * bs);
 		glo.imgWrect = centred(30 * bs, 20 * bs);
 		glo.ecgRect = centred(glo.resECGXnl, glo.resECGYnl);
+		glo.ecgRectMPP = centred(glo.resECGXnl, glo.resECGYnl);
 		glo.ecgTestRect = centred(40 * bs, 30 * bs);
 		// quiz: WWWEcgQuiz draws its rows 20 bs wide from x = bs and down to 16 bs + 4 sp
 		glo.quizRect = centred(22 * bs, 17 * bs + 5 * sp);

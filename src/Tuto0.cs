@@ -1691,7 +1691,7 @@ public class Tuto0 : MonoBehaviour {
 
 				// pathology label
 
-				if (glo.pathoLabelF && glo.productTag != 18 && glo.tutoLevelId != 71 ) {
+				if (glo.pathoLabelF && !glo.quizF && glo.productTag != 18 && glo.tutoLevelId != 71 ) {
 					if (glo.productTag == 17 || glo.tutoLevelId == 60) {
 						
 						tutoG.pathoLabel ();

@@ -174,6 +174,21 @@ public void mppGuiWF (int id) {
   }   
   p = p+glo.bs+2*glo.sp;
 
+// Recording window (WWWEcgWindowLORRITRA)
+  lastF = glo.ecgWindowMPPF;
+  glo.ecgWindowMPPF = GUI.Toggle( new Rect (0.5f*glo.bs, p, 8*glo.bs, glo.bs), glo.ecgWindowMPPF, glo.guiName[225], "lorritraButton1" );
+  if ( glo.ecgWindowMPPF != lastF ) {
+    if ( glo.sounds ) {
+      if (  glo.ecgWindowMPPF ) {
+        mark.snd2.GetComponent<AudioSource>().Play();
+      } else {
+        mark.snd3.GetComponent<AudioSource>().Play();
+      }
+    }  
+    tutoA.actionECGwindowMPP ();
+  }   
+  p = p+glo.bs+2*glo.sp;
+
 // syncAV
   lastF = glo.mppSyncAVF;
   // Sync AV is shown as an inert button for this product tag, or when glo.paFFmpp is off; the

@@ -94,7 +94,7 @@ public class Scene
 		Add("/Fiber/V", typeof(LoadVSH));
 		Add("/Scr", typeof(Init), typeof(Timer), typeof(WWWUser), typeof(WWWTutoText), typeof(Startup), typeof(WWWLicenceData),
 			typeof(WWWMOTD), typeof(WWWVersionData), typeof(WWWPathoData), typeof(WWWTextWindow), typeof(WWWABLData), typeof(WWWAPData),
-			typeof(WWWEcgQuiz), typeof(WWWEcgTest), typeof(WWWEcgWindowLORRITRA), typeof(WWWImgWindow), typeof(WWWTutoVoice));
+			typeof(WWWEcgQuiz), typeof(WWWEcgTest), typeof(WWWEcgWindowLORRITRA), typeof(WWWEcgWindow), typeof(WWWImgWindow), typeof(WWWTutoVoice));
 		Add("/EP/SimC", typeof(SimInit));
 		Add("/Scr2", typeof(Pacing), typeof(Ablation), typeof(AccPath), typeof(ClampParams), typeof(DefaultParams), typeof(WWWEcgGui));
 		Add("/Marker", typeof(Marker), typeof(MarkerIndex), typeof(ECGCalliper), typeof(Defibrillator), typeof(Label3D), typeof(APcol));
@@ -163,10 +163,15 @@ public class Scene
 		glo.cathNavBlue = Obj("/CathNav/CSblue");
 		glo.cathNavRed = Obj("/CathNav/RVAred");
 		glo.cathNavBlack = Obj("/CathNav/ABLblack");
-		// per case: a recorded patient 12-lead, Schi or VET ECG; none here (no such recordings)
+		// per case: a recorded 12-lead ECG in the image store (WWWEcgWindow), for the cases the ECG
+		// test draws (WWWEcgTest.randomId): on the standard path (annotated, patient) and the VET path
 		glo.ecgSim12A = new bool[glo.pathoN + 1];
 		glo.ecgSchi12A = new bool[glo.pathoN + 1];
 		glo.ecgVET12A = new bool[glo.pathoN + 1];
+		foreach (int c in new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 16, 18, 20, 21, 22, 23, 24, 33, 36, 37, 38 })
+			glo.ecgSim12A[c] = glo.ecgSchi12A[c] = true;
+		foreach (int c in new[] { 0, 1, 2, 3, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 16, 18, 20, 23, 24, 33, 36, 37, 38, 40 })
+			glo.ecgVET12A[c] = true;
 		// the pathology menu's case per row (pathoMenuN rows), as the pages pair pathoId and
 		// pathoSelectedId (TutoPageActions.3, TutoGui.17); row 22 (AFWPW) is not drawn
 		glo.pathoMenuId = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 36, 37, 11, 12, 13, 14, 16, 18, 20, 21, 22, 41, 23, 38, 24, 31, 33, 39, 40 };
