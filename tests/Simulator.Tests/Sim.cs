@@ -29,7 +29,7 @@ namespace Simulator.Tests
 
 		/// <summary>
 		/// Tests begin behind the licence check: the licence server refuses every list, so a test's
-		/// own call sets what a login that passed leaves (WWWUser.validateUser, products 1-17), then
+		/// own call sets what a login that passed leaves (WWWUser.validateUser, validateMDTEPG/CSP: products 1-18), then
 		/// clicks through the welcome and disclaimer notices as a user does.
 		/// </summary>
 		public static void LogIn(int product = 1, int user = 0)
@@ -50,6 +50,8 @@ namespace Simulator.Tests
 				typeof(WWWUser).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(use, null);
 			glo.securityPassF = true;
 			Player.Frames(2);
+			// the EPG and CSP editions (17, 18) stop at their start screen, which has its own Start button
+			if (product >= 17) return;
 			ClickWith(glo.guiName[36]);
 			Player.Frames(2);
 			if (glo.disclaimerNoticeF) ClickWith(glo.guiName[338]);

@@ -1,3 +1,5 @@
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Simulator.Tests
@@ -20,6 +22,25 @@ namespace Simulator.Tests
 			Assert.Contains("tip \"Main menu\"", screen);
 			Assert.Contains("Please log in.", screen);
 			Assert.Contains("\"Login\"", screen);
+		}
+
+		// Issue 23, item 4: the labels that screens draw show a text, not their key: the four
+		// diagonal camera buttons (g74) and the CSP edition's start screen (g590, g593)
+		[Fact]
+		public void ScreensDrawTheirLabelsNotTheirKeys()
+		{
+			Sim.Start();
+			Sim.LogIn();
+			Sim.Do("click " + Sim.Glo.toolTipName[1]);
+			string s = Sim.Do("screen");
+			Assert.Equal(4, s.Split('\n').Count(l => l.Contains("\"Oblique\" tip \"Oblique angled view\"")));
+			Sim.Start();
+			Sim.LogIn(18);
+			s = Sim.Do("screen");
+			Assert.Contains("\"Welcome to this interactive pacing guide.\\n\\n...\\n\\n...\\n\\nPress Start to begin.\"", s);
+			Sim.Do("click Start");
+			Assert.Equal(71, Sim.Glo.tutoLevelId);
+			Assert.Equal(0, Player.ExceptionCount);
 		}
 	}
 }
