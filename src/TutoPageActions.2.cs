@@ -972,7 +972,7 @@ public partial class TutoPageActions : MonoBehaviour {
 			glo.ablateAVbtn = false;
 		}
 
-		// No page names a web address, so a prompt that is one is the link of its row.
+		// A prompt that is a web address is the link of its row.
 		if (glo.tutoTextActA.StartsWith("http")) {
 			glo.iRe2aURLf = true; glo.iRe2aURL = glo.tutoTextActA;
 		}

@@ -234,6 +234,22 @@ namespace Simulator.Tests
 		}
 
 		/// <summary>Main menu, Tutorials, then each row in turn.</summary>
+		// Issue 23, item 5: a page whose text sends the reader to the partner's site has that address
+		// as its row B prompt, and clicking it opens the address
+		[Fact]
+		public void APageLinkOpensItsAddress()
+		{
+			Sim.Start();
+			Sim.LogIn();
+			Open("Anatomy and ECG basics");
+			Click("Button", "Anatomy", true);
+			Assert.Equal(1, Sim.Glo.tutoLevelId);
+			for (int i = 0; i < 13; i++) Sim.Do("key RightArrow");
+			Assert.Contains("\"Anatomy, page 14 of 45. Row A opens our partner's image", Sim.Do("screen"));
+			Assert.Equal("open URL https://partner.example", Sim.Do("click https://partner.example").Split('\n')[0]);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
 		static void Open(params string[] rows)
 		{
 			Sim.Do("click Main menu");
