@@ -121,9 +121,26 @@ namespace Simulator.Tests
 			Sim.Do("click Language");
 			Sim.Do("click de");
 			Sim.Until(() => Sim.Glo.languageId == 2 && !Sim.Glo.updateAfterLanguageF, 300);
-			Assert.Single(Lines("Button", "\"de\" tip \"Language\""));
+			Assert.Single(Lines("Button", "\"de\" tip \"Sprache\""));
 			Assert.True(Served("GET /texts.example/epicardio_gui_de.txt 200"));
 			Assert.True(Served("GET /texts.example/epicardio_text_de_2.txt 200"));
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		// Issue 23, item 6: a player set to German loads the servers' German texts at the start: the
+		// message of the day's notice and the main-menu tooltip show in German
+		[Fact]
+		public void GermanPlayerShowsGermanLabels()
+		{
+			Online();
+			Sim.Start(new[] { "--language", "German" }, 5);
+			Sim.Until(() => Sim.Glo.go && Sim.Glo.motdNoticeF, 500);
+			Assert.Equal(2, Sim.Glo.languageId);
+			Assert.True(Served("GET /texts.example/epicardio_gui_de.txt 200"));
+			Sim.Do("frames 5");
+			string s = Sim.Do("screen");
+			Assert.Contains("tip \"Hauptmenü\"", s);
+			Assert.Contains("Klicken, um fortzufahren.\"", s);
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
