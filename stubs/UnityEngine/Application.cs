@@ -95,15 +95,27 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get { return 1280; } }
-		public static int height { get { return 800; } }
+		// the display is 1280 x 800; the player's window has the size last set, at first the display's
+		static int widthValue = 1280, heightValue = 800;
+
+		public static int width { get { return widthValue; } }
+		public static int height { get { return heightValue; } }
 		public static Resolution currentResolution { get { return new Resolution { width = 1280, height = 800 }; } }
 		public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.Windowed;
 
-		// The text screen keeps its size
-		public static void SetResolution(int width, int height, FullScreenMode fullscreenMode) { fullScreenMode = fullscreenMode; }
+		public static void SetResolution(int width, int height, FullScreenMode fullscreenMode)
+		{
+			widthValue = width;
+			heightValue = height;
+			fullScreenMode = fullscreenMode;
+		}
 
-		internal static void Reset() { fullScreenMode = FullScreenMode.Windowed; }
+		internal static void Reset()
+		{
+			widthValue = 1280;
+			heightValue = 800;
+			fullScreenMode = FullScreenMode.Windowed;
+		}
 	}
 
 	public static class SystemInfo
@@ -149,7 +161,7 @@ namespace UnityEngine
 		internal static bool[] buttonsDown = new bool[3];
 		internal static Vector2 scroll;
 
-		// Screen coordinates, y up from the bottom (GUI y = 800 - y)
+		// Screen coordinates, y up from the bottom (GUI y = Screen.height - y)
 		public static Vector3 mousePosition { get { return new Vector3(guiMouse.x, Screen.height - guiMouse.y, 0f); } }
 		public static Vector2 mouseScrollDelta { get { return scroll; } }
 		public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && buttons[button]; }
