@@ -553,7 +553,8 @@ namespace UnityEngine
 					Frames(n);
 					return "";
 				case "quit":
-					quitRequested = true;
+					// as closing the player's window: the wantsToQuit handlers may cancel it
+					Application.Quit();
 					return "";
 				case "screen":
 					return ScreenText();

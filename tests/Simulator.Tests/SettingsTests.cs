@@ -236,10 +236,10 @@ namespace Simulator.Tests
 		{
 			Online();
 			Sim.Start(null, 20);
-			// the player's window is closed, as the user does: the first time the user cancels, then quits
+			// the console's quit closes the player's window, as the user does: the first time the user cancels, then quits
 			foreach (string answer in new[] { "Click to continue.", "Quit" })
 			{
-				Application.Quit();
+				Sim.Do("quit");
 				Sim.Do("frames 1");
 				Assert.Contains("Do you want to quit?", Sim.Do("screen"));
 				Sim.Until(() => !Sim.Glo.quitUploadStartF, 500);
