@@ -116,7 +116,7 @@ namespace Simulator.Tests
 
 		// Job 4: the base editor (TutoGuiEdit, edition 1 on the desktop) exports the base case to the
 		// server, and exporting case 0 makes its parameters the defaults (DefaultParams.setDefaults);
-		// the import brings the case back.
+		// the import brings the case back from the server (issue 19, item 7).
 		[Fact]
 		public void TheEditorExportsTheBaseCaseAndImportsItBack()
 		{
@@ -137,13 +137,26 @@ namespace Simulator.Tests
 				Assert.True(SpinWait.SpinUntil(() => web.Requests().Contains("POST /patho.example/cgi-bin/patho_upload.pl 200"), 10000));
 				Assert.Contains("&p_3=71&", File.ReadLines(web.Log).Last(l => l.Contains("patho_upload")));
 
-				// the stand-in holds no case file: the import falls back to the set the export cached
+				// the action potential panel (AP) exports the ventricular curve
+				Click("ECG panel");
+				Click("Action potentials");
+				Sim.Do("frames 5");
+				Sim.Do("click Export");
+				float[] apV = (float[])Sim.Get<LoadAP>("/Fiber/cell").apV.Clone();
+				Assert.True(web.Posted("/apdata.example/cgi-bin/ap_upload.pl", "apN=" + apV.Length));
+
+				// the stand-in stored the posted case and curve where the import reads them
 				ClickOnRow("SA Rate (bpm)", "minusIcon");
 				ClickOnRow("SA Rate (bpm)", "minusIcon");
 				Click("importIcon");
 				Click("Download from server");
-				Sim.Until(() => glo.failPathoDownload && glo.SARate == 71f, 2000);
+				Sim.Until(() => glo.SARate == 71f, 2000);
 				Sim.Do("frames 1");
+				Assert.Contains("GET /patho.example/cgi-data/p/patho_0_N.txt 200", web.Requests());
+				Assert.False(glo.failPathoDownload);
+				Sim.Until(() => web.Requests().Contains("GET /apdata.example/cgi-data/cell/patho_0_N_ap_V.txt 200"), 100);
+				Sim.Do("frames 5");
+				Assert.Equal(apV, Sim.Get<LoadAP>("/Fiber/cell").apV);
 				Assert.Equal(71f, glo.SARateDef2);
 				Assert.Equal(0, Player.ExceptionCount);
 			}
