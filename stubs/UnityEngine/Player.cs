@@ -460,11 +460,9 @@ namespace UnityEngine
 					bool down = e.type == EventType.MouseDown && w.rect.Contains(e.screenMouse);
 					try { GUI.CallWindow(w); }
 					catch (Exception x) { ReportException(x); }
-					if (down)
-					{
-						GUI.BringWindowToFront(id);
-						if (e.type != EventType.Used) e.Use();
-					}
+					// a press on the window's bare area brings it to the front and goes on to the
+					// scripts below, as a caliper placed on a window's image needs
+					if (down) GUI.BringWindowToFront(id);
 				}
 				foreach (MonoBehaviour b in input)
 				{

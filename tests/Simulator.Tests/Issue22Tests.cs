@@ -33,6 +33,10 @@ namespace Simulator.Tests
 				Click("caliperIcon_b");
 				Assert.True(glo.caliperF);
 				Assert.Contains("\"caliperIcon_on\"", Sim.Do("screen"));
+				Rect r = glo.ecgRect;
+				Sim.Do(FormattableString.Invariant($"click {r.x + r.width / 3} {r.y + r.height / 2}"));
+				Sim.Do(FormattableString.Invariant($"click {r.x + r.width / 2} {r.y + r.height / 2}"));
+				Assert.InRange(glo.caliperLms[glo.iCal], 1, 10000);
 				Click("closeIcon_b");
 				Assert.False(glo.ecgWindowF || glo.caliperF);
 				Assert.DoesNotContain("valrenor_ecg_", Sim.Do("screen"));
