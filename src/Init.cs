@@ -1075,7 +1075,9 @@ public class Init : MonoBehaviour {
 		float ey = top + glo.bsL + sp;
 		// the parameter panel's rows reach 19 bs (AV toggle, escape toggle, the + buttons)
 		glo.paramRect = new Rect(ex, ey, 20 * bs, 24 * bs);
-		glo.paPESuRect = new Rect(ex, ey, 12 * bs, 16 * bs);
+		// the pacing unit's window leaves 12 bs on its left for what is drawn beside it (level 57's
+		// exercise notice, 10 bs; Marker's output labels, 12 bs)
+		glo.paPESuRect = new Rect(ex + 12 * bs, ey, 12 * bs, 16 * bs);
 		glo.paPEScRect = new Rect(ex, ey, 12 * bs, 16 * bs);
 		glo.paABLcRect = new Rect(ex, ey, 12 * bs, 8 * bs);
 		glo.paPESepgRect = new Rect(ex, ey, 12 * bs, 20 * bs);
