@@ -101,6 +101,11 @@ public class MovementHandler : MonoBehaviour
                 {
                     catheterpreTip[i].GetComponent<MeshRenderer>().material = cathmat;
                     catheterpreTip[i].tag = emptyTag;
+                }
+                // Tagged after all are untagged: a grandchild that is itself an old preTIP keeps
+                // its new tag, whatever order the points were found in.
+                for (int i = 0; i < catheterpreTip.Length; i++)
+                {
                     catheterpreTip[i].transform.GetChild(0).transform.GetChild(0).GetComponent<MeshRenderer>().material = tipmat;
                     catheterpreTip[i].transform.GetChild(0).transform.GetChild(0).tag = catheterpreTipTag;
                 }
@@ -169,7 +174,11 @@ public class MovementHandler : MonoBehaviour
                 {
                     catheterpreTip[i].GetComponent<MeshRenderer>().material = cathmat;
                     catheterpreTip[i].tag = emptyTag;
-                    // The pre-tip tags are moved back one segment inward, reversing insertTip.
+                }
+                // The pre-tip tags are moved back one segment inward, reversing insertTip (after
+                // all are untagged, as there).
+                for (int i = 0; i < catheterpreTip.Length; i++)
+                {
                     catheterpreTip[i].transform.parent.transform.parent.GetComponent<MeshRenderer>().material = tipmat;
                     catheterpreTip[i].transform.parent.transform.parent.tag = catheterpreTipTag;
                 }
