@@ -170,9 +170,12 @@ public class Scene
 		// the pathology menu's case per row (pathoMenuN rows), as the pages pair pathoId and
 		// pathoSelectedId (TutoPageActions.3, TutoGui.17); row 22 (AFWPW) is not drawn
 		glo.pathoMenuId = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 36, 37, 11, 12, 13, 14, 16, 18, 20, 21, 22, 41, 23, 38, 24, 31, 33, 39, 40 };
-		// the MPP measure window's dP/dt: index 0 without MPP, paQvectIdd + 1 (vectors 0-6) with it;
-		// the values are not in the code: 0
-		glo.dPdtMPP = new int[8];
+		// the MPP windows' tables, placeholders (mmHg/s, ms) as the code holds no values: the measure
+		// window's dP/dt, index 0 without MPP and paQvectIdd + 1 per vector (Dist1, Prox4, Mid2 +
+		// Prox4, Dist1 + Prox4, Prox4 + Mid2, Prox4 + Mid3, Mid3 / Mid2); the RV-LV timing window's
+		// RV-LV time per LV electrode (Dist1, Mid2, Mid3, Prox4)
+		glo.dPdtMPP = new int[] { 700, 820, 790, 900, 960, 880, 860, 840 };
+		glo.rvlvMPP = new int[] { 95, 105, 115, 125 };
 		Model(glo);
 
 		foreach (MonoBehaviour b in scripts) Blanks(b);
@@ -236,6 +239,12 @@ public class Scene
 
 	// ---- catheter navigation ------------------------------------------------------------------
 
+	// The navigated catheters, each of cathSeg segments, and their electrodes (preTIPs) in the
+	// counts CollisionTest reads: HIS 6, CS 10, ABL 4; HRA and RVA quadripolar
+	static readonly string[] cath = { "HRA", "HIS", "CS", "RVA", "ABL" };
+	static readonly int[] poles = { 4, 6, 10, 4, 4 };
+	const int cathSeg = 11;
+
 	// The navigated catheters and their targets (inactive until a tutorial page shows them): each
 	// catheter is a base and a chain segment -> point -> segment ..., the last point its tip
 	static void CathNav()
@@ -251,18 +260,20 @@ public class Scene
 		// the wall spheres as wide as the spacing of the wall's vertices, so that they close it
 		sphere.transform.localScale = new Vector3(wallGrid, wallGrid, wallGrid);
 
-		foreach (string n in new[] { "HRA", "HIS", "CS", "RVA", "ABL" })
+		for (int k = 0; k < cath.Length; k++)
 		{
-			string p = "/CathNav/" + n;
+			string n = cath[k], p = "/CathNav/" + n;
 			GameObject c = Art(p);
 			c.SetActive(false);
 			Part(p + "/Base", n + "BASE", false);
-			for (int i = 1; i <= 3; i++)
+			// the last segments are its electrodes (preTIPs, as many as CollisionTest reads), the
+			// points between the segments bend it (RevisedRH flexes the last 10)
+			for (int i = 1; i <= cathSeg; i++)
 			{
 				p += "/seg" + i;
-				Part(p, i == 3 ? n + "preTIP" : "Untagged", false);
+				Part(p, i > cathSeg - poles[k] ? n + "preTIP" : "Untagged", false);
 				p += "/rp" + i;
-				Part(p, i == 3 ? n + "TIP" : n + "RP", true);
+				Part(p, i == cathSeg ? n + "TIP" : n + "RP", true);
 			}
 			Add("/CathNav/" + n, typeof(CollisionTest), typeof(MovementHandler), typeof(BendHandler), typeof(RevisedRH), typeof(SetPosition));
 			// its parts' wall contacts reach CollisionTest here
@@ -276,8 +287,8 @@ public class Scene
 			mh.topPrefab = top;
 			mh.botPrefab = bot;
 			mh.OriginalTip = Obj(p);
-			// one unit per insertion step and one degree per rotation/bend step (plainest values)
-			mh.extentionVector = Vector3.forward;
+			// one degree per rotation/bend step (plainest values); the insertion step is set with
+			// the catheter's place (Catheter)
 			mh.rotationStep = 1f;
 			c.GetComponent<BendHandler>().bStep = 1f;
 		}
@@ -287,7 +298,7 @@ public class Scene
 		ColliderGenerator cg = Obj("/CathNavCollider").GetComponent<ColliderGenerator>();
 		cg.prefab = sphere;
 		cg.colliderName = "HeartWall";
-		foreach (string n in new[] { "H_RA", "H_LA", "H_RV", "H_LV" }) cg.anatomy.Add(Obj("/Anatomy/" + n));
+		foreach (string n in new[] { "H_RA", "H_LA", "H_RV", "H_LV", "V_CS" }) cg.anatomy.Add(Obj("/Anatomy/" + n));
 	}
 
 	static GameObject Part(string path, string tag, bool sphere)
@@ -298,8 +309,26 @@ public class Scene
 		else go.AddComponent<CapsuleCollider>();
 		// a catheter's parts are triggers, as in the navigation's default body contact
 		if (path.StartsWith("/CathNav")) go.GetComponent<Collider>().isTrigger = true;
-		go.transform.localPosition = path.StartsWith("/Prefabs") ? Vector3.zero : 0.5f * Vector3.forward;
 		return go;
+	}
+
+	// A catheter at its vessel entrance (and its mark there), out from the vein's opening on the
+	// line through it to the catheter's site; its chain and its insertion step (step long) along
+	// that line
+	static void Catheter(string n, string mark, Vector3 opening, float outside, Vector3 to, float step)
+	{
+		Vector3 d = step * (to - opening).normalized, from = opening - (outside / step) * d;
+		string p = "/CathNav/" + n;
+		Obj(p).transform.position = from;
+		Obj("/CathNav/" + mark).transform.position = from;
+		for (int i = 1; i <= cathSeg; i++)
+		{
+			p += "/seg" + i;
+			Obj(p).transform.localPosition = 0.5f * d;
+			p += "/rp" + i;
+			Obj(p).transform.localPosition = 0.5f * d;
+		}
+		Obj("/CathNav/" + n).GetComponent<MovementHandler>().extentionVector = d;
 	}
 
 	// ---- meshes and positions from the model files ----------------------------------------------
@@ -353,16 +382,16 @@ public class Scene
 	// Size in mm of the cubes that each keep one wall vertex (and of the wall spheres)
 	const float wallGrid = 6f;
 
-	// Vertices of a heart wall for ColliderGenerator's spheres: the first cell of a tissue (flag
-	// column col) in each cube of wallGrid
-	static List<Vector3> Wall(List<string[]> rows, int col)
+	// Vertices of a heart wall for ColliderGenerator's spheres: the first cell of its tissues (flag
+	// columns cols) in each cube of wallGrid
+	static List<Vector3> Wall(List<string[]> rows, params int[] cols)
 	{
 		List<Vector3> v = new List<Vector3>();
 		HashSet<(int, int, int)> cubes = new HashSet<(int, int, int)>();
 		foreach (string[] r in rows)
 		{
 			Vector3 p = At(r);
-			if (r[col] == "1" && cubes.Add((Mathf.FloorToInt(p.x / wallGrid), Mathf.FloorToInt(p.y / wallGrid), Mathf.FloorToInt(p.z / wallGrid)))) v.Add(p);
+			if (Array.Exists(cols, c => r[c] == "1") && cubes.Add((Mathf.FloorToInt(p.x / wallGrid), Mathf.FloorToInt(p.y / wallGrid), Mathf.FloorToInt(p.z / wallGrid)))) v.Add(p);
 		}
 		return v;
 	}
@@ -386,11 +415,14 @@ public class Scene
 		SetMesh("/EP/Sur/V", Cells(v, -1, -1));
 		SetMesh("/EP/Sur/Vb", Cells(v, 15, -1));
 		SetMesh("/CON/Vb", Cells(v, 15, -1));
-		// heart walls for the catheter's contact: RA, LA, RV (flag 8), LV (flag 9)
-		SetMesh("/Anatomy/H_RA", Wall(a, 6));
-		SetMesh("/Anatomy/H_LA", Wall(a, 7));
-		SetMesh("/Anatomy/H_RV", Wall(v, 8));
-		SetMesh("/Anatomy/H_LV", Wall(v, 9));
+		// heart walls for the catheter's contact, each of all its tissues: RA (RA, SA, CT, FP, SP,
+		// IS), LA (LA, FO, SE), RV (RV, RPM, RP, septum), LV (LV, LPM, LP, septum), and the coronary
+		// sinus (CS 13), where the CS catheter records
+		SetMesh("/Anatomy/H_RA", Wall(a, 6, 8, 10, 11, 12, 15));
+		SetMesh("/Anatomy/H_LA", Wall(a, 7, 14, 17));
+		SetMesh("/Anatomy/H_RV", Wall(v, 8, 10, 11, 13));
+		SetMesh("/Anatomy/H_LV", Wall(v, 9, 10, 12, 14));
+		SetMesh("/Anatomy/V_CS", Wall(a, 13));
 		// conduction system: the interior cells; the exterior cells are the vertices of Fiber/CT_ex,
 		// here one at each interior cell
 		SetMesh("/EP/Sur/CT", Cells(ct, -1, -1));
@@ -479,6 +511,41 @@ public class Scene
 			Obj("/Marker/cspNS" + csp[i]).transform.position = p;
 		}
 		Obj("/Marker/cspLVS").transform.position = At(ct[Math.Min(glo.ctIdLBB, ct.Count - 1)]) + 0.05f * R * left;
+
+		// the navigated catheters (model units: 3.125 a mm), each entering through its vein's
+		// opening in the RA, on the line from there to its site: the SVC's opening (the centre of
+		// the RA's upper rim) 25 mm out, the IVC's (29.6 mm below and 11.6 mm behind the SVC's)
+		// 12 mm out; HRA from the
+		// IVC to the high lateral RA, HIS from the SVC to the His bundle, CS from the SVC to the CS
+		// ostium (and steered on into the sinus), RVA from the SVC to the RV apex, ABL from the IVC
+		// to the cavotricuspid isthmus
+		const float mm = 3.125f;
+		Vector3 rim = Vector3.zero, ist = Vector3.zero;
+		int nr = 0, ni = 0;
+		foreach (string[] r in a) if (r[6] == "1" && At(r).y > hi.y - 2f * mm) { rim += At(r); nr++; }
+		foreach (string[] r in a) if (r[15] == "1") { ist += At(r); ni++; }
+		rim = rim / nr;
+		ist = ist / ni;
+		Vector3 os = cs.Count > 0 ? cs[0] : rim;
+		foreach (Vector3 c in cs) if ((c - rim).sqrMagnitude < (os - rim).sqrMagnitude) os = c;
+		Vector3 ivc = rim + mm * new Vector3(0f, -29.6f, -11.6f);
+		Catheter("HRA", "HRAgreen", ivc, 12f * mm, At(a[glo.paIdRA1]), 2f * mm);
+		Catheter("HIS", "HISyellow", rim, 25f * mm, At(ct[glo.ctIdHIS]), 2f * mm);
+		Catheter("CS", "CSblue", rim, 25f * mm, os, 2f * mm);
+		Catheter("RVA", "RVAred", rim, 25f * mm, At(v[glo.paIdRVapex]), 2f * mm);
+		Catheter("ABL", "ABLblack", ivc, 12f * mm, ist, 2f * mm);
+
+		// S-L delay sites (Marker.setLVrefs snaps them onto /CON/Vb): the septal cell of the cut-away
+		// set nearest the middle of those, and the lateral LV wall at the LV lead's four electrodes
+		Vector3 sept = Vector3.zero;
+		int ns = 0;
+		foreach (string[] r in v) if (r[10] == "1" && r[15] == "1") { sept += At(r); ns++; }
+		sept = sept / ns;
+		Vector3 ss = o;
+		foreach (string[] r in v) if (r[10] == "1" && r[15] == "1" && (At(r) - sept).sqrMagnitude < (ss - sept).sqrMagnitude) ss = At(r);
+		Obj("/Marker/slS").transform.position = ss;
+		int[] lat = { glo.paIdLVLATdist1, glo.paIdLVLATmid2, glo.paIdLVLATmid3, glo.paIdLVLATprox4 };
+		for (i = 0; i < lat.Length; i++) Obj("/Marker/slL" + (i + 1)).transform.position = At(v[lat[i]]);
 
 		// torso: a grid on the chest wall, where dropped electrodes snap
 		List<Vector3> torso = new List<Vector3>();

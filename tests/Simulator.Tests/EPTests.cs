@@ -137,6 +137,49 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
+		// presses a navigation knob n times, or until done (a move a press, past its repeat delay)
+		static void Knob(string what, int n, Func<bool> done = null)
+		{
+			for (int i = 0; i < n && (done == null || !done()); i++) { Sim.Do("click " + what); Sim.Do("frames 3"); }
+			Assert.True(done == null || done(), what);
+		}
+
+		[Fact]
+		public void RvaCatheterInsertedFromTheSvcRecordsTheRvApex()
+		{
+			Global glo = EpLab();
+			LoadV lfV = Sim.Get<LoadV>("/Fiber/V");
+			Press("Toggle", "Navigate the catheter", 3);   // I on the RVA row
+			Assert.Equal(glo.cathNavRVA, glo.cathNavActive);
+			Knob("Insert catheter", 80, () => glo.EPwRVAf);
+			int c = glo.egmIdA[9];
+			Assert.True(glo.egmFV[9] && lfV.RV[c] && (lfV.cPos[c] - lfV.cPos[glo.paIdRVapex]).magnitude < 10f, "RVA at " + c);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void CsCatheterSteeredIntoTheSinusRecordsFromItsElectrodes()
+		{
+			Global glo = EpLab();
+			LoadA lfA = Sim.Get<LoadA>("/Fiber/A");
+			Press("Toggle", "Navigate the catheter", 2);   // I on the CS row
+			// the navigation window's Penetrate: an insert at the wall pushes the tip on through it
+			string[] lines = Sim.Do("screen").Split('\n');
+			float y = Sim.Rect(lines.First(l => l.Contains("\"" + glo.guiName[610] + "\"")))[1];
+			Sim.ClickAt(lines.First(l => l.StartsWith("Toggle") && Sim.Rect(l)[1] == y));
+			Assert.True(glo.cathNavPenetrateF);
+			// down from the SVC onto the CS ostium, 6 steps on, the tip hooked back up into the
+			// sinus (8 flex steps), then on along it until the CS channel records
+			CollisionTest ct = glo.cathNavCS.GetComponent<CollisionTest>();
+			Knob("Insert catheter", 30, () => ct.wallColliding);
+			Knob("Insert catheter", 6);
+			Knob("Flex catheter", 8);
+			Knob("Insert catheter", 4, () => glo.EPwCSf);
+			// the tip and the electrodes CollisionTest reads (4 of its 10) on cells of the sinus
+			for (int k = 4; k <= 8; k++) Assert.True(glo.egmFA[k] && lfA.CS[glo.egmIdA[k]], "CS slot " + k);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
 		[Fact]
 		public void PathwayPreExcitesAndAblatingItBlocksIt()
 		{

@@ -251,26 +251,75 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		[Fact]
-		public void MultipointPacingSlDelayLvefAndAnEctopicFocus()
+		// Main menu, Tutorials, Pacing, MPP (level 58), its text closed (else the arrows page it),
+		// then Pacing On in its window
+		static void MppPacing()
 		{
-			Sim.Start();
-			// the scene's art: S-L markers on the septum and four lateral LV sites, before Marker.Start
-			int[] lat = Enumerable.Range(0, lfV.nC).Where(i => lfV.LV[i] && lfV.B[i] && !lfV.SE[i]).Where((x, k) => k % 100 == 0).Take(4).ToArray();
-			GameObject.Find("/Marker/slS").transform.position = lfV.cPos[Enumerable.Range(0, lfV.nC).First(i => lfV.SE[i] && lfV.B[i])];
-			for (int q = 0; q < 4; q++) GameObject.Find("/Marker/slL" + (q + 1)).transform.position = lfV.cPos[lat[q]];
-			Sim.LogIn();
-			Click("Close", () => !glo.tutoTextF);
-			Run(60);
-			Assert.NotEqual(glo.slRefCS, glo.slRefCL1);
-			// Main menu, Tutorials, Pacing, MPP (level 58); its window: Pacing On, Delay (each LV
-			// lead's button, then the up arrow: 5 ms a press), the delay window closed, Measure
+			Started();
 			Click("Main menu", () => glo.mainMenuF);
 			Click("Tutorials", () => glo.tutoTmenuF);
 			Sim.ClickWith("\"Pacing\"");
 			Click("MPP", () => glo.tutoLevelId == 58);
-			Click("Close", () => !glo.tutoTextF);                  // else the arrows page the text
+			Click("Close", () => !glo.tutoTextF);
 			Click("Pacing On", () => glo.paFFmpp);
+		}
+
+		// the label of the last repaint that begins with the text given
+		static string Label(string start) => Sim.Do("screen").Split('\n').Select(l => l.Split('"')).Where(p => p.Length > 1 && p[1].StartsWith(start)).Select(p => p[1]).FirstOrDefault();
+
+		[Fact]
+		public void MppMeasureWindowShowsTheSeptalToLateralDelay()
+		{
+			MppPacing();
+			Click("Measure", () => glo.slF);
+			// the scene's S-L sites: the septum and four lateral LV cells, each its own reference
+			Assert.Equal(5, new[] { glo.slRefCS, glo.slRefCL1, glo.slRefCL2, glo.slRefCL3, glo.slRefCL4 }.Distinct().Count());
+			// the delay in ms (under 40 ms the window shows "none")
+			Sim.Until(() => Label(glo.guiName[183] + " = ")?.EndsWith(" ms") == true, 400);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void MppRvLvWindowShowsTheTimeOfEachLvElectrode()
+		{
+			MppPacing();
+			Click(glo.guiName[212], () => glo.mppRVLVF);
+			Run(5);
+			string s = Sim.Do("screen");
+			for (int k = 0; k < 4; k++) Assert.Contains("\"" + glo.rvlvMPP[k] + " ms\"", s);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void MppMeasureWindowShowsTheDpDtOfTheVector()
+		{
+			MppPacing();
+			Click("Measure", () => glo.lvefF);
+			// the ECG panel's contraction key: dP/dt shows with the LVEF of the contracting heart
+			Click("ecgIcon", () => glo.guiECGp);
+			Click("conIcon", () => glo.conF);
+			string dpdt = glo.guiName[193] + " = ";
+			Sim.Until(() => Label(dpdt)?.EndsWith(" mmHg/s") == true, 600);
+			string a = Label(dpdt);
+			// the Measure window, over the MPP window, dragged aside by a point under its title;
+			// then another vector from the Vector window: Prox4 - RV coil
+			string[] lines = Sim.Do("screen").Split('\n');
+			float[] w = Sim.Rect(lines.Take(Array.FindIndex(lines, l => l.Contains("\"" + a + "\""))).Last(l => l.StartsWith("Window")));
+			Sim.Do(FormattableString.Invariant($"drag {w[0] + w[2] / 2} {w[1] + 5} {w[0] + 1.5f * w[2] + 20} {w[1] + 5}"));
+			Click(glo.guiName[209], () => glo.mppVectorF);
+			Click(glo.guiName[109] + " - " + glo.guiName[122], () => glo.paQvectIdd == 1);
+			Run(2);
+			string b = Label(dpdt);
+			Assert.True(a != b && a != dpdt + "0 mmHg/s" && b != dpdt + "0 mmHg/s", a + " / " + b);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void MultipointPacingSlDelayLvefAndAnEctopicFocus()
+		{
+			// MPP; its window: Delay (each LV lead's button, then the up arrow: 5 ms a press), the
+			// delay window closed, Measure
+			MppPacing();
 			Click("Delay", () => glo.mppDelayF);
 			Click("Prox4 - RV coil", () => glo.LV1DF);
 			for (int i = 0; i < 4; i++) Sim.Do("key UpArrow");
