@@ -253,7 +253,9 @@ public class ECG : MonoBehaviour
         else if (si == 13)
         {
             //Vtip chamberPos
-            glo.ecgV[si] = 0;
+            // The CSP lead's tip (lead 1) in the conduction system or the ventricle records the
+            // potential of the tissue round it: the current of injury of the COI row.
+            glo.ecgV[si] = (glo.paFCT[1] || glo.paFV[1]) ? calcHoodAP(glo.paFCT[1] ? 1 : 2, glo.paId[1]) : 0;
         }
         else if ((si >= 15) && (si <= 38))
         {

@@ -374,6 +374,7 @@ public class TutoGuiActions : MonoBehaviour {
 			glo.egmInitF = true;
 		}
 		ini.findDefaultHIScells();
+		glo.EPwHISf = true;
 		pac.setupSingleChamberPacing(100f, false);
 
 		ini.findCSPcells();
@@ -801,7 +802,7 @@ public class TutoGuiActions : MonoBehaviour {
 
 	/// <summary>
 	/// Turning the markers on restarts P, R and T detection from time 0, so old marks are not
-	/// reused. Turning them off also hides the PR and RR intervals.
+	/// reused, and shows the PR and RR intervals. Turning them off also hides them.
 	/// </summary>
 	public void actionECGwaves () {
 		if(glo.ecgWavesShowF) {
@@ -820,6 +821,10 @@ public class TutoGuiActions : MonoBehaviour {
 			glo.ecgTwaveT = 0;
 			ecgG.resetTwave();
 			ecgG.resetTwaveF();
+			glo.ecgPRshowF = true;
+			glo.ecgRRshowF = true;
+			ini.resetPRinterval();
+			ini.resetRRinterval();
 		}
 		else {
 			glo.ecgPwaveShowF = false;

@@ -972,6 +972,20 @@ public partial class TutoPageActions : MonoBehaviour {
 			glo.ablateAVbtn = false;
 		}
 
+		// Level 22's page 19, whose pointers show the pviAbl markers, runs the pulmonary vein
+		// isolation, and page 20 (the AV node) the AV node ablation; leaving the page ends its
+		// sequence, as a level change does (setAllFlags).
+		if (glo.tutoLevelId == 22 && glo.tutoPageId == 19) {
+			if (!glo.pviAblF) glo.showPVIabl = true;
+		} else if (glo.pviAblF) {
+			glo.hidePVIabl = true;
+		}
+		if (glo.tutoLevelId == 22 && glo.tutoPageId == 20) {
+			if (glo.ablateAVST == 0) glo.showAVabl = true;
+		} else if (glo.ablateAVST > 0) {
+			glo.hideAVabl = true;
+		}
+
 		// No page names a web address, so a prompt that is one is the link of its row.
 		if (glo.tutoTextActA.StartsWith("http")) {
 			glo.iRe2aURLf = true; glo.iRe2aURL = glo.tutoTextActA;

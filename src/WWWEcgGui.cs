@@ -1134,8 +1134,8 @@ public class WWWEcgGui : MonoBehaviour
 	///////////////////////////////////////////////////////////////////////////
 	private void calcGCSP15 (int si)
 	{
-		// CSP trace 12 shows ecgV[17]. All other traces read ecgV at their own index, so traces 13
-		// and 14 read ecgV[13] and ecgV[14].
+		// CSP trace 12 shows ecgV[17] (HIS); traces 13 and 14 show ecgV[12] (Pace) and ecgV[13]
+		// (COI), the channels their labels name; the others read ecgV at their own index.
 		if (si == 12)
 		{
 			glo.gV15[si] = Mathf.RoundToInt (glo.gSBase15[si].y + glo.gStripeHalf15 * glo.ecgVSF * glo.ecgV[17]);
@@ -1185,7 +1185,7 @@ public class WWWEcgGui : MonoBehaviour
 		}
 		else
 		{
-			glo.gV15[si] = Mathf.RoundToInt (glo.gSBase15[si].y + glo.gStripeHalf15 * glo.ecgVSF * glo.ecgV[si]);
+			glo.gV15[si] = Mathf.RoundToInt (glo.gSBase15[si].y + glo.gStripeHalf15 * glo.ecgVSF * glo.ecgV[si < 13 ? si : si - 1]);
 			VectorLine vLine = (VectorLine)gS15[si];
 			
 			int glocalit = glo.gT15;

@@ -413,11 +413,13 @@ public class Scene
 		foreach (string[] r in v) R = Mathf.Max(R, (At(r) - o).magnitude);
 
 		// ECG electrodes (and the dog set at the same places): limbs far out, chest leads on the
-		// anterior wall from the right sternal border round to the left mid-axillary line
+		// anterior wall from the right sternal border round to the left mid-axillary line; V5 and
+		// V6 low, toward the apex of this upright heart, and as near it as V2: they face the LV
+		// free wall (their tall R)
 		string[] el = { "RA", "LA", "LH", "N", "V1", "V2", "V3", "V4", "V5", "V6" };
-		float[] lx = { 2.5f, -2.5f, -1f, 1f, 0.3f, -0.3f, -0.7f, -1f, -1.5f, -2f };
-		float[] ly = { 2f, 2f, -3f, -3f, 0.5f, 0.5f, 0.35f, 0.2f, 0.2f, 0.2f };
-		float[] lz = { 0f, 0f, 0f, 0f, 1.5f, 1.5f, 1.4f, 1.2f, 0.8f, 0f };
+		float[] lx = { 2.5f, -2.5f, -1f, 1f, 0.3f, -0.3f, -0.7f, -1f, -1f, -1.4f };
+		float[] ly = { 2f, 2f, -3f, -3f, 0.5f, 0.5f, 0.35f, 0.2f, -0.6f, -0.6f };
+		float[] lz = { 0f, 0f, 0f, 0f, 1.5f, 1.5f, 1.4f, 1.2f, 0.75f, 0.1f };
 		for (i = 0; i < el.Length; i++)
 		{
 			Vector3 p = o + R * new Vector3(lx[i], ly[i], lz[i]);

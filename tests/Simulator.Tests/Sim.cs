@@ -29,7 +29,7 @@ namespace Simulator.Tests
 
 		/// <summary>
 		/// Tests begin behind the licence check: the licence server refuses every list, so a test's
-		/// own call sets what a login that passed leaves (WWWUser.validateUser, products 1-17), then
+		/// own call sets what a login that passed leaves (WWWUser.validateUser, products 1-18), then
 		/// clicks through the welcome and disclaimer notices as a user does.
 		/// </summary>
 		public static void LogIn(int product = 1, int user = 0)
@@ -50,7 +50,7 @@ namespace Simulator.Tests
 				typeof(WWWUser).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(use, null);
 			glo.securityPassF = true;
 			Player.Frames(2);
-			ClickWith(glo.guiName[36]);
+			ClickWith(glo.guiName[product >= 17 ? 599 : 36]);   // the EPG and CSP editions: Start
 			Player.Frames(2);
 			if (glo.disclaimerNoticeF) ClickWith(glo.guiName[338]);
 			Until(() => !glo.blockGUIF && !glo.disclaimerNoticeF, 20);
