@@ -99,7 +99,7 @@ namespace Simulator.Tests
 				Sim.Do("key P shift ctrl");              // NSLBBP, then SLBBP
 				Assert.Equal(selective ? glo.cspSLBBid : glo.cspNSLBBid, glo.paId[1]);
 				int tip = glo.paId[1], paced = 0, t = -1;
-				pk = Rows(300, () =>
+				pk = Rows(500, () =>
 				{
 					if (glo.ecgV[12] > 0f && glo.T != t) { paced++; t = glo.T; }
 					if (glo.ecgV[12] > 0f) Assert.True(glo.ecgV[13] > 0.5f && lfCT.aF[tip], "tip " + glo.ecgV[13]);
