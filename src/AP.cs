@@ -448,6 +448,9 @@ public class AP : MonoBehaviour
 		int i, j;
 		float x, y;
 		float z = 0;
+		// Only a showing curve is applied: before the panel was ever opened its points are the
+		// zero placeholders (and apSizeY is 0), so a level start's request keeps the template.
+		if (!apCurve.active) return;
 		// Resamples the drawn spline into lAP.apN values, each a fraction of apSizeY (0 = plot
 		// base, 1 = plot top).
 		for (j = 0; j < lAP.apN; j++)

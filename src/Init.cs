@@ -410,13 +410,20 @@ public class Init : MonoBehaviour {
 
 	/// <summary>
 	/// Puts a lead back at its default cell and tissue, where the start put it (the screens'
-	/// markers read its cell on every page).
+	/// markers read its cell on every page); the temporary dual generator's atrial lead (7) at its
+	/// atrial default.
 	/// </summary>
 	public void resetPAId(int paceId) {
 		glo.paId[paceId] = glo.paIdDef;
 		glo.paFA[paceId] = glo.paFADef;
 		glo.paFCT[paceId] = glo.paFCTDef;
 		glo.paFV[paceId] = glo.paFVDef;
+		// the high right atrium, so that wire 2 starts apart from wire 1
+		if (paceId == 7) {
+			glo.paId[paceId] = glo.paIdRA1;
+			glo.paFA[paceId] = true;
+			glo.paFCT[paceId] = glo.paFV[paceId] = false;
+		}
 	}
 
 	/// <summary>

@@ -1359,11 +1359,9 @@ public class Pacing : MonoBehaviour {
 		} else if (!glo.paDPF [i]) {
 			if (glo.paSPF [i] && glo.paINF [i]) {
 
-				// As in singleChamberPacing, the sense stamp is freed after 90% of the sinus cycle,
-				// so that the next intrinsic beat is sensed and restarts the escape interval.
-				if (glo.paSst [i] > -1 && glo.T >= (glo.paSst [i] + 0.9f * glo.SAcycleDur)) {
-					glo.paSst [i] = -1;
-				}
+				// A new activation of the sensing cell frees the sense stamp, so that the beat is
+				// sensed and restarts the escape interval.
+				freeSense (i);
 
 				// A sensed event is checked before a paced one, so sensing takes precedence when
 				// both are pending.
@@ -1401,19 +1399,36 @@ public class Pacing : MonoBehaviour {
 		}
 	}//temporarySinglePacing
 
+	/// <summary>
+	/// A new activation of lead i's cell after its last sense stamp is a sense: the stamp is
+	/// freed, so that the Sim stamps the beat. A pace stamps it too, and its capture is back-dated
+	/// before the stamp, so the paced beat is not sensed.
+	/// </summary>
+	void freeSense(int i) {
+		int c = glo.paId [i];
+		if (glo.paSst [i] > -1 && c > -1) {
+			if (glo.paFA [i] ? lfA.aF [c] && lfA.aT [c] > glo.paSst [i] : glo.paFCT [i] ? lfCT.aF [c] && lfCT.aT [c] > glo.paSst [i] : lfV.aF [c] && lfV.aT [c] > glo.paSst [i]) {
+				glo.paSst [i] = -1;
+			}
+		}
+	}
+
 
 
 	/// <summary>
-	/// Dual temporary pacing: i is the atrial lead and k the ventricular one. Modes 0 and 1 time
-	/// both chambers from their own sensed or paced events and then add an AV-delayed ventricular
-	/// pulse. Mode 0 uses both the sensed and paced AV delays; mode 1 uses only the paced one.
-	/// Modes 2 to 6 stimulate a single chamber, or both with an offset. Mode 7 turns both outputs
-	/// off.
+	/// Dual temporary pacing: i is the atrial lead and k the ventricular one. Mode 0 times the
+	/// atrium from its own sensed or paced events and paces the ventricle only one AV delay after
+	/// them, sensed or paced. Mode 1 times both chambers and adds a ventricular pulse one paced AV
+	/// delay after an atrial pace. Modes 2 to 6 stimulate a single chamber, or both with an
+	/// offset. Mode 7 turns both outputs off.
 	/// </summary>
 	void temporaryDualPacing(int i, int k) {
 
+		freeSense (i);
+		freeSense (k);
+
 		if (glo.epgDualModeId == 0) {
-			// Single Chamber Pacing for both RA and RV Bipoles independantly - DDD mode
+			// RA Bipole timed on its own, RV Bipole one AV delay after it - DDD mode
 			if (glo.paSst [i] > -1 && glo.T >= (glo.paSst [i] + glo.paCycleDur [i])) {
 				if (glo.paF [i] && glo.paGO [i]) {
 					glo.paV [i] = glo.paVV [i];
@@ -1440,28 +1455,10 @@ public class Pacing : MonoBehaviour {
 				glo.paV [i] = 0;
 			}
 
-			if (glo.paSst [k] > -1 && glo.T >= (glo.paSst [k] + glo.paCycleDur [k])) {
-				if (glo.paF [k] && glo.paGO [k]) {
-					glo.paV [k] = glo.paVV [k];
-				} else {
-					glo.paV [k] = 0;
-				}
+			glo.paV [k] = 0;
 
-				glo.paSst [k] = -1;
-			} else if (glo.paPst [k] > -1 && glo.T >= (glo.paPst [k] + glo.paCycleDur [k])) {
-				if (glo.paF [k] && glo.paGO [k]) {
-					glo.paV [k] = glo.paVV [k];
-				} else {
-					glo.paV [k] = 0;
-				}
-
-				glo.paPst [k] = -1;
-			} else {
-				glo.paV [k] = 0;
-			}
-
-			// This is checked after k's own timing, so an AV-delayed pulse overrides any 0 written
-			// above on the same tick. It only tests paGO, not paF.
+			// The ventricle is paced only by the AV-delayed pulse. It only tests paGO, not paF. It
+			// restarts the V timer, as in dualChamberPacing, so that the Sim stamps and captures it.
 			if (glo.paSDst [i] > -1 && glo.T >= glo.paSDst [i] + glo.paSD [i]) {
 				if (glo.paGO [k]) {
 					glo.paV [k] = glo.paVV [k];
@@ -1470,6 +1467,7 @@ public class Pacing : MonoBehaviour {
 				}
 
 				glo.paSDst [i] = -1;
+				glo.paPst [k] = -1;
 			} else if (glo.paPDst [i] > -1 && glo.T >= glo.paPDst [i] + glo.paPD [i]) {
 				if (glo.paGO [k]) {
 					glo.paV [k] = glo.paVV [k];
@@ -1478,6 +1476,7 @@ public class Pacing : MonoBehaviour {
 				}
 
 				glo.paPDst [i] = -1;
+				glo.paPst [k] = -1;
 			}
 		} else if (glo.epgDualModeId == 1) {
 			// Single Chamber Pacing for both RA and RV Bipoles independantly - DDI mode
@@ -1535,6 +1534,7 @@ public class Pacing : MonoBehaviour {
 				}
 
 				glo.paPDst [i] = -1;
+				glo.paPst [k] = -1;
 			}
 		} else if (glo.epgDualModeId == 2) {
 			// Stim = A

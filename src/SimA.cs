@@ -324,8 +324,8 @@ public class SimA : MonoBehaviour {
                             
                             // Inhibited dual mode: a sensed beat counts only outside paceBlank
                             // after the last pace, and a pace fires only outside senseBlank after
-                            // the last sense. Without epgDualF, each event also stamps the other
-                            // channel's times.
+                            // the last sense. Each event stamps both timers; only without
+                            // epgDualF does it also start the other event's AV delay.
                             if (glo.paINF[k]) {    
                                 
                                 s2 = glo.paSV[k] + glo.paSrand;
@@ -333,9 +333,9 @@ public class SimA : MonoBehaviour {
                                     if ((glo.paSDst[k] == -1 || glo.paSst[k] == -1 ) && (glo.paPst[k] == -1 || (glo.paPst[k] > -1 && glo.T > glo.paPst[k] + glo.paceBlank))) { 
                                         glo.paSDst[k] = glo.T;
                                         glo.paSst[k] = glo.T;
+                                        glo.paPst[k] = glo.T;
                                         if (!glo.epgDualF) {
                                             glo.paPDst[k] = glo.T;
-                                            glo.paPst[k] = glo.T;
                                         }
                                         if (!glo.paEmbeded[k] && !glo.paSpikeAsF) {
                                             glo.paSpikeAsF = true;
@@ -347,9 +347,9 @@ public class SimA : MonoBehaviour {
                                         if (glo.paSst[k] == -1 || (glo.paSst[k] > -1 && glo.T > glo.paSst[k] + glo.senseBlank)) {
                                             glo.paPDst[k] = glo.T;
                                             glo.paPst[k] = glo.T;
+                                            glo.paSst[k] = glo.T;
                                             if (!glo.epgDualF) {
                                                 glo.paSDst[k] = glo.T;
-                                                glo.paSst[k] = glo.T;
                                             }
                                             if (!lfA.aF[paIndx]) {
                                                 s1 = glo.depoThresh[lfA.R[paIndx]] + glo.paVrand;

@@ -267,14 +267,14 @@ void Awake()
                                     // sense stimulus
                                     glo.paSDst[p] = glo.T;
                                     glo.paSst[p] = glo.T;
+                                    glo.paPst[p] = glo.T; // no repeat of pacing
 
                                     // no refpeat of pace
                                     if (!glo.epgDualF)
                                     {
-                                        // Outside dual mode a sense also marks the pace as done,
-                                        // so this cycle cannot pace.
+                                        // Outside dual mode a sense also stamps the paced AV
+                                        // delay; in dual mode it starts only the sensed one.
                                         glo.paPDst[p] = glo.T; // no pacing
-                                        glo.paPst[p] = glo.T; // no repeat of pacing
                                     }
 
                                     // set AS spike
@@ -298,11 +298,11 @@ void Awake()
                                         // paced regardless
                                         glo.paPDst[p] = glo.T;
                                         glo.paPst[p] = glo.T;
+                                        glo.paSst[p] = glo.T; // no repeat of sensing
                                         // no repeat sensing
                                         if (!glo.epgDualF)
                                         {
                                             glo.paSDst[p] = glo.T; // no sensing
-                                            glo.paSst[p] = glo.T; // no repeat of sensing
                                         }
 
 

@@ -212,11 +212,12 @@ public class SimCT : MonoBehaviour {
                                 if((glo.paSDst[pn]==-1 || glo.paSst[pn]==-1) && (glo.paPst[pn]==-1 || (glo.paPst[pn]>-1 && glo.T > glo.paPst[pn] + glo.paceBlank))) { // if sense occurs and is greater than blanking period
                                     glo.paSDst[pn] = glo.T;
                                     glo.paSst[pn] = glo.T;
-                                    // In single-chamber mode a sense also restarts the pace timer,
-                                    // so pace and sense share one timing cycle.
+                                    // A sense also restarts the pace timer, so pace and sense
+                                    // share one timing cycle; in dual mode it starts no paced AV
+                                    // delay.
+                                    glo.paPst[pn] = glo.T;
                                     if(!glo.epgDualF) {
                                         glo.paPDst[pn] = glo.T;
-                                        glo.paPst[pn] = glo.T;
                                     }
                                     if(!glo.paEmbeded[pn] && !glo.paSpikeVsF) {
                                         glo.paSpikeVsF = true;
@@ -231,9 +232,9 @@ public class SimCT : MonoBehaviour {
                                     if(glo.paSst[pn]==-1 || (glo.paSst[pn]>-1 && glo.T > glo.paSst[pn] + glo.senseBlank)) { // if blanking period has passed since the previous sense event.
                                         glo.paPDst[pn] = glo.T;
                                         glo.paPst[pn] = glo.T;
+                                        glo.paSst[pn] = glo.T;
                                         if(!glo.epgDualF) {
                                             glo.paSDst[pn] = glo.T;
-                                            glo.paSst[pn] = glo.T;
                                         }
                                         if(!lfCT.aF[cc]) { // if cell is not active
                                             threshV = glo.depoThresh[lfCT.R[cc]] + glo.paVrand;

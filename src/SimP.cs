@@ -264,12 +264,12 @@ public class SimP : MonoBehaviour
                                     {
                                         glo.paSDst[p]=glo.T;
                                         glo.paSst[p]=glo.T;
-                                        // Without dual mode, sensing and pacing share one timer,
-                                        // so each event restarts both.
+                                        // Sensing and pacing share one timer, so each event
+                                        // restarts both; in dual mode it starts no paced AV delay.
+                                        glo.paPst[p]=glo.T;
                                         if (!glo.epgDualF)
                                         {
                                             glo.paPDst[p]=glo.T;
-                                            glo.paPst[p]=glo.T;
                                         }
                                         if (!glo.paEmbeded[p] && !glo.paSpikeVsF)
                                         {
@@ -287,10 +287,10 @@ public class SimP : MonoBehaviour
                                         {
                                             glo.paPDst[p]=glo.T;
                                             glo.paPst[p]=glo.T;
+                                            glo.paSst[p]=glo.T;
                                             if (!glo.epgDualF)
                                             {
                                                 glo.paSDst[p]=glo.T;
-                                                glo.paSst[p]=glo.T;
                                             }
                                             if (!lfV.aF[pc])
                                             {

@@ -535,10 +535,11 @@ public class SimV : MonoBehaviour {
 						if ((glo.paSDst[p] == -1 || glo.paSst[p] == -1) && (glo.paPst[p] == -1 || (glo.paPst[p] > -1 && glo.T > (glo.paPst[p]+glo.paceBlank)))) {
 							glo.paSDst[p] = glo.T;
 							glo.paSst[p] = glo.T;
+							glo.paPst[p] = glo.T;
                   //
+						// In dual mode a sense restarts the pace timer but starts no paced AV delay.
 						if (!glo.epgDualF) {
 							glo.paPDst[p] = glo.T;
-							glo.paPst[p] = glo.T;
 						} //
 						// detect pacing block, if pacing on S only
 						//
@@ -553,16 +554,16 @@ public class SimV : MonoBehaviour {
 						// pacing on P
 						//
 						else if (glo.paV[p] > 0) {
-						// A paced event waits senseBlank after the last sensed stamp. Without
-						// epgDualF, S and P stamps are set together.
+						// A paced event waits senseBlank after the last sensed stamp. S and P stamps
+						// are set together; in dual mode a pace starts no sensed AV delay.
 						if ((glo.paPDst[p] == -1 || glo.paPst[p] == -1) && (glo.paSst[p] == -1 || (glo.paSst[p] > -1 && glo.T > glo.paSst[p]+glo.senseBlank))) {
 							//
 							glo.paPDst[p] = glo.T;
 							glo.paPst[p] = glo.T;
+							glo.paSst[p] = glo.T;
 							//
 						if (!glo.epgDualF) {
 							glo.paSDst[p] = glo.T;
-							glo.paSst[p] = glo.T;
 						}
 							//
 							// depolarize only dormant cell

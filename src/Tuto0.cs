@@ -1423,6 +1423,12 @@ public class Tuto0 : MonoBehaviour {
 					if (glo.guiEP && glo.editPathoF && !glo.tutoTmenuF && !glo.visF) {
 						tutoGE.ECGparams ();
 					}
+
+					// base editor pacing: the Re-entry button (direct stimulation) and its PES editor
+
+					if (glo.guiEP && glo.editPathoF && !glo.tutoTmenuF && !glo.visF) {
+						tutoGE.pacingEditGUI ();
+					}
 				}
 
 				// show white boxes

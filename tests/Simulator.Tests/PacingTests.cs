@@ -112,6 +112,54 @@ namespace Simulator.Tests
 		// a capture of stimulus s: within a tick, back-dated by APDfixA
 		static bool Caught(int t, int s) => t >= s - glo.APDfixA && t <= s + 5 - glo.APDfixA;
 
+		// the time of the last beat of a cell before stimulus s: a capture counts from its stimulus,
+		// a beat sensed from its activation
+		static int Last(List<int> beats, List<int> on, int s) =>
+			beats.Where(t => t < s - 5 - glo.APDfixA).Select(t => on.Any(x => Caught(t, x)) ? t + glo.APDfixA : t).Max();
+
+		// Main menu, Tutorials, the EPG guide (level 60), its Dual chamber page and both wires in
+		static void DualWiresIn()
+		{
+			Started();
+			Click("Main menu", () => glo.mainMenuF);
+			Click("Tutorials", () => glo.tutoTmenuF);
+			Click("Temporary pacing guide (EPG)", () => glo.tutoLevelId == 60);
+			Click("Main menu", () => glo.mainMenuF);
+			Click("Dual chamber", () => glo.epgDualF);
+			Click("Pacing wire 1", () => glo.paceWire1F);
+			Click("Pacing wire 2", () => glo.paceWire2F);
+			Sim.Until(() => glo.paceWirePlace1F && glo.paceWirePlace2F, 600);
+		}
+
+		static Vector3 HighRA() => Target(0, Enumerable.Range(0, lfA.nC).Where(i => lfA.RA[i]).OrderByDescending(i => lfA.cPos[i].y));
+
+		// the dual generator's keys: Down to Mode Selection (8), ENTER opens it on the active mode,
+		// Up/Down to mode m, ENTER sets it
+		static void DualMode(int m)
+		{
+			Click("bdownIcon", () => glo.epgDualLowerMenuId == 8, 12);
+			Click("enterIcon", () => glo.epgDualModeF, 5);
+			Click(glo.epgDualLowerMenuId > m ? "bupIcon" : "bdownIcon", () => glo.epgDualLowerMenuId == m, 12);
+			Click("enterIcon", () => glo.epgDualModeId == m && !glo.epgDualModeF, 5);
+		}
+
+		// over n frames: the A (lead 7) and V (lead 6) stimuli, and the A and V senses (in dual
+		// mode only a sense stamps paSDst)
+		static List<int>[] DualEvents(int n)
+		{
+			List<int>[] e = { new List<int>(), new List<int>(), new List<int>(), new List<int>() };
+			for (int i = 0; i < n; i++)
+			{
+				float a = glo.paV[7], v = glo.paV[6];
+				Run(1);
+				if (glo.paV[7] > 0 && a <= 0) e[0].Add(glo.T);
+				if (glo.paV[6] > 0 && v <= 0) e[1].Add(glo.T);
+				for (int k = 0; k < 2; k++)
+					if (glo.paSDst[7 - k] > -1 && !e[2 + k].Contains(glo.paSDst[7 - k])) e[2 + k].Add(glo.paSDst[7 - k]);
+			}
+			return e;
+		}
+
 		[Fact]
 		public void TemporaryWireCapturesAtTheSetRateAboveThresholdOnly()
 		{
@@ -120,8 +168,9 @@ namespace Simulator.Tests
 			List<int> caught = new List<int>();
 			bool spike = false;
 			List<int> on = Onsets(6, 300, () => { spike |= glo.paSpikeVpF; if (aF[cc] && !caught.Contains(aT[cc])) caught.Add(aT[cc]); });
-			// 100 ppm: a stimulus each 600 ms; each to a resting cell captures it; the ECG spike
-			Assert.True(on.Count >= 2 && on.Zip(on.Skip(1), (x, y) => y - x).All(d => d >= 600 && d <= 610), "stimuli " + string.Join(",", on));
+			// 100 ppm: a stimulus 600 ms after the last stimulus or the last beat sensed (a sinus beat
+			// after the paced one's refractory period); each to a resting cell captures it; the ECG spike
+			Assert.True(on.Count >= 2 && on.Skip(1).All(s => s - Last(caught, on, s) is >= 600 and <= 610), "stimuli " + string.Join(",", on) + " beats " + string.Join(",", caught));
 			Assert.True(on.Count(s => caught.Any(t => Caught(t, s))) >= 2, "captures " + string.Join(",", caught));
 			Assert.True(spike);
 			// the lowest output (0.1 V steps down from 6 V) does not reach the threshold
@@ -155,38 +204,19 @@ namespace Simulator.Tests
 		[Fact]
 		public void DualGeneratorPacesBothChambersAndEachModeTheChambersItNames()
 		{
-			Started();
-			Click("Main menu", () => glo.mainMenuF);
-			Click("Tutorials", () => glo.tutoTmenuF);
-			Click("Temporary pacing guide (EPG)", () => glo.tutoLevelId == 60);
-			Click("Main menu", () => glo.mainMenuF);
-			Click("Dual chamber", () => glo.epgDualF);
-			Click("Pacing wire 1", () => glo.paceWire1F);
-			Click("Pacing wire 2", () => glo.paceWire2F);
-			Sim.Until(() => glo.paceWirePlace1F && glo.paceWirePlace2F, 600);
-			// the scene's art has both tips at one spot: wire 2's set 80 px aside, to drag each alone
-			Transform tip = Sim.Get<Marker>("/Marker").paM[7].transform;
-			tip.position = Cam.ScreenToWorldPoint(Cam.WorldToScreenPoint(tip.position) + new Vector3(80, 0, 0));
+			DualWiresIn();
 			DragTip(6, Apex(true, false));
-			DragTip(7, Target(0, Enumerable.Range(0, lfA.nC).Where(i => lfA.RA[i]).OrderByDescending(i => lfA.cPos[i].y)));
+			DragTip(7, HighRA());
 			Assert.True(glo.paFV[6] && glo.paFA[7]);
 			Click("powerIcon", () => glo.paFFepg);
-			// the Mode Selection's call, each mode at 50 ppm (the rate's call), under the sinus rate
-			TutoGuiPar gp = Sim.Get<TutoGuiPar>("/Tuto");
-			gp.GetType().GetMethod("setPaDualRate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(gp, new object[] { 7, 6, 50f });
+			// each mode at the set 80 ppm, above the sinus rate
 			string[] modes = { "DDD", "DDI", "DOO", "AAI", "AOO", "VVI", "VOO", "OOO" };
 			foreach (string n in modes)
 			{
-				// the keys: Down to Mode Selection (8), ENTER opens it on the active mode, Up/Down to
-				// the mode, ENTER sets it
-				int m = Array.IndexOf(modes, n);
-				Click("bdownIcon", () => glo.epgDualLowerMenuId == 8, 12);
-				Click("enterIcon", () => glo.epgDualModeF, 5);
-				Click(glo.epgDualLowerMenuId > m ? "bupIcon" : "bdownIcon", () => glo.epgDualLowerMenuId == m, 12);
-				Click("enterIcon", () => glo.epgDualModeId == m && !glo.epgDualModeF, 5);
+				DualMode(Array.IndexOf(modes, n));
 				bool aSensed = false, vSensed = false;
 				List<int> v = new List<int>();
-				List<int> a = Onsets(7, 200, () => { aSensed |= glo.paSst[7] > -1; vSensed |= glo.paSst[6] > -1; if (glo.paV[6] > 0) v.Add(glo.T); });
+				List<int> a = Onsets(7, 300, () => { aSensed |= glo.paSst[7] > -1; vSensed |= glo.paSst[6] > -1; if (glo.paV[6] > 0) v.Add(glo.T); });
 				Assert.Equal(n, glo.paModeStr);
 				Assert.True(a.Count > 0 == (n[0] == 'D' || n[0] == 'A') && v.Count > 0 == (n[0] == 'D' || n[0] == 'V'), n + " paced A " + a.Count + " V " + v.Count);
 				Assert.True(aSensed == (n[1] == 'D' || n[1] == 'A') && (!vSensed || n[1] != 'A' && n[1] != 'O'), n + " sensed A " + aSensed + " V " + vSensed);
@@ -301,6 +331,159 @@ namespace Simulator.Tests
 			glo.paGO[0] = true;
 			List<int> on = Onsets(0, 300);
 			Assert.True(on.Zip(on.Skip(1), (x, y) => y - x).Any(d => d >= 695 && d <= 700), "focus " + string.Join(",", on));
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void DualGeneratorIsInhibitedByASenseInItsChamberAndTracksTheAtriumInDDD()
+		{
+			DualWiresIn();
+			DragTip(6, Apex(true, false));
+			DragTip(7, HighRA());
+			Click("powerIcon", () => glo.paFFepg);
+			// DDD at 80 ppm, above the sinus rate of 70: the atrium paced every 750 ms, the ventricle
+			// one AV delay after each atrial stimulus (or sense) and at no other time
+			Run(100);
+			List<int>[] e = DualEvents(400);
+			Assert.True(e[0].Count >= 2 && e[0].Zip(e[0].Skip(1), (x, y) => y - x).All(d => d >= 750 && d <= 755), "A " + string.Join(",", e[0]));
+			Assert.True(e[1].Count >= 2 && e[1].All(v => e[0].Any(a => v - a - glo.paPD[7] is >= 0 and <= 10) || e[2].Any(a => v - a - glo.paSD[7] is >= 0 and <= 10)), "V " + string.Join(",", e[1]));
+			// the rate key down to its floor, 30 ppm, and once more: the rate stays at 30
+			for (int i = 0; i < 25 && glo.paRateBASE > glo.paRateMin; i++) { Sim.Do("screen"); Sim.Do("click decIcon"); Run(50); }
+			Sim.Do("click decIcon");
+			Run(50);
+			Assert.True(glo.paRateBASE == 30 && glo.paRate[7] == 30, "rate " + glo.paRateBASE);
+			// at 30 ppm, under the sinus rate: AAI and VVI sense each beat in their chamber and pace
+			// none; DDD paces no atrium and the ventricle one sensed AV delay after each atrial sense
+			foreach (int m in new[] { 3, 5, 0 })
+			{
+				DualMode(m);
+				Run(100);
+				e = DualEvents(400);
+				Assert.True(m == 5 || e[0].Count == 0 && e[2].Count >= 2, glo.paModeStr + " A " + string.Join(",", e[0]) + " sensed " + string.Join(",", e[2]));
+				Assert.True(m != 5 || e[1].Count == 0 && e[3].Count >= 2, glo.paModeStr + " V " + string.Join(",", e[1]) + " sensed " + string.Join(",", e[3]));
+				Assert.True(m != 0 || e[1].Count >= 2 && e[1].All(v => e[2].Any(a => v - a - glo.paSD[7] is >= 0 and <= 10)), "DDD V " + string.Join(",", e[1]) + " A sensed " + string.Join(",", e[2]));
+			}
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void TemporaryWireSensesASinusBeatThatFollowsAPaceAndPacesOnlyRestingTissue()
+		{
+			int cc = TemporaryWireOnApex("Jugular");
+			var (aF, aT) = glo.paFV[6] ? (lfV.aF, lfV.aT) : (lfCT.aF, lfCT.aT);
+			// VVI at 80 ppm, faster than the sinus rate of 70: the sinus beats that reach the cell
+			// past a paced beat's refractory period are sensed and restart the 750 ms
+			Knob("ppm", -1, () => glo.paRate[6] == 80, 10);
+			Run(5);
+			List<int> beats = new List<int>();
+			List<int> on = Onsets(6, 800, () => { if (aF[cc] && !beats.Contains(aT[cc])) beats.Add(aT[cc]); });
+			Assert.Contains(beats, t => t > on[0] && !on.Any(s => Caught(t, s)));
+			Assert.True(on.Count >= 2 && on.All(s => beats.Any(t => Caught(t, s))), "stimuli " + string.Join(",", on) + " beats " + string.Join(",", beats));
+			Assert.True(on.Skip(1).All(s => s - Last(beats, on, s) is >= 750 and <= 770), "stimuli " + string.Join(",", on) + " beats " + string.Join(",", beats));
+			// the rate's - key past its floor: it stays at 30 ppm
+			Knob("ppm", -1, () => glo.paRate[6] == 30, 12);
+			Sim.Do("click " + Spot(t => t == "30ppm", -42.75f));
+			Assert.Equal(30, glo.paRate[6]);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void DualGeneratorWiresStartApartAndEachTipIsDraggedOnItsOwn()
+		{
+			DualWiresIn();
+			Transform t6 = Sim.Get<Marker>("/Marker").paM[6].transform, t7 = Sim.Get<Marker>("/Marker").paM[7].transform;
+			// wire 2 (lead 7) starts on its atrial cell, wire 1 (lead 6) on the ventricular one,
+			// their tips beyond each other's pick radius (22 px)
+			Assert.True(glo.paFA[7] && !glo.paFV[7] && glo.paFV[6] && !glo.paFA[6]);
+			Assert.True(((Vector2)Cam.WorldToScreenPoint(t7.position) - (Vector2)Cam.WorldToScreenPoint(t6.position)).sqrMagnitude > 500);
+			// a drag of one tip leaves the other on its cell
+			int a = glo.paId[7];
+			Vector3 p7 = t7.position;
+			DragTip(6, Apex(true, false));
+			Assert.True(glo.paId[7] == a && t7.position.Equals(p7));
+			int v = glo.paId[6];
+			Vector3 p6 = t6.position;
+			DragTip(7, HighRA());
+			Assert.True(glo.paId[6] == v && t6.position.Equals(p6) && glo.paFA[7] && glo.paCapF[7]);
+			// tip 2 dropped off the heart is not captured and keeps its cell
+			a = glo.paId[7];
+			Vector3 s7 = Cam.WorldToScreenPoint(t7.position);
+			Sim.Do(FormattableString.Invariant($"drag {s7.x} {Screen.height - s7.y} 640 790"));
+			Assert.True(!glo.paCapF[7] && glo.paId[7] == a);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void LevelStartKeepsTheActionPotentialTemplate()
+		{
+			Started();
+			LoadAP lAP = Sim.Get<LoadAP>("/Fiber/cell");
+			float[] v0 = (float[])lAP.apV.Clone();
+			// level 2 opened from the menu: the template stays, and a beat reaches every ventricular cell
+			Click("Main menu", () => glo.mainMenuF);
+			Click("Tutorials", () => glo.tutoTmenuF);
+			Sim.ClickWith("\"Anatomy and ECG basics\"");
+			Click("Activation and ECG", () => glo.tutoLevelId == 2);
+			Run(5);
+			Assert.Equal(v0, lAP.apV);
+			AllVentricleFires();
+			// the ECG panel's AP key: its K key pressed past the floor holds K at Kmin, each press
+			// applying the drawn curve; the panel closed again
+			Click("Close", () => !glo.tutoTextF);
+			Click("ecgIcon", () => glo.guiECGp);
+			Click(glo.toolTipName[56], () => glo.APf && glo.Kf);
+			for (int i = 0; i < 6; i++) { Sim.Do("screen"); Sim.Do("click minusIcon"); }
+			Assert.Equal(glo.Kmin, glo.K);
+			Click(glo.toolTipName[56], () => !glo.APf);
+			Click(glo.toolTipName[36], () => !glo.guiECGp);
+			// level 3: its case's template stands, no curve applied over it; level 60 (the EPG
+			// guide) conducts through the ventricles
+			Assert.NotEqual(v0, lAP.apV);
+			Click("Main menu", () => glo.mainMenuF);
+			Click("Tutorials", () => glo.tutoTmenuF);
+			Sim.ClickWith("\"Anatomy and ECG basics\"");
+			Click("ECG leads", () => glo.tutoLevelId == 3);
+			Run(5);
+			Assert.Equal(v0, lAP.apV);
+			AllVentricleFires();
+			Click("Main menu", () => glo.mainMenuF);
+			Click("Tutorials", () => glo.tutoTmenuF);
+			Click("Temporary pacing guide (EPG)", () => glo.tutoLevelId == 60);
+			AllVentricleFires();
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		static void AllVentricleFires()
+		{
+			HashSet<int> fired = new HashSet<int>();
+			for (int i = 0; i < 250; i++) { Run(1); fired.UnionWith(Enumerable.Range(0, lfV.nC).Where(c => lfV.aF[c])); }
+			Assert.Equal(lfV.nC, fired.Count);
+		}
+
+		[Fact]
+		public void ReentryButtonPacesFromTheChosenCellAtTheS1Interval()
+		{
+			Started();
+			// edition 1 on the desktop: the editor, its Re-entry button, the tip dropped on the LV
+			Click("editIcon", () => glo.editPathoF);
+			Click("Re-entry", () => glo.paEF && glo.paPESe);
+			Run(2);
+			int cc = DragTip(5, Apex(false, false));
+			Assert.True(glo.paFV[5]);
+			// the PES editor's go: the S1 train at its 600 ms; the chosen cell captured
+			Click(glo.guiName[98], () => glo.paGO[5]);
+			List<int> beats = new List<int>();
+			List<int> on = Onsets(5, 300, () => { if (lfV.aF[cc] && !beats.Contains(lfV.aT[cc])) beats.Add(lfV.aT[cc]); });
+			Assert.True(on.Count >= 2 && on.Zip(on.Skip(1), (x, y) => y - x).All(d => d >= 595 && d <= 600), "stimuli " + string.Join(",", on));
+			Assert.Contains(beats, t => on.Any(s => Caught(t, s)));
+			// the S1 interval edited to 60 ms, below its floor, is held at 250 ms; go again: 250 ms
+			Sim.ClickAt(Sim.Do("screen").Split('\n').First(x => x.Contains("TextField") && x.EndsWith("\"600\"")));
+			Sim.Do("key Backspace");
+			Run(2);
+			Assert.Equal(250, glo.paCIs1[5]);
+			Click(glo.guiName[98], () => glo.paGO[5]);
+			on = Onsets(5, 160);
+			Assert.True(on.Count >= 3 && on.Zip(on.Skip(1), (x, y) => y - x).All(d => d >= 245 && d <= 250), "stimuli " + string.Join(",", on));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 	}
