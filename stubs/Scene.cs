@@ -401,6 +401,22 @@ public class Scene
 		return v;
 	}
 
+	// n markers /Marker/pviAbl/<m>/<m>1..n in a ring round direction c from the LA's centre la,
+	// each at the LA cell (flag 7) furthest out in its direction
+	static void PVI(List<string[]> a, Vector3 la, string m, int n, Vector3 c)
+	{
+		c = c.normalized;
+		Vector3 e1 = Vector3.Cross(c, Vector3.up).normalized, e2 = Vector3.Cross(c, e1);
+		for (int i = 0; i < n; i++)
+		{
+			float t = 2f * Mathf.PI * i / n;
+			Vector3 d = c + 0.5f * (Mathf.Cos(t) * e1 + Mathf.Sin(t) * e2), best = la;
+			foreach (string[] r in a)
+				if (r[7] == "1" && Vector3.Dot(At(r) - la, d) > Vector3.Dot(best - la, d)) best = At(r);
+			Obj("/Marker/pviAbl/" + m + "/" + m + (i + 1)).transform.position = best;
+		}
+	}
+
 	static void Model(Global glo)
 	{
 		int i, j;
@@ -518,6 +534,19 @@ public class Scene
 			Obj("/Marker/cspNS" + csp[i]).transform.position = p;
 		}
 		Obj("/Marker/cspLVS").transform.position = At(ct[Math.Min(glo.ctIdLBB, ct.Count - 1)]) + 0.05f * R * left;
+		// pulmonary vein isolation: a ring of LA cells round the left veins' ostia (posterior wall,
+		// left side) and one round the right veins' (posterior wall, right side), each marker at the
+		// LA cell furthest out from the LA's centre in its direction; AV node ablation at the AV node
+		Vector3 la = Vector3.zero;
+		int nl = 0;
+		foreach (string[] r in a) if (r[7] == "1") { la += At(r); nl++; }
+		la = la / nl;
+		PVI(a, la, "pviL", 24, new Vector3(-0.6f, 0.3f, -0.75f));
+		PVI(a, la, "pviR", 30, new Vector3(0.45f, 0.3f, -0.85f));
+		List<Vector3> av = Cells(a, 9, -1);
+		Vector3 avn = At(a[glo.AVid]);
+		av.Sort((p, q) => (p - avn).sqrMagnitude.CompareTo((q - avn).sqrMagnitude));
+		for (i = 0; i < 4 && i < av.Count; i++) Obj("/Marker/avAbl/avAbl" + (i + 1)).transform.position = av[i];
 
 		// the navigated catheters (model units: 3.125 a mm), each entering through its vein's
 		// opening in the RA, on the line from there to its site: the SVC's opening (the centre of

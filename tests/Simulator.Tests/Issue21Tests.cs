@@ -156,8 +156,9 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// item 4: the AF (CPD) level's page 19 runs the pulmonary vein isolation at its markers,
-		// page 20 the AV node ablation to AV block; leaving a page ends its sequence
+		// item 4: the AF (CPD) level's page 19 runs the pulmonary vein isolation at its markers (the
+		// left veins' ring on the LA's posterior wall first), page 20 the AV node ablation to AV
+		// block; leaving a page ends its sequence
 		[Fact]
 		public void PviAndAvNodeAblationSequencesRunOnTheirPages()
 		{
@@ -177,6 +178,9 @@ namespace Simulator.Tests
 			Assert.True(glo.tutoPageId == 19 && mark.pviAblL.activeSelf && mark.pviAblR.activeSelf);
 			Assert.InRange(Shown("/Marker/pviAbl/pviL/pviL", 24), 2, 3);
 			Assert.True(lfA.aba.Count(a => a) >= 18);
+			// round the left veins: LA cells of the posterior wall, left of the LA's roof cell
+			Vector3 roof = lfA.cPos[glo.LAid];
+			Assert.All(Enumerable.Range(0, lfA.nC).Where(c => lfA.aba[c]), c => Assert.True(lfA.LA[c] && lfA.cPos[c].z < roof.z && lfA.cPos[c].x < roof.x));
 			Sim.Do("click Next page");               // page 20: the isolation ends, the AV node's runs
 			Sim.Do("frames 2");
 			Assert.False(glo.pviAblF || mark.pviAblL.activeSelf || lfA.aba.Any(a => a));
