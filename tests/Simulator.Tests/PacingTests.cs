@@ -265,14 +265,13 @@ namespace Simulator.Tests
 			Started();
 			glo.saF = false;                                      // no sinus beats in the way
 			Run(200);
-			glo.paEF = glo.paF[5] = true;                         // the edit panel's pacing button
-			pac.actionPacingE(5);
+			Click("editIcon", () => glo.editPathoF);
+			Click("Re-entry", () => glo.paEF && glo.paPESe);
 			Run(2);
 			int cc = DragTip(5, Apex(false, false));
 			Assert.True(glo.paFV[5]);
-			pac.calcTotalPace(5, true);                           // the PES editor's go
-			glo.paGO[5] = true;
 			int t0 = glo.T;
+			Click(glo.guiName[98], () => glo.paGO[5]);            // the PES editor's go
 			Run(6);
 			float far = Enumerable.Range(0, lfV.nC).Max(i => (lfV.cPos[i] - lfV.cPos[cc]).magnitude);
 			int[] now = Enumerable.Range(0, lfV.nC).Where(i => lfV.aF[i] && lfV.aT[i] >= t0 - glo.APDfixA).ToArray();
