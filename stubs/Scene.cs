@@ -401,9 +401,24 @@ public class Scene
 		return v;
 	}
 
+	// The positions of the cells that pass the test
+	static List<Vector3> Where(List<string[]> rows, Func<string[], bool> take)
+	{
+		List<Vector3> v = new List<Vector3>();
+		foreach (string[] r in rows) if (take(r)) v.Add(At(r));
+		return v;
+	}
+
+	static Vector3 Centre(List<Vector3> p)
+	{
+		Vector3 c = Vector3.zero;
+		foreach (Vector3 q in p) c += q;
+		return c / p.Count;
+	}
+
 	// n markers /Marker/pviAbl/<m>/<m>1..n in a ring round direction c from the LA's centre la,
-	// each at the LA cell (flag 7) furthest out in its direction
-	static void PVI(List<string[]> a, Vector3 la, string m, int n, Vector3 c)
+	// each at the LA cell (lac) furthest out in its direction
+	static void PVI(List<Vector3> lac, Vector3 la, string m, int n, Vector3 c)
 	{
 		c = c.normalized;
 		Vector3 e1 = Vector3.Cross(c, Vector3.up).normalized, e2 = Vector3.Cross(c, e1);
@@ -411,8 +426,8 @@ public class Scene
 		{
 			float t = 2f * Mathf.PI * i / n;
 			Vector3 d = c + 0.5f * (Mathf.Cos(t) * e1 + Mathf.Sin(t) * e2), best = la;
-			foreach (string[] r in a)
-				if (r[7] == "1" && Vector3.Dot(At(r) - la, d) > Vector3.Dot(best - la, d)) best = At(r);
+			foreach (Vector3 p in lac)
+				if (Vector3.Dot(p - la, d) > Vector3.Dot(best - la, d)) best = p;
 			Obj("/Marker/pviAbl/" + m + "/" + m + (i + 1)).transform.position = best;
 		}
 	}
@@ -537,12 +552,10 @@ public class Scene
 		// pulmonary vein isolation: a ring of LA cells round the left veins' ostia (posterior wall,
 		// left side) and one round the right veins' (posterior wall, right side), each marker at the
 		// LA cell furthest out from the LA's centre in its direction; AV node ablation at the AV node
-		Vector3 la = Vector3.zero;
-		int nl = 0;
-		foreach (string[] r in a) if (r[7] == "1") { la += At(r); nl++; }
-		la = la / nl;
-		PVI(a, la, "pviL", 24, new Vector3(-0.6f, 0.3f, -0.75f));
-		PVI(a, la, "pviR", 30, new Vector3(0.45f, 0.3f, -0.85f));
+		List<Vector3> lac = Where(a, r => r[7] == "1");
+		Vector3 la = Centre(lac);
+		PVI(lac, la, "pviL", 24, new Vector3(-0.6f, 0.3f, -0.75f));
+		PVI(lac, la, "pviR", 30, new Vector3(0.45f, 0.3f, -0.85f));
 		List<Vector3> av = Cells(a, 9, -1);
 		Vector3 avn = At(a[glo.AVid]);
 		av.Sort((p, q) => (p - avn).sqrMagnitude.CompareTo((q - avn).sqrMagnitude));
@@ -556,12 +569,8 @@ public class Scene
 		// ostium (and steered on into the sinus), RVA from the SVC to the RV apex, ABL from the IVC
 		// to the cavotricuspid isthmus
 		const float mm = 3.125f;
-		Vector3 rim = Vector3.zero, ist = Vector3.zero;
-		int nr = 0, ni = 0;
-		foreach (string[] r in a) if (r[6] == "1" && At(r).y > hi.y - 2f * mm) { rim += At(r); nr++; }
-		foreach (string[] r in a) if (r[15] == "1") { ist += At(r); ni++; }
-		rim = rim / nr;
-		ist = ist / ni;
+		Vector3 rim = Centre(Where(a, r => r[6] == "1" && At(r).y > hi.y - 2f * mm));
+		Vector3 ist = Centre(Where(a, r => r[15] == "1"));
 		Vector3 os = cs.Count > 0 ? cs[0] : rim;
 		foreach (Vector3 c in cs) if ((c - rim).sqrMagnitude < (os - rim).sqrMagnitude) os = c;
 		Vector3 ivc = rim + mm * new Vector3(0f, -29.6f, -11.6f);
@@ -573,12 +582,9 @@ public class Scene
 
 		// S-L delay sites (Marker.setLVrefs snaps them onto /CON/Vb): the septal cell of the cut-away
 		// set nearest the middle of those, and the lateral LV wall at the LV lead's four electrodes
-		Vector3 sept = Vector3.zero;
-		int ns = 0;
-		foreach (string[] r in v) if (r[10] == "1" && r[15] == "1") { sept += At(r); ns++; }
-		sept = sept / ns;
-		Vector3 ss = o;
-		foreach (string[] r in v) if (r[10] == "1" && r[15] == "1" && (At(r) - sept).sqrMagnitude < (ss - sept).sqrMagnitude) ss = At(r);
+		List<Vector3> sc = Where(v, r => r[10] == "1" && r[15] == "1");
+		Vector3 sept = Centre(sc), ss = o;
+		foreach (Vector3 p in sc) if ((p - sept).sqrMagnitude < (ss - sept).sqrMagnitude) ss = p;
 		Obj("/Marker/slS").transform.position = ss;
 		int[] lat = { glo.paIdLVLATdist1, glo.paIdLVLATmid2, glo.paIdLVLATmid3, glo.paIdLVLATprox4 };
 		for (i = 0; i < lat.Length; i++) Obj("/Marker/slL" + (i + 1)).transform.position = At(v[lat[i]]);
