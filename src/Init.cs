@@ -1040,7 +1040,8 @@ public class Init : MonoBehaviour {
 		// main menu under its button (first of the top bar), tutorial menu beside it
 		float x0 = glo.devModel != null && glo.devModel.Contains("iPhone") ? sp + 3 * ts : sp + ts;
 		glo.mainMenuRect = new Rect(x0, top, 14 * bs, 20 * 1.5f * bs);
-		glo.tutoMenuRect = new Rect(glo.mainMenuRect.xMax, top, 14 * bs, 13 * 1.2f * bs);
+		// Tuto0nav draws fourteen groups, rows of 1.2 bs
+		glo.tutoMenuRect = new Rect(glo.mainMenuRect.xMax, top, 14 * bs, 14 * 1.2f * bs);
 		// submenus beside it: each Tuto*nav keeps this x and sets its own y and size
 		glo.tutoSubMenuRect.x = glo.tutoMenuRect.xMax;
 
@@ -1087,17 +1088,20 @@ public class Init : MonoBehaviour {
 		glo.paPESuRect = new Rect(ex + 12 * bs, ey, 12 * bs, 16 * bs);
 		glo.paPEScRect = new Rect(ex, ey, 12 * bs, 16 * bs);
 		glo.paABLcRect = new Rect(ex, ey, 12 * bs, 8 * bs);
-		glo.paPESepgRect = new Rect(ex, ey, 12 * bs, 20 * bs);
+		// the dual EPG's pause key and its ring reach 22.85 bs (the single EPG's lock key 16.22 bs)
+		glo.paPESepgRect = new Rect(ex, ey, 12 * bs, 23 * bs);
 		glo.cathNavRect = new Rect(ex, ey, 12 * bs, 10 * bs);
 		glo.graphRect = new Rect(ex, ey, 16 * bs, 10 * bs);
 		// the MPP panel: the title and ten rows of bs + 2 sp
 		glo.mppGuiRect = new Rect(ex, ey, 14 * bs, 16 * bs);
-		glo.mppVectorRect = new Rect(ex, ey, 14 * bs, 12 * bs);
-		glo.mppDelayRect = new Rect(ex, ey, 14 * bs, 8 * bs);
+		// the vector list's seven rows reach 12 bs + 15 sp, the delay window's arrows 8 bs + 7 sp
+		glo.mppVectorRect = new Rect(ex, ey, 14 * bs, 12 * bs + 16 * sp);
+		glo.mppDelayRect = new Rect(ex, ey, 14 * bs, 8 * bs + 8 * sp);
 		glo.mppRVLeadRect = new Rect(ex, ey, 12 * bs, 8 * bs);
 		glo.mppRVLVRect = new Rect(ex, ey, 14 * bs, 10 * bs);
 		glo.mppMeasureRect = new Rect(ex, ey, 14 * bs, 10 * bs);
-		glo.mppSyncAVRect = new Rect(ex, ey, 14 * bs, 8 * bs);
+		// the sync AV window's toggle reaches 7 bs + 12 sp, its AV delay row's + key 15.5 bs
+		glo.mppSyncAVRect = new Rect(ex, ey, 16 * bs, 7 * bs + 13 * sp);
 
 		// centred windows: notices, image, ECG and test windows
 		glo.purchaseRect = centred(24 * bs, 12 * bs);

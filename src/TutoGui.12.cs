@@ -567,7 +567,7 @@ public partial class TutoGui : MonoBehaviour {
       msg = msg + glo.guiName[160] + " " + glo.guiName[277] + "  " + glo.guiName[278];
       msg = msg + "\n" + "\n";
       msg = msg + "\n" + glo.guiName[36];
-      if (GUI.Button(glo.rndRect, msg, gstyle)) {
+      if (GUI.Button(new Rect(0, 0, glo.rndRect.width, glo.rndRect.height), msg, gstyle)) {
         if (glo.sounds) mark.snd3.GetComponent<AudioSource>().Play();
         glo.rndNoticeF = false;
         glo.blockGUIF = false;

@@ -344,6 +344,38 @@ namespace Simulator.Tests
 		}
 
 		[Fact]
+		public void MppVectorWindowChoosesItsLastVector()
+		{
+			// the Vector window's last row, Mid3 - RV coil / Mid2 - RV coil: the two LV leads sit on
+			// Mid3 and Mid2 and pace
+			MppPacing();
+			Click(glo.guiName[209], () => glo.mppVectorF);
+			string coil = " - " + glo.guiName[122];
+			Click(glo.guiName[110] + coil + " / " + glo.guiName[111] + coil, () => glo.paQvectIdd == 6);
+			Assert.True(glo.paQvectId == 5 && glo.elVF && glo.paId[3] == glo.paIdLVLATmid3 && glo.paId[4] == glo.paIdLVLATmid2);
+			HashSet<int> paced = new HashSet<int>();
+			Onsets(3, 400, () => { for (int l = 3; l <= 4; l++) if (glo.paV[l] > 0) paced.Add(l); });
+			Assert.Equal(2, paced.Count);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
+		public void MppSyncAvWindowsToggleSetsTheAvDelayFromThePrInterval()
+		{
+			// the Sync AV window: its AV delay row's + key, at the row's right end, then its toggle, its
+			// last row
+			MppPacing();
+			Click(glo.guiName[247], () => glo.mppSyncAVF);
+			int pd = glo.paPD[1];
+			Sim.ClickAt(Sim.Do("screen").Split('\n').Last(l => l.StartsWith("Button") && l.Contains("\"plusIcon\"")));
+			Assert.Equal(pd + 5, glo.paPD[1]);
+			Sim.ClickAt(Sim.Do("screen").Split('\n').Last(l => l.StartsWith("Toggle") && l.Contains("\"" + glo.guiName[250] + "\"")));
+			Assert.True(glo.syncAVf && glo.mppSyncAVF);
+			Assert.Equal(Math.Max(glo.PRinterval + glo.syncAVdelta, glo.syncAVdelayMin), glo.paPD[1]);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
+		[Fact]
 		public void MultipointPacingSlDelayLvefAndAnEctopicFocus()
 		{
 			// MPP; its window: Delay (each LV lead's button, then the up arrow: 5 ms a press), the
@@ -355,6 +387,9 @@ namespace Simulator.Tests
 			Click("Mid2 - RV coil", () => glo.LV2DF);
 			for (int i = 0; i < 8; i++) Sim.Do("key UpArrow");
 			Assert.True(glo.paceDelay1 == 20 && glo.paceDelay2 == 40, "delays " + glo.paceDelay1 + " " + glo.paceDelay2);
+			// the same by the mouse: the first delay's + key, on the window's last row
+			Sim.ClickAt(Sim.Do("screen").Split('\n').First(l => l.StartsWith("Button") && l.Contains("\"plusIcon\"")));
+			Assert.Equal(25, glo.paceDelay1);
 			Click("264.5 81.5", () => !glo.mppDelayF);                // its close key
 			Click("Measure", () => glo.slF && glo.lvefF);
 			// the ECG panel's contraction key: the LVEF is measured on the contracting heart
@@ -411,6 +446,10 @@ namespace Simulator.Tests
 				Assert.True(m != 5 || e[1].Count == 0 && e[3].Count >= 2, glo.paModeStr + " V " + string.Join(",", e[1]) + " sensed " + string.Join(",", e[3]));
 				Assert.True(m != 0 || e[1].Count >= 2 && e[1].All(v => e[2].Any(a => v - a - glo.paSD[7] is >= 0 and <= 10)), "DDD V " + string.Join(",", e[1]) + " A sensed " + string.Join(",", e[2]));
 			}
+			// the Pause key, at the unit's foot: no stimulus in either chamber while it lasts
+			Click("pauseIcon", () => glo.paPauseF && !glo.paFFepg);
+			e = DualEvents(400);
+			Assert.True(e[0].Count == 0 && e[1].Count == 0, "paused A " + string.Join(",", e[0]) + " V " + string.Join(",", e[1]));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 

@@ -233,6 +233,21 @@ namespace Simulator.Tests
 			}
 		}
 
+		// The tutorial menu's locked PS Test raises the not-available notice; a click on it closes it
+		// and frees the screen
+		[Fact]
+		public void TheLockedPSTestRaisesANoticeThatAClickCloses()
+		{
+			Sim.Start();
+			Sim.LogIn();
+			Global glo = Sim.Glo;
+			Open(glo.modeName[16]);
+			Assert.True(glo.rndNoticeF && glo.blockGUIF);
+			Sim.ClickWith(glo.guiName[265]);
+			Assert.False(glo.rndNoticeF || glo.blockGUIF);
+			Assert.Equal(0, Player.ExceptionCount);
+		}
+
 		/// <summary>Main menu, Tutorials, then each row in turn.</summary>
 		// Issue 23, item 5: a page whose text sends the reader to the partner's site has that address
 		// as its row B prompt, and clicking it opens the address
