@@ -388,8 +388,7 @@ namespace Simulator.Tests
 			for (int i = 0; i < 8; i++) Sim.Do("key UpArrow");
 			Assert.True(glo.paceDelay1 == 20 && glo.paceDelay2 == 40, "delays " + glo.paceDelay1 + " " + glo.paceDelay2);
 			// the same by the mouse: the first delay's + key, on the window's last row
-			Sim.ClickAt(Sim.Do("screen").Split('\n').First(l => l.StartsWith("Button") && l.Contains("\"plusIcon\"")));
-			Assert.Equal(25, glo.paceDelay1);
+			Click(Spot(t => t == "plusIcon"), () => glo.paceDelay1 == 25);
 			Click("264.5 81.5", () => !glo.mppDelayF);                // its close key
 			Click("Measure", () => glo.slF && glo.lvefF);
 			// the ECG panel's contraction key: the LVEF is measured on the contracting heart
