@@ -14,6 +14,10 @@ namespace UnityEngine.Networking
 		// no proxy, so nothing leaves for an address other than WEB_HOST
 		static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false });
 
+		// requests sent and not yet answered: a frame lasts its real length while one is out (Player.Frame)
+		static int inFlight;
+		internal static bool InFlight { get { return System.Threading.Volatile.Read(ref inFlight) > 0; } }
+
 		internal readonly string url;
 		Dictionary<string, string> form;
 		UnityWebRequestAsyncOperation op;
@@ -52,6 +56,7 @@ namespace UnityEngine.Networking
 				op.done = true;
 			} else {
 				string target = webHost.TrimEnd('/') + "/" + u.Host + u.PathAndQuery;
+				System.Threading.Interlocked.Increment(ref inFlight);
 				Task.Run(() => send(target));
 			}
 			return op;
@@ -78,6 +83,7 @@ namespace UnityEngine.Networking
 				error = "Cannot connect to destination host";
 			}
 			op.done = true;
+			System.Threading.Interlocked.Decrement(ref inFlight);
 		}
 
 		public void Dispose()

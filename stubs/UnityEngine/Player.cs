@@ -398,6 +398,13 @@ namespace UnityEngine
 				if (e.type == EventType.MouseUp) Input.buttons[e.button] = false;
 			}
 			double dt = Time.FrameDelta();
+			// the frames run as fast as they can, but the servers answer in real time: while a request is out,
+			// a frame takes as long on the clock as it does in the game
+			if (Networking.UnityWebRequest.InFlight)
+			{
+				var clock = System.Diagnostics.Stopwatch.StartNew();
+				while (Networking.UnityWebRequest.InFlight && clock.Elapsed.TotalSeconds < dt) System.Threading.Thread.Sleep(1);
+			}
 			Time.deltaValue = (float)dt;
 			Time.timeValue += dt;
 
