@@ -63,7 +63,7 @@ public class CameraCtrl : MonoBehaviour {
 						if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Ended) {
 							zoomD0 = 0;
 						}
-						if ((Input.GetTouch(0).phase == TouchPhase.Moved && glo.camRectG.Contains(Input.GetTouch(0).position)) || (Input.GetTouch(1).phase == TouchPhase.Moved && glo.camRectG.Contains(Input.GetTouch(1).position))){//zoom - camera dolly
+						else if ((Input.GetTouch(0).phase == TouchPhase.Moved && glo.camRectG.Contains(Input.GetTouch(0).position)) || (Input.GetTouch(1).phase == TouchPhase.Moved && glo.camRectG.Contains(Input.GetTouch(1).position))){//zoom - camera dolly
 							if (glo.autoCamF){glo.autoCamONF = false;}
 							zoomD = (Input.GetTouch (0).position - Input.GetTouch (1).position).magnitude;
 							// zoomD0 == 0 marks "no previous distance" (first pinch frame or a
