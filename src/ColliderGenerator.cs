@@ -50,11 +50,12 @@ public class ColliderGenerator : MonoBehaviour
     {
         foreach (GameObject structure in anatomy)
         {
-            Vector3[] verticies = structure.GetComponentInChildren<MeshFilter>().mesh.vertices;
+            MeshFilter meshFilter = structure.GetComponentInChildren<MeshFilter>();
+            Vector3[] verticies = meshFilter.mesh.vertices;
             int i = 0;
             foreach (Vector3 point in verticies)
             {
-                var mPrefab = Instantiate(prefab, point, Quaternion.identity);
+                var mPrefab = Instantiate(prefab, meshFilter.transform.TransformPoint(point), Quaternion.identity);
                 mPrefab.GetComponent<SphereCollider>().isTrigger = false;
                 mPrefab.transform.name = colliderName;
                 mPrefab.GetComponent<MeshRenderer>().enabled = false;
