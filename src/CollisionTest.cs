@@ -13,6 +13,7 @@ public class CollisionTest : MonoBehaviour
     public bool wallColliding;
     public bool targetColliding;
     public bool findCellF = false;
+    bool recheckF = false; // Set when a contact ends, so Stay repeats the lookup once for any remaining contact
 
     void Awake()
     {
@@ -22,7 +23,7 @@ public class CollisionTest : MonoBehaviour
     }
 
     /// <summary>
-    /// Sound, ablation and signal lookup run only on entry. Stay only refreshes the contact flags.
+    /// Sound runs only on entry. Ablation and signal lookup run on entry, and once more in Stay after an exit while contact remains.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
@@ -75,11 +76,29 @@ public class CollisionTest : MonoBehaviour
             {
                 wallColliding = true;
                 targetColliding = false;
+                recheckSignal();
             }
             else if (other.gameObject.name == "HRAgreen" || other.gameObject.name == "HISyellow" || other.gameObject.name == "CSblue" || other.gameObject.name == "RVAred" || other.gameObject.name == "ABLblack") // If target wall is collided with
             {
                 wallColliding = true;
                 targetColliding = true;
+                recheckSignal();
+            }
+        }
+    }
+
+    private void recheckSignal()
+    {
+        if (recheckF)
+        {
+            recheckF = false;
+            if (glo.ablApply) // If in ablation mode, ablate
+            {
+                ablateCell();
+            }
+            else // If not in ablation mode, get signal data
+            {
+                getSignal();
             }
         }
     }
@@ -97,6 +116,7 @@ public class CollisionTest : MonoBehaviour
                 wallColliding = false;
                 targetColliding = false;
                 stopSignal(); // Stop getting signal data
+                recheckF = true;
             }
             else if (other.gameObject.name == "HRAgreen" || other.gameObject.name == "HISyellow" || other.gameObject.name == "CSblue" || other.gameObject.name == "RVAred" || other.gameObject.name == "ABLblack")
             {
@@ -107,6 +127,7 @@ public class CollisionTest : MonoBehaviour
                 wallColliding = false;
                 targetColliding = false;
                 stopSignal(); // Stop getting signal data
+                recheckF = true;
             }
         }
     }
