@@ -92,8 +92,12 @@ public class ECGCalliper : MonoBehaviour
                 if (glo.aCal > glo.calN)
                     {
                         glo.aCal = glo.calN;
-                    }
                 glo.iCal += 1;
+                    }
+                    else
+                    {
+                        glo.iCal = glo.aCal - 1;
+                    }
                 if (glo.iCal >= glo.calN)
                     {
                         glo.iCal = 0;
