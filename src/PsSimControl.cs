@@ -37,8 +37,7 @@ public class PsSimControl : MonoBehaviour
 	{	
         if (glo.go)
 		{
-			// Show turns on only the parent; hide turns off only the children, so a child stays
-			// off after a show unless something else re-enables it.
+			// Show turns on the parent and its children; hide turns off only the children.
 			if (psGlo.psKCLshowEP){kclActivateEP();psGlo.psKCLshowEP=false;}//register kclKEP showEP as false when done so non-stop running this code (before it only ran on start)
 			if (psGlo.psKCLhideEP){kclDeactivateEP();psGlo.psKCLhideEP=false;}
 			if (psGlo.psVH1showEP){vh1ActivateEP();psGlo.psVH1showEP=false;}
@@ -51,10 +50,10 @@ public class PsSimControl : MonoBehaviour
         }
 	}
 
-	void kclActivateEP(){kcl.SetActive(true);}
+	void kclActivateEP(){kcl.SetActive(true);kclLA.SetActive(true);kclRA.SetActive(true);kclLV.SetActive(true);kclRV.SetActive(true);}
 	void kclDeactivateEP(){kclLA.SetActive(false);kclRA.SetActive(false);kclLV.SetActive(false);kclRV.SetActive(false);}
 
-	void vh1ActivateEP(){vh1.SetActive(true);}
+	void vh1ActivateEP(){vh1.SetActive(true);vh1LV.SetActive(true);vh1RV.SetActive(true);}
 	void vh1DeactivateEP(){vh1LV.SetActive(false);vh1RV.SetActive(false);}
 
 	/// <summary>
