@@ -127,6 +127,11 @@ public class SimControl : MonoBehaviour
 
         EPsim.SetActive(true);
 
+        showSurfaces();
+    }
+    // shared by activateEP and activateEPvis
+    void showSurfaces()
+    {
         // Either the plain or the "b" surface set is shown, never both. crossFA decides which set
         // is shown for LA, RA and CS, and crossFV decides it for V.
         if (glo.crossFA)
@@ -203,7 +208,8 @@ public class SimControl : MonoBehaviour
         glo.aVisF = true;
         glo.ctVisF = true;
         glo.vVisF = true;
-        activateEP();
+        // the surfaces only: the simulation flags and EPsim stay as they are
+        showSurfaces();
     }
     /// <summary>
     /// Hides the surfaces but leaves EPsim and the simulation flags as they are.
