@@ -172,11 +172,12 @@ public class Startup : MonoBehaviour {
 			glo.gyroF = false;				// THIS IS NOT A GYRO DEVICE
 			string url = Application.absoluteURL;
 
-			// The level id is parsed from everything after the first '=' in the whole URL, so a
-			// non-numeric value or any later parameter makes int.Parse throw and aborts the rest
-			// of Awake.
+			// The level id is parsed from the lid value up to the next '&' or '#'; a non-numeric
+			// value gives level 0.
 			if(url.IndexOf("?lid=") != -1) {
-				glo.tutoLevelIDfromURL = int.Parse(url.Substring(url.IndexOf("=")+1));
+				string lid = url.Substring(url.IndexOf("?lid=")+5).Split('&', '#')[0];
+				int lidVal;
+				glo.tutoLevelIDfromURL = int.TryParse(lid, NumberStyles.Integer, CultureInfo.InvariantCulture, out lidVal) ? lidVal : 0;
 			} else {
 				glo.tutoLevelIDfromURL = 0;
 			}

@@ -50,6 +50,7 @@ namespace Simulator.Tests
 		[InlineData("WindowsPlayer", "", 3, "WINDOWS User", "Welcome WINDOWS User")]
 		[InlineData("OSXPlayer", "", 3, "macOS User", "Welcome macOS User")]
 		[InlineData(Web, Host + "epi/?lid=3", 3, "WebGL User", "Welcome WebGL User")]
+		[InlineData(Web, Host + "epi/?lid=3&ref=mail", 3, "WebGL User", "Welcome WebGL User")]
 		[InlineData(Web, Host + "fd/", 15, "FreeDemo User", Offline)]
 		[InlineData(Web, Host + "talteren/", 15, "DistributorA User", Offline)]
 		[InlineData(Web, Host + "zalbefen/", 15, "DistributorB User", Offline)]
