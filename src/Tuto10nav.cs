@@ -471,7 +471,7 @@ public class Tuto10nav : MonoBehaviour
 				// Each step lights one control and clears the other three, so exactly one is
 				// highlighted.
 				glo.paRAPHiF=true;
-				glo.paPowerHiF=true;
+				glo.paPowerHiF=false;
 				glo.paRAPdHiF=false;
 				glo.paRateHiF=false;
 			}
