@@ -254,10 +254,10 @@ public class Tuto2nav : MonoBehaviour
                 if (glo.iTextId == 1)
                 {
                     // When paPESu is set, the text pointer forks to both the conduction point and
-                    // the top-right panel. Otherwise a single curve is drawn to iTar1a2, whatever
-                    // it was last set to.
+                    // the top-right panel. Otherwise a single curve is drawn to the conduction
+                    // point in iTar1.
                     if (glo.paPESu) markI.iCurvePage2(glo.iRe1, glo.iTar1, glo.iTar2a, 0.75f * glo.bsL, 0, 2);
-                    else markI.iCurvePage1(glo.iRe1, glo.iTar1a2, 0.75f * glo.bsL, 0, 2);
+                    else markI.iCurvePage1(glo.iRe1, glo.iTar1, 0.75f * glo.bsL, 0, 2);
                 }
                 else
                 {
