@@ -41,9 +41,9 @@ public partial class TutoGui : MonoBehaviour
 		float bbw = glo.tutoTextRect.width + 3 * glo.bsL;
 		float bbh = 30 * glo.bs;
 		Vector2 bbp;
-		// Leaves the rest of the GUI usable while the score notice is shown. Every exit button
+		// Blocks the rest of the GUI while the score notice is shown. Every exit button
 		// below also clears blockGUIF, so no path leaves input blocked.
-		glo.blockGUIF = false;
+		glo.blockGUIF = true;
 		if (glo.tutoTextF) {
 			// The notice goes on whichever side of the text panel has more room. A panel centred
 			// right of mid-screen puts the box to its left, and otherwise to its right. In both
