@@ -375,7 +375,7 @@ public class TutoGuiEdit : MonoBehaviour {
             wp1 = 2 * glo.sp, wp2 = wp1 + w1, wp3 = wp2 + w2, wp4 = wp3 + w4, wp5 = wp4 + w5,
             ht = 3 * glo.bs + 5 * glo.sp;
         // CurrentCulture is read-only, so it is cloned before its decimal separator is changed.
-        // Forcing "." lets float.Parse accept a dot in every locale.
+        // Forcing "." lets float.TryParse accept a dot in every locale.
         System.Globalization.CultureInfo ci = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.CurrentCulture.Clone();
         ci.NumberFormat.NumberDecimalSeparator = ".";
 
@@ -405,7 +405,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 txt = glo.dT.ToString();
                 // The limit of 2 characters caps the typed step at 99 ms before the clamp runs.
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                glo.dT = System.Int32.Parse(txt);
+                glo.dT = parseInt(txt, glo.dT);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.dT += 1;
                     if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -440,7 +440,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 // frame in which the field is drawn.
                 txt = Mathf.RoundToInt(glo.SARate).ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.SARate = System.Int32.Parse(txt);
+                glo.SARate = parseInt(txt, Mathf.RoundToInt(glo.SARate));
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.SARate += 1;
                     if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -474,7 +474,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = Mathf.RoundToInt(glo.AVRate).ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.AVRate = System.Int32.Parse(txt);
+                glo.AVRate = parseInt(txt, Mathf.RoundToInt(glo.AVRate));
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.AVRate += 1;
                     if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -536,7 +536,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.paDur[glo.paS].ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.paDur[glo.paS] = System.Int32.Parse(txt);
+                glo.paDur[glo.paS] = parseInt(txt, glo.paDur[glo.paS]);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.paDur[glo.paS]++; 
                     if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -568,7 +568,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 txt = glo.ischStenosis.ToString();
                 wp1 += w2;
                 txt = GUI.TextField(new Rect(wp1, ht, w4, w6), txt, 5, "textfield");
-                glo.ischStenosis = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.ischStenosis = parseFloat(txt, glo.ischStenosis, ci);
                 wp1 += w4;
                 if (GUI.Button(new Rect(wp1, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.ischStenosis += 0.1f;
@@ -599,7 +599,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 txt = glo.ischAPDSc.ToString();
                 wp1 += w2;
                 txt = GUI.TextField(new Rect(wp1, ht, w4, w6), txt, 5, "textfield");
-                glo.ischAPDSc = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.ischAPDSc = parseFloat(txt, glo.ischAPDSc, ci);
                 wp1 += w4;
                 if (GUI.Button(new Rect(wp1, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.ischAPDSc += 0.1f;
@@ -628,7 +628,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 txt = glo.ischCVSc.ToString();
                 wp1 += w2;
                 txt = GUI.TextField(new Rect(wp1, ht, w4, w6), txt, 5, "textfield");
-                glo.ischCVSc = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.ischCVSc = parseFloat(txt, glo.ischCVSc, ci);
                 wp1 += w4;
                 if (GUI.Button(new Rect(wp1, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.ischCVSc += 0.1f;
@@ -676,7 +676,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = Mathf.RoundToInt(realDepolThresh).ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-            realDepolThresh = System.Int32.Parse(txt);
+            realDepolThresh = parseInt(txt, Mathf.RoundToInt(realDepolThresh));
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 realDepolThresh++;
                 if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -687,7 +687,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             // This converts the edited millivolt value back to units with the inverse mapping. For
             // example, -35 mV gives (-35 + 90) / 110 = 0.5. The text field goes through RoundToInt
-            // and Int32.Parse, so the stored value always lands on a whole-millivolt step (a
+            // and Int32.TryParse, so the stored value always lands on a whole-millivolt step (a
             // multiple of 1/110 unit).
             glo.depoThresh[ar] = (realDepolThresh + 90) / 110.0f;        
 
@@ -741,7 +741,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.nHood[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-            glo.nHood[ar] = System.Int32.Parse(txt);
+            glo.nHood[ar] = parseInt(txt, glo.nHood[ar]);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.nHood[ar] += 1;
                 if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -785,7 +785,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.RL[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-            glo.RL[ar] = System.Int32.Parse(txt);
+            glo.RL[ar] = parseInt(txt, glo.RL[ar]);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.RL[ar] += 1;
                 if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -840,7 +840,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.APDepi[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-            glo.APDepi[ar] = System.Int32.Parse(txt);
+            glo.APDepi[ar] = parseInt(txt, Mathf.RoundToInt(glo.APDepi[ar]));
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.APDepi[ar] += 1;
                 if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -904,7 +904,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.APDendo[ar].ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-                glo.APDendo[ar] = System.Int32.Parse(txt);
+                glo.APDendo[ar] = parseInt(txt, Mathf.RoundToInt(glo.APDendo[ar]));
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.APDendo[ar] += 1;
                     if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -937,7 +937,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.restAPDBf[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 6, "textfield");
-            glo.restAPDBf[ar] = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.restAPDBf[ar] = parseFloat(txt, glo.restAPDBf[ar], ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.restAPDBf[ar] += 0.001f;
                 if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -991,7 +991,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.restAPDC[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 6, "textfield");
-            glo.restAPDC[ar] = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.restAPDC[ar] = parseFloat(txt, glo.restAPDC[ar], ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.restAPDC[ar] += 0.001f;
                 if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -1037,7 +1037,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.CV[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 6, "textfield");
-            glo.CV[ar] = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.CV[ar] = parseFloat(txt, glo.CV[ar], ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.CV[ar] += 0.001f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1097,7 +1097,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.restCVBf[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 6, "textfield");
-            glo.restCVBf[ar] = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.restCVBf[ar] = parseFloat(txt, glo.restCVBf[ar], ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.restCVBf[ar] += 0.001f;
                 if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -1149,7 +1149,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.restCVC[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 6, "textfield");
-            glo.restCVC[ar] = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.restCVC[ar] = parseFloat(txt, glo.restCVC[ar], ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.restCVC[ar] += 0.001f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1194,7 +1194,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.CVR[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-            glo.CVR[ar] = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.CVR[ar] = parseFloat(txt, glo.CVR[ar], ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.CVR[ar] += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1238,7 +1238,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.memWeight[ar].ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 5, "textfield");
-            glo.memWeight[ar] = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.memWeight[ar] = parseFloat(txt, glo.memWeight[ar], ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.memWeight[ar] += 0.01f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1292,7 +1292,7 @@ public class TutoGuiEdit : MonoBehaviour {
                     }
                     txt = glo.avb2IdA.ToString();
                     txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                    glo.avb2IdA = int.Parse(txt);
+                    glo.avb2IdA = parseInt(txt, glo.avb2IdA);
                     if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton"))
                     {
                         glo.avb2IdA++; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -1320,7 +1320,7 @@ public class TutoGuiEdit : MonoBehaviour {
                     }
                     txt = glo.avb2IdV.ToString();
                     txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                    glo.avb2IdV = int.Parse(txt);
+                    glo.avb2IdV = parseInt(txt, glo.avb2IdV);
                     if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton"))
                     {
                         glo.avb2IdV++; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -1349,7 +1349,7 @@ public class TutoGuiEdit : MonoBehaviour {
                     }
                     txt = glo.avb2IIdA.ToString();
                     txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                    glo.avb2IIdA = int.Parse(txt);
+                    glo.avb2IIdA = parseInt(txt, glo.avb2IIdA);
                     if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton"))
                     {
                         glo.avb2IIdA++; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -1375,7 +1375,7 @@ public class TutoGuiEdit : MonoBehaviour {
                     }
                     txt = glo.avb2IIdV.ToString();
                     txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                    glo.avb2IIdV = int.Parse(txt);
+                    glo.avb2IIdV = parseInt(txt, glo.avb2IIdV);
                     if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton"))
                     {
                         glo.avb2IIdV++; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -1438,7 +1438,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.mCellAPDPow.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.mCellAPDPow = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.mCellAPDPow = parseFloat(txt, glo.mCellAPDPow, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.mCellAPDPow += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1466,7 +1466,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.baseLimit.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 5, "textfield");
-                glo.baseLimit = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.baseLimit = parseFloat(txt, glo.baseLimit, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.baseLimit += 0.01f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1493,7 +1493,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.cellDistPow.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.cellDistPow = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.cellDistPow = parseFloat(txt, glo.cellDistPow, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.cellDistPow += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1523,7 +1523,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.cellDensPow.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.cellDensPow = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.cellDensPow = parseFloat(txt, glo.cellDensPow, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.cellDensPow += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1551,7 +1551,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.purRangeR.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                glo.purRangeR = int.Parse(txt);
+                glo.purRangeR = parseInt(txt, glo.purRangeR);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.purRangeR += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1582,7 +1582,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.purRangeLA.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                glo.purRangeLA = int.Parse(txt);
+                glo.purRangeLA = parseInt(txt, glo.purRangeLA);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.purRangeLA += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1602,7 +1602,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.purRangeLP.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                glo.purRangeLP = int.Parse(txt);
+                glo.purRangeLP = parseInt(txt, glo.purRangeLP);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.purRangeLP += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1627,7 +1627,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.Rbias.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 5, "textfield");
-            glo.Rbias = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.Rbias = parseFloat(txt, glo.Rbias, ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.Rbias += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1647,7 +1647,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.Lbias.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 5, "textfield");
-            glo.Lbias = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.Lbias = parseFloat(txt, glo.Lbias, ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.Lbias += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1668,7 +1668,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.ctDeActR.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-            glo.ctDeActR = int.Parse(txt);
+            glo.ctDeActR = parseInt(txt, glo.ctDeActR);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.ctDeActR += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1691,7 +1691,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.ctFireR.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-            glo.ctFireR = int.Parse(txt);
+            glo.ctFireR = parseInt(txt, glo.ctFireR);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.ctFireR += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1713,7 +1713,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.ctDeActLA.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-            glo.ctDeActLA = int.Parse(txt);
+            glo.ctDeActLA = parseInt(txt, glo.ctDeActLA);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.ctDeActLA += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1734,7 +1734,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.ctFireLA.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-            glo.ctFireLA = int.Parse(txt);
+            glo.ctFireLA = parseInt(txt, glo.ctFireLA);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.ctFireLA += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1756,7 +1756,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.ctDeActLP.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-            glo.ctDeActLP = int.Parse(txt);
+            glo.ctDeActLP = parseInt(txt, glo.ctDeActLP);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.ctDeActLP += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1777,7 +1777,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.ctFireLP.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-            glo.ctFireLP = int.Parse(txt);
+            glo.ctFireLP = parseInt(txt, glo.ctFireLP);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.ctFireLP += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -1809,7 +1809,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.baseAPD.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.baseAPD = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.baseAPD = parseFloat(txt, glo.baseAPD, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.baseAPD += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1829,7 +1829,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.baseAPDmin.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.baseAPDmin = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.baseAPDmin = parseFloat(txt, glo.baseAPDmin, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.baseAPDmin += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1855,7 +1855,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.baseAPDdiMax.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-                glo.baseAPDdiMax = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.baseAPDdiMax = parseFloat(txt, glo.baseAPDdiMax, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.baseAPDdiMax += 10;
                     if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -1879,7 +1879,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.baseAPDdiMin.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-                glo.baseAPDdiMin = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.baseAPDdiMin = parseFloat(txt, glo.baseAPDdiMin, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.baseAPDdiMin += 10;
                     if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
@@ -1908,7 +1908,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.breathWL.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.breathWL = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.breathWL = parseFloat(txt, glo.breathWL, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.breathWL += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1926,7 +1926,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.breathWH.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield");
-                glo.breathWH = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.breathWH = parseFloat(txt, glo.breathWH, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.breathWH += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1974,7 +1974,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.repoHoodN.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                glo.repoHoodN = int.Parse(txt);
+                glo.repoHoodN = parseInt(txt, glo.repoHoodN);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.repoHoodN += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -1996,7 +1996,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.depoHoodN.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 2, "textfield");
-                glo.depoHoodN = int.Parse(txt);
+                glo.depoHoodN = parseInt(txt, glo.depoHoodN);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.depoHoodN += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -2018,7 +2018,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.ecgFilterP.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield"); // ecgFilterP show value
-                glo.ecgFilterP = int.Parse(txt);
+                glo.ecgFilterP = parseInt(txt, glo.ecgFilterP);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.ecgFilterP += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -2040,7 +2040,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.egmFilterP.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 3, "textfield"); // egmFilterP show value
-                glo.egmFilterP = int.Parse(txt);
+                glo.egmFilterP = parseInt(txt, glo.egmFilterP);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.egmFilterP += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -2062,7 +2062,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.ecgNoiseAmp.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 5, "textfield");
-                glo.ecgNoiseAmp = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.ecgNoiseAmp = parseFloat(txt, glo.ecgNoiseAmp, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.ecgNoiseAmp += 0.001f; if (glo.sounds) mark.snd2.GetComponent<AudioSource>().Play();
                 }
@@ -2086,7 +2086,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.conFV.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-                glo.conFV = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.conFV = parseFloat(txt, glo.conFV, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.conFV += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -2108,7 +2108,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.conLVA.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-                glo.conLVA = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.conLVA = parseFloat(txt, glo.conLVA, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.conLVA += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -2131,7 +2131,7 @@ public class TutoGuiEdit : MonoBehaviour {
                 }
                 txt = glo.conRVA.ToString();
                 txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-                glo.conRVA = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+                glo.conRVA = parseFloat(txt, glo.conRVA, ci);
                 if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                     glo.conRVA += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
                 }
@@ -2153,7 +2153,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.conDurS.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-            glo.conDurS = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.conDurS = parseFloat(txt, glo.conDurS, ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.conDurS += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -2178,7 +2178,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.bloodflowDT.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-            glo.bloodflowDT = int.Parse(txt);
+            glo.bloodflowDT = parseInt(txt, glo.bloodflowDT);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.bloodflowDT += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -2201,7 +2201,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.slSC.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-            glo.slSC = float.Parse(txt, System.Globalization.NumberStyles.Float, ci);
+            glo.slSC = parseFloat(txt, glo.slSC, ci);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.slSC += 0.1f; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -2225,7 +2225,7 @@ public class TutoGuiEdit : MonoBehaviour {
             }
             txt = glo.APDfixA.ToString();
             txt = GUI.TextField(new Rect(wp3, ht, w4, w6), txt, 4, "textfield");
-            glo.APDfixA = int.Parse(txt);
+            glo.APDfixA = parseInt(txt, glo.APDfixA);
             if (GUI.Button(new Rect(wp4, ht, w2, w5), new GUIContent(plusIcon), "rsqButton")) {
                 glo.APDfixA += 1; if (glo.sounds) mark.snd5.GetComponent<AudioSource>().Play();
             }
@@ -2241,5 +2241,17 @@ public class TutoGuiEdit : MonoBehaviour {
         }
 
     } // ECGparams
+
+    // A field left empty or half typed ("", "-", ".") keeps the last value until it reads as a
+    // number again.
+    int parseInt(string txt, int last) {
+        int val;
+        return System.Int32.TryParse(txt, out val) ? val : last;
+    }
+
+    float parseFloat(string txt, float last, System.Globalization.CultureInfo ci) {
+        float val;
+        return float.TryParse(txt, System.Globalization.NumberStyles.Float, ci, out val) ? val : last;
+    }
 
 }

@@ -308,6 +308,11 @@ namespace Simulator.Tests
 			Assert.NotEmpty(hit);
 			Assert.True(hit.Length < lfV.nC / 2);
 			Assert.All(hit, i => Assert.True(lfV.apd[i] < apd0[i] && lfV.cv[i] < cv0[i]));
+			// the stenosis field emptied by Backspace: the editor goes on drawing
+			Sim.ClickAt(Sim.Do("screen").Split('\n').First(l => l.Contains("TextField") && l.EndsWith("\"" + glo.ischStenosis + "\"")));
+			for (int i = 0; i < 12; i++) Sim.Do("key Backspace");
+			Sim.Do("frames 2");
+			Assert.Contains(Sim.Do("screen").Split('\n'), l => l.Contains("TextField") && l.EndsWith("\"0\""));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
