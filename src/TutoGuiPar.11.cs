@@ -39,6 +39,8 @@ public partial class TutoGuiPar : MonoBehaviour
 		if (GUI.Button(new Rect(glo.graphRect.width - glo.bs, 0 * glo.bs, glo.bs, glo.bs), gcont, "rsqButton"))
 		{
 			glo.graphF = false;
+			glo.graphDragF = false;
+			glo.cameraOff = false;
 			// actionGraph runs after graphF is cleared, so it sees the panel as closed.
 			tutoA.actionGraph();
 			if (glo.sounds) mark.snd3.GetComponent<AudioSource>().Play();
