@@ -1722,11 +1722,11 @@ public partial class TutoGuiPar : MonoBehaviour
         if (glo.paPauseF && glo.paFFepgPre) gcont = new GUIContent(pauseIcon_on);
         else gcont = new GUIContent(pauseIcon);
         gstyle = "rlcButton";
-        if (GUI.Button(new Rect((v.x), v.y, 2.1f * glo.bs, 2.1f * glo.bs), gcont, (GUIStyle)gstyle) && glo.paFFepg)
+        if (GUI.Button(new Rect((v.x), v.y, 2.1f * glo.bs, 2.1f * glo.bs), gcont, (GUIStyle)gstyle) && (glo.paFFepg || glo.paPauseF))
         {
             if (!glo.paLockF)
             {
-                // Pause needs power (checked with the click) and an unlocked device.
+                // Pause needs power or an active pause (checked with the click) and an unlocked device.
                 glo.paPauseF = !glo.paPauseF;
                 if (glo.sounds)
                 {
@@ -1809,7 +1809,7 @@ public partial class TutoGuiPar : MonoBehaviour
 
         // Lower display: message screens take priority in this order - pause, DOO, off prompt,
         // lock, blank after lock, block point - and only without any of them is the menu drawn.
-        if (glo.paFFepg)
+        if (glo.paFFepg || glo.paPauseMsgF)
         {
             // MenuDual
 

@@ -449,6 +449,11 @@ namespace Simulator.Tests
 			Click("pauseIcon", () => glo.paPauseF && !glo.paFFepg);
 			e = DualEvents(400);
 			Assert.True(e[0].Count == 0 && e[1].Count == 0, "paused A " + string.Join(",", e[0]) + " V " + string.Join(",", e[1]));
+			// the unit's screen reads PAUSE, and a second press resumes pacing
+			Assert.Contains("PAUSE", Sim.Do("screen"));
+			Click("pauseIcon_on", () => !glo.paPauseF && glo.paFFepg);
+			e = DualEvents(400);
+			Assert.True(e[1].Count >= 2, "resumed V " + string.Join(",", e[1]));
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
