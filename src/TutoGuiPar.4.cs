@@ -8,8 +8,8 @@ public partial class TutoGuiPar:MonoBehaviour{
   // global scripts object
   // par methods
   private void resetSingleSettings(int pid){
-    // Stops only when both flags are set, unlike the dual reset, which stops on any one of them.
-    if(glo.paRAPpredF && glo.paRAPdF){
+    // Stops when either flag is set, as the dual reset does.
+    if(glo.paRAPpredF || glo.paRAPdF){
       stopSingleRAP(pid);
     }
 
@@ -312,7 +312,7 @@ public partial class TutoGuiPar:MonoBehaviour{
         break;
       case 6: // pace mode - VOO
         glo.paModeStr = "VOO";
-        // Unlike the other cases, this one leaves epgDualATrackOnF unchanged.
+        glo.epgDualATrackOnF = false;
         glo.paDPF[pid1] = false; glo.paSPF[pid1] = false; glo.paSOF[pid1] = false; glo.paINF[pid1] = false;
         glo.paDPF[pid2] = true; glo.paSPF[pid2] = false; glo.paSOF[pid2] = false; glo.paINF[pid2] = false;
         if(glo.paceWire1INF && glo.paceWire2INF && glo.paFFepg && onF){
