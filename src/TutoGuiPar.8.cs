@@ -244,6 +244,7 @@ public partial class TutoGuiPar : MonoBehaviour
 	//-------------------------------------------------------------- 
 	private void PAMode(int i,int j,int k,int l,Vector2 dvv,bool uF){
       string someStr = "";       
+      bool clickF = false;
       // The whole mode UI is skipped when i is -1. Slots j, k and l are copied from slot i further
       // down, so i must be a valid index whenever any of them is.
       if (i>-1){
@@ -387,6 +388,7 @@ public partial class TutoGuiPar : MonoBehaviour
 							glo.paPDst[i] = -1;
 							glo.paPst[i] = -1;
 							glo.paSst[i] = -1;
+							clickF = true;
                        glo.paSpikeAshowF = true;
                        glo.paSpikeVshowF = true;
                        glo.paSpikeAsF = false;
@@ -397,36 +399,42 @@ public partial class TutoGuiPar : MonoBehaviour
 					}
 		}
         // Slots j, k and l mirror slot i's mode flags every frame, even without a click, and their
-        // trackers are reset each frame as well.
+        // trackers are reset when the mode is clicked.
         if (j>-1){	
             glo.paDPF[j] = glo.paDPF[i];
             glo.paSPF[j] = glo.paSPF[i];
             glo.paSOF[j] = glo.paSOF[i];
             glo.paINF[j] = glo.paINF[i];
-            glo.paSDst[j] = -1;
-            glo.paPDst[j] = -1;
-            glo.paPst[j] = -1;
-            glo.paSst[j] = -1;
+            if (clickF){
+                glo.paSDst[j] = -1;
+                glo.paPDst[j] = -1;
+                glo.paPst[j] = -1;
+                glo.paSst[j] = -1;
+            }
        }
 		  if (k>-1){	
             glo.paDPF[k] = glo.paDPF[i];
             glo.paSPF[k] = glo.paSPF[i];
             glo.paSOF[k] = glo.paSOF[i];
             glo.paINF[k] = glo.paINF[i];
-            glo.paSDst[k] = -1;
-            glo.paPDst[k] = -1;
-            glo.paPst[k] = -1;
-            glo.paSst[k] = -1;
+            if (clickF){
+                glo.paSDst[k] = -1;
+                glo.paPDst[k] = -1;
+                glo.paPst[k] = -1;
+                glo.paSst[k] = -1;
+            }
        }
 	  if (l>-1){	
             glo.paDPF[l] = glo.paDPF[i];
             glo.paSPF[l] = glo.paSPF[i];
             glo.paSOF[l] = glo.paSOF[i];
             glo.paINF[l] = glo.paINF[i];
-            glo.paSDst[l] = -1;
-            glo.paPDst[l] = -1;
-            glo.paPst[l] = -1;
-            glo.paSst[l] = -1;
+            if (clickF){
+                glo.paSDst[l] = -1;
+                glo.paPDst[l] = -1;
+                glo.paPst[l] = -1;
+                glo.paSst[l] = -1;
+            }
        }		 
 		// In tutorial question 4 the chosen mode is recorded so the answer can be checked.
 		if (uF){
