@@ -1176,6 +1176,7 @@ using UnityEngine;
 					{mark.snd3.GetComponent<AudioSource>().Play();}
 					// Switching the default off clears the ablation and closes the box, in the
 					// same order as switching on.
+					glo.EPwABLf = false;
 					glo.ablateDefON = false;
 					abl.actionDefAblation();
 					glo.paABLcBox = false;
