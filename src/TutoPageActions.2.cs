@@ -764,10 +764,10 @@ public partial class TutoPageActions : MonoBehaviour {
 		if (glo.tutoLevelId == 1) {
 			// no display of medic mode page if not medic mode
 			if (glo.productTag != 1 && glo.userTag != 1) {
-				// For productTag 4, 8 or 9 with no MCQ test, every forward step is forced to page
-				// 28, so those users stay on page 28.
+				// For productTag 4, 8 or 9 with no MCQ test, a forward step into the hidden block
+				// at 29 goes back to 28, so 28 becomes the last reachable page.
 				if (glo.productTag == 4 || glo.productTag == 8 || glo.productTag == 9) {
-					if(!glo.tutoMCQtestF) {
+					if(!glo.tutoMCQtestF && glo.tutoPageId == 29) {
 						glo.tutoPageId = 28;
 					}
 				} else {
