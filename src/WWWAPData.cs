@@ -75,7 +75,7 @@ public class WWWAPData : MonoBehaviour
                 // An unknown curve id uploads apN zeros rather than failing.
                 default: apV = 0; break;
             }
-            fm.Add(b, apV.ToString());
+            fm.Add(b, apV.ToString(CultureInfo.InvariantCulture));
         }
         var w = UnityWebRequest.Post(apURL, fm);
         yield return w.SendWebRequest();
