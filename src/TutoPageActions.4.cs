@@ -325,9 +325,11 @@ public partial class TutoPageActions : MonoBehaviour {
 		glo.ecgDownloadF = false;
 		// Clearing these texture references drops any captured ECG or image from the previous
 		// page.
+		Destroy (glo.ecgTexture);
 		glo.ecgTexture = null;
 		glo.ecgWindowMPPF = false;
 		glo.ecgDownloadMPPF = false;
+		Destroy (glo.ecgTextureMPP);
 		glo.ecgTextureMPP = null;
 		glo.imgWindowF = false;
 		glo.imgWindowFa = false;

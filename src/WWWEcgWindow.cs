@@ -219,6 +219,7 @@ public class WWWEcgWindow : MonoBehaviour
     {
         glo.ecgFailedF = false;
         glo.ecgLoadedF = false;
+        Destroy (glo.ecgTexture);
         glo.ecgTexture = null;
         
         // Product tags 4, 8 and 9 load from the VET path, as the ECG test does.

@@ -328,6 +328,7 @@ public class WWWEcgWindowLORRITRA : MonoBehaviour
     {
         glo.ecgFailedMPPF = false;
         glo.ecgLoadedMPPF = false;
+        Destroy (glo.ecgTextureMPP);
         glo.ecgTextureMPP = null;
         
         // For example, id 3 gives mppURLbase + "lorritra_ecg_3m.png".
