@@ -211,7 +211,7 @@ public class WWWPathoData : MonoBehaviour
                 s = "pn_" + i;
                 form.Add(s, glo.parName[i]);
                 s = "p_" + i;
-                form.Add(s, al[i].ToString());
+                form.Add(s, System.Convert.ToString(al[i], CultureInfo.InvariantCulture));
             }
             for (i = 27; i < 39; i++)
             {
@@ -238,9 +238,9 @@ public class WWWPathoData : MonoBehaviour
                     }
                     else
                     {
-                        // The floats are written with ToString() in the current culture, while
-                        // readForm only accepts "." as the decimal separator.
-                        form.Add(s, fl[win].ToString());
+                        // The floats are written with the invariant culture, matching readForm,
+                        // which only accepts "." as the decimal separator.
+                        form.Add(s, fl[win].ToString(CultureInfo.InvariantCulture));
                     }
                 }
             }
@@ -249,12 +249,13 @@ public class WWWPathoData : MonoBehaviour
                 s = "pn_" + i;
                 form.Add(s, glo.parName[i]);
                 s = "p_" + i;
-                form.Add(s, al[i].ToString());
+                form.Add(s, System.Convert.ToString(al[i], CultureInfo.InvariantCulture));
             }
             UnityWebRequest w = UnityWebRequest.Post(pathoURL, form);
             yield return w.SendWebRequest();
             if (w.result != UnityWebRequest.Result.Success)
             {
+                glo.failPathoUpload = true;
                 Debug.Log(w.error + " failed to upload Pathology Data");
                 w.Dispose();
             }
