@@ -183,6 +183,7 @@ public class WWWTutoVoice : MonoBehaviour {
 
 				glo.voiceActError = true;
 				glo.voiceActStarted = false;
+				glo.voiceNoAct = true;
 
 				w.Dispose();
 			}
