@@ -855,7 +855,7 @@ public class Global : MonoBehaviour {
 	/// <summary>
 	/// The mode id is an index into the mode list. paModeMax caps the index at 13.
 	/// </summary>
-	public int      paMode       = 6;        // VVI
+	public int      paMode       = 6;        // VOO
 	public int      paModeMax    = 13;       // MNM: DDDR
 	/// <summary>
 	/// The label is set separately from paMode and must be kept in sync with it.
