@@ -173,7 +173,7 @@ public class Scene
 		foreach (int c in new[] { 0, 1, 2, 3, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 16, 18, 20, 23, 24, 33, 36, 37, 38, 40 })
 			glo.ecgVET12A[c] = true;
 		// the pathology menu's case per row (pathoMenuN rows), as the pages pair pathoId and
-		// pathoSelectedId (TutoPageActions.3, TutoGui.17); row 22 (AFWPW) is not drawn
+		// pathoSelectedId (TutoPageActions.LevelStart, TutoGui.MainMenu); row 22 (AFWPW) is not drawn
 		glo.pathoMenuId = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 36, 37, 11, 12, 13, 14, 16, 18, 20, 21, 22, 41, 23, 38, 24, 31, 33, 39, 40 };
 		// the MPP windows' tables, placeholders (mmHg/s, ms) as the code holds no values: the measure
 		// window's dP/dt, index 0 without MPP and paQvectIdd + 1 per vector (Dist1, Prox4, Mid2 +
