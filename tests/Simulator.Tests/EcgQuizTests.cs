@@ -5,10 +5,10 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>The ECG quiz and the timed ECG test (issue 15), from the main screen behind the login.</summary>
+	/// <summary>The ECG quiz and the timed ECG test, from the main screen behind the login.</summary>
 	public class EcgQuizTests
 	{
-		// Job 1: main menu, Quiz (WWWEcgQuiz, a student edition): a random case is loaded, five names
+		// main menu, Quiz (WWWEcgQuiz, a student edition): a random case is loaded, five names
 		// are offered, the right pick brings the prize box, a wrong one the tutorial of the right one.
 		[Fact]
 		public void TheQuizLoadsARandomCaseAndMarksThePickRightOrWrong()
@@ -47,7 +47,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 1, the server's question: a student edition shows the teacher's question from the
+		// the server's question: a student edition shows the teacher's question from the
 		// stand-in's quiz file, loads its case, and posts the typed answer.
 		[Fact]
 		public void TheQuizShowsTheQuestionOnTheServerAndPostsTheAnswer()
@@ -99,7 +99,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 2: main menu, ECG test (WWWEcgTest): ten strips from the stand-in, each with five
+		// main menu, ECG test (WWWEcgTest): ten strips from the stand-in, each with five
 		// choices holding its right answer once; Finish gives the score and the duration and posts
 		// them; review shows the answers.
 		[Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>The beating heart and its ECG (issue 9), behind the login (Sim.LogIn).</summary>
+	/// <summary>The beating heart and its ECG, behind the login (Sim.LogIn).</summary>
 	public class HeartTests
 	{
 		// logged in; the tutorial text window closed (it covers the ECG column) and the ECG column
@@ -41,7 +41,7 @@ namespace Simulator.Tests
 			return ((VectorLine)((ArrayList)f.GetValue(Sim.Get<WWWEcgGui>("/Scr2")))[lead]).points2;
 		}
 
-		// J1: the sinus node fires each SA cycle, the beat crosses the AV node and His into both
+		// the sinus node fires each SA cycle, the beat crosses the AV node and His into both
 		// ventricles, which repolarise; the speed control and pause change how fast it runs
 		[Fact]
 		public void SinusRhythmBeatsAtTheSARateAndFollowsSpeedAndPause()
@@ -88,7 +88,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J2: the 12 traces follow ecgV with P, QRS and T in order; the layout, ECG speed and
+		// the 12 traces follow ecgV with P, QRS and T in order; the layout, ECG speed and
 		// vertical scale change them; pause stops them and the slider shows the stored past
 		[Fact]
 		public void TwelveLeadsShowPQrsTAndFollowLayoutSpeedScaleAndPause()
@@ -139,7 +139,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J3: the strip steps through the leads and moves; the half-screen 12-lead goes full
+		// the strip steps through the leads and moves; the half-screen 12-lead goes full
 		// screen, its paper resets while paused, and its export posts each lead's samples
 		[Fact]
 		public void StripStepsLeadsAndMovesAndTheTwelveLeadsGoFullScreenAndExport()
@@ -187,7 +187,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J4: a caliper on the paused 12-lead trace from one QRS to the next reads the cycle in ms
+		// a caliper on the paused 12-lead trace from one QRS to the next reads the cycle in ms
 		// and, switched, in bpm
 		[Fact]
 		public void CaliperAcrossTwoBeatsReadsTheCycle()
@@ -211,7 +211,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J5: the electrode view draws the heart vector and its projection on the lead, which
+		// the electrode view draws the heart vector and its projection on the lead, which
 		// follow EHV through the beat; the wave labels mark P, R and T on the strip
 		[Fact]
 		public void HeartVectorFollowsTheBeatAndTheStripLabelsItsWaves()

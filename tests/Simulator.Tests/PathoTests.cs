@@ -9,10 +9,10 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>Parameters, pathology cases and drugs (issue 11), from the main screen behind the login.</summary>
+	/// <summary>Parameters, pathology cases and drugs, from the main screen behind the login.</summary>
 	public class PathoTests
 	{
-		// Job 2: the EP menu's pathology list (TutoGui.EPsimMenu) loads a case (WWWPathoData), and
+		// the EP menu's pathology list (TutoGui.EPsimMenu) loads a case (WWWPathoData), and
 		// the combination icon adds a second one on top.
 		[Fact]
 		public void ChoosingACaseFromTheMenuLoadsItAndACombinationAddsASecond()
@@ -46,7 +46,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 1: the parameter panel (TutoGuiPar.paramWF) in the EP view.
+		// the parameter panel (TutoGuiPar.paramWF) in the EP view.
 		[Fact]
 		public void TheParameterPanelSetsTheRatesAndTheAVConduction()
 		{
@@ -82,7 +82,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 3: a drug button (TutoGui.PHAsimMenu) gives the drug; Tuto0.Update takes it back when
+		// a drug button (TutoGui.PHAsimMenu) gives the drug; Tuto0.Update takes it back when
 		// it wears off.
 		[Fact]
 		public void ADrugChangesItsParametersUntilItWearsOff()
@@ -114,9 +114,9 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 4: the base editor (TutoGuiEdit, edition 1 on the desktop) exports the base case to the
+		// the base editor (TutoGuiEdit, edition 1 on the desktop) exports the base case to the
 		// server, and exporting case 0 makes its parameters the defaults (DefaultParams.setDefaults);
-		// the import brings the case back from the server (issue 19, item 7).
+		// the import brings the case back from the server.
 		[Fact]
 		public void TheEditorExportsTheBaseCaseAndImportsItBack()
 		{

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>The start per edition, the settings, language, login, licence and notices (issue 16).</summary>
+	/// <summary>The start per edition, the settings, language, login, licence and notices.</summary>
 	public class SettingsTests : IClassFixture<WebStandIn>, IDisposable
 	{
 		readonly WebStandIn www;
@@ -44,7 +44,7 @@ namespace Simulator.Tests
 			Sim.LogIn();
 		}
 
-		// J1: each edition sets its name and version as Startup says and stops at its own gate
+		// each edition sets its name and version as Startup says and stops at its own gate
 		[Theory]
 		[InlineData("LinuxPlayer", "", 3, "Base User", "Welcome Base User")]
 		[InlineData("WindowsPlayer", "", 3, "WINDOWS User", "Welcome WINDOWS User")]
@@ -78,7 +78,7 @@ namespace Simulator.Tests
 			Assert.Equal(FullScreenMode.FullScreenWindow, Screen.fullScreenMode);
 		}
 
-		// J2: each button of the settings column and the top bar toggles its setting; the screen follows
+		// each button of the settings column and the top bar toggles its setting; the screen follows
 		[Fact]
 		public void SettingsColumnAndTopBarToggle()
 		{
@@ -111,7 +111,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J3: English from the local texts; the picker loads German from the servers' stand-in
+		// English from the local texts; the picker loads German from the servers' stand-in
 		[Fact]
 		public void LanguagePickerLoadsGermanFromTheServer()
 		{
@@ -128,7 +128,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Issue 23, item 6: a player set to German loads the servers' German texts at the start: the
+		// a player set to German loads the servers' German texts at the start: the
 		// message of the day's notice and the main-menu tooltip show in German
 		[Fact]
 		public void GermanPlayerShowsGermanLabels()
@@ -145,7 +145,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J4: the refused lists keep a typed name out; a standalone name is checked (no licence: -3); only the free
+		// the refused lists keep a typed name out; a standalone name is checked (no licence: -3); only the free
 		// editions may close the offline notice
 		[Fact]
 		public void LoginWithANameIsRefused()
@@ -171,7 +171,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J5: on a first access the EULA opens; Accept appears at the end of the text
+		// on a first access the EULA opens; Accept appears at the end of the text
 		[Fact]
 		public void EulaOpensOnFirstAccessAndIsAcceptedAtItsEnd()
 		{
@@ -190,7 +190,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J6: the message of the day and the (installed) version number come from the servers' stand-in; the review
+		// the message of the day and the (installed) version number come from the servers' stand-in; the review
 		// request opens the feedback form: a half-filled one is refused, a full one posted; a passed quiz of the
 		// atrial fibrillation tutorial offers the CPD form; the licence server refuses both posts
 		[Fact]
@@ -248,7 +248,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J7: quitting shows the quit notice first and posts the usage report (refused by the licence server)
+		// quitting shows the quit notice first and posts the usage report (refused by the licence server)
 		[Fact]
 		public void QuitShowsTheQuitNoticeThenQuits()
 		{
@@ -271,7 +271,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J7: the web edition reports usage every 300 s (edition 15, at its gate; its trial ends at 900 s)
+		// the web edition reports usage every 300 s (edition 15, at its gate; its trial ends at 900 s)
 		[Fact]
 		public void WebEditionReportsUsageEvery300s()
 		{
@@ -291,7 +291,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J7: edition 3: the locked rows answer with the purchase notice; after 900 s the trial ends: the clock stops, only Quit
+		// edition 3: the locked rows answer with the purchase notice; after 900 s the trial ends: the clock stops, only Quit
 		[Fact]
 		public void Edition3IsLockedAndItsTrialEnds()
 		{

@@ -24,7 +24,7 @@ namespace Simulator.Tests
 			Assert.Contains("\"Login\"", screen);
 		}
 
-		// Issue 23, item 4: the labels that screens draw show a text, not their key: the four
+		// the labels that screens draw show a text, not their key: the four
 		// diagonal camera buttons (g74) and the CSP edition's start screen (g590, g593)
 		[Fact]
 		public void ScreensDrawTheirLabelsNotTheirKeys()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>Tutorials, guides and the tutorial quiz (issue 14), from the main screen behind the login.</summary>
+	/// <summary>Tutorials, guides and the tutorial quiz, from the main screen behind the login.</summary>
 	public class TutoTests : IClassFixture<WebStandIn>, IDisposable
 	{
 		readonly WebStandIn www;
@@ -23,7 +23,7 @@ namespace Simulator.Tests
 			Environment.SetEnvironmentVariable("WEB_HOST", www.Host);
 		}
 
-		// Job 1 and the page step (actionPage): a level opened from the main menu pages with the arrow
+		// the page step (actionPage): a level opened from the main menu pages with the arrow
 		// keys and Next/Prev; the text, its prompts and the pointer marker follow, and a page change
 		// clears the old page's marker.
 		[Fact]
@@ -89,7 +89,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 3: the quiz pages are answered one by one, Submit marks them, shows the score and posts it.
+		// the quiz pages are answered one by one, Submit marks them, shows the score and posts it.
 		[Fact]
 		public void AnsweringTheQuizMarksItShowsTheScoreAndPostsIt()
 		{
@@ -146,7 +146,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 4: the CSP guide (level 71, next after the last case) and its knowledge check: the
+		// the CSP guide (level 71, next after the last case) and its knowledge check: the
 		// chapter menu jumps to the quiz, questions 4 to 20 come from the guide's own slots.
 		[Fact]
 		public void TheCSPGuideKnowledgeCheckShowsItsQuestionsAndScoresThem()
@@ -176,7 +176,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 4: the MPP guide (level 58) opens its panel: pacing on, and the measure window.
+		// the MPP guide (level 58) opens its panel: pacing on, and the measure window.
 		[Fact]
 		public void TheMPPGuidePanelPacesAndMeasures()
 		{
@@ -194,7 +194,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Job 5: with voice on, the page's clip plays; the missing action clip lets the page advance.
+		// with voice on, the page's clip plays; the missing action clip lets the page advance.
 		[Fact]
 		public void VoicePlaysThePageClipAndAMissingActionClipAdvancesThePage()
 		{
@@ -249,7 +249,7 @@ namespace Simulator.Tests
 		}
 
 		/// <summary>Main menu, Tutorials, then each row in turn.</summary>
-		// Issue 23, item 5: a page whose text sends the reader to the partner's site has that address
+		// a page whose text sends the reader to the partner's site has that address
 		// as its row B prompt, and clicking it opens the address
 		[Fact]
 		public void APageLinkOpensItsAddress()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>Maps, action potentials, anatomy and camera views (issue 10).</summary>
+	/// <summary>Maps, action potentials, anatomy and camera views.</summary>
 	public class ViewsTests
 	{
 		static Global LoggedIn()
@@ -51,7 +51,7 @@ namespace Simulator.Tests
 
 		static string MaxMV => Mathf.RoundToInt(-90 + Sim.Glo.apCMax * 110) + "mV";
 
-		// J3/J4: the AP map that the EP view opens: the surfaces carry the cells' live potential colours
+		// the AP map that the EP view opens: the surfaces carry the cells' live potential colours
 		[Fact]
 		public void ApMapColoursTheSurfacesWithTheLivePotentials()
 		{
@@ -79,7 +79,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// J3/J12: the isochrone and voltage maps of the atria, recorded over one sinus cycle
+		// the isochrone and voltage maps of the atria, recorded over one sinus cycle
 		[Fact]
 		public void IsochroneAndVoltageMapsColourTheAtriaAfterABeat()
 		{
@@ -119,7 +119,7 @@ namespace Simulator.Tests
 			return new Vector2(r[0] + r[2] / 2, r[1] + r[3] / 2);
 		}
 
-		// J3 (issue): the action-potential panel; its curve editor: a dragged knot, applied, becomes
+		// the action-potential panel; its curve editor: a dragged knot, applied, becomes
 		// the ventricular template that the simulated cells follow
 		[Fact]
 		public void DraggedApKnotChangesTheTemplateThatTheCellsFollow()
@@ -165,7 +165,7 @@ namespace Simulator.Tests
 			return p.Take(ps.GetParticles(p)).ToArray();
 		}
 
-		// J6: the fibres view: one particle per atrial and ventricular cell, in its cell's live colour
+		// the fibres view: one particle per atrial and ventricular cell, in its cell's live colour
 		[Fact]
 		public void FibresShowEachCellInItsPotentialColour()
 		{
@@ -194,7 +194,7 @@ namespace Simulator.Tests
 
 		static bool Shown(string name) => GameObject.Find("/Anatomy/" + name).GetComponent<Renderer>().enabled;
 
-		// J19: each anatomy button shows or hides its objects; a second click puts them back
+		// each anatomy button shows or hides its objects; a second click puts them back
 		[Fact]
 		public void AnatomyButtonsShowAndHideTheirParts()
 		{
@@ -249,7 +249,7 @@ namespace Simulator.Tests
 
 		static float Turn(Vector3 from, Vector3 to) => (float)Math.Round(((Azim(to) - Azim(from)) % 360 + 540) % 360 - 180);
 
-		// J20: the camera pad moves the camera to each preset; zoom and auto-rotation move it on
+		// the camera pad moves the camera to each preset; zoom and auto-rotation move it on
 		[Fact]
 		public void CameraPadMovesTheCameraToThePresets()
 		{
@@ -291,7 +291,7 @@ namespace Simulator.Tests
 		static System.Collections.Generic.List<Vector2> Line(string field) => ((Vectrosity.VectorLine)typeof(MarkerIndex)
 			.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Sim.Get<MarkerIndex>("/Marker"))).points2;
 
-		// J24: a tutorial page's index curve: the pointer over the text box draws a curve from the box
+		// a tutorial page's index curve: the pointer over the text box draws a curve from the box
 		// to a circle round the cell it names
 		[Fact]
 		public void TutorialTextBoxPointsAtItsTargetWithAnIndexCurve()

@@ -5,10 +5,10 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>Level 57's exercise notice, the pathology cases' own rhythms, the VET cases (issue 23).</summary>
-	public class Issue23Tests
+	/// <summary>Level 57's exercise notice, the pathology cases' own rhythms, the VET cases.</summary>
+	public class CaseRhythmsAndExerciseTests
 	{
-		// Item 1: level 57's last quiz page is the pacing exercise; its notice, beside the pacing
+		// level 57's last quiz page is the pacing exercise; its notice, beside the pacing
 		// unit's window, is on screen, and its tick answers question 4, so Submit scores the quiz.
 		[Fact]
 		public void Level57sExerciseNoticeIsOnScreenAndItsTickLetsTheQuizScore()
@@ -44,7 +44,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Item 2: "Ventricular tachycardia" from the pathology menu beats from its ventricular focus
+		// "Ventricular tachycardia" from the pathology menu beats from its ventricular focus
 		// (p/patho_23_VT: the LV apex every 400 ms) while the atria go on at the sinus rate.
 		[Fact]
 		public void TheVTCaseBeatsFromItsVentricularFocusAtItsRate()
@@ -60,7 +60,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Item 2: "Sinus arrhythmia" has its breathing wave on (p/patho_11_SA): the sinus cycle
+		// "Sinus arrhythmia" has its breathing wave on (p/patho_11_SA): the sinus cycle
 		// changes from beat to beat (a plain sinus rhythm's stays within 5 ms).
 		[Fact]
 		public void TheSinusArrhythmiaCaseVariesItsSinusCycle()
@@ -73,7 +73,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Item 3: a VET edition loads its own file for the ids 12, 13, 14 and 16.
+		// a VET edition loads its own file for the ids 12, 13, 14 and 16.
 		[Fact]
 		public void AVETEditionLoadsItsSinusTachycardiaCase()
 		{

@@ -5,9 +5,9 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>Issue 21: PR/RR bars, the CSP view's rows, synchronised shock in the 12-lead view,
+	/// <summary>PR/RR bars, the CSP view's rows, synchronised shock in the 12-lead view,
 	/// the PVI and AV node ablation sequences.</summary>
-	public class Issue21Tests
+	public class EcgBarsShockAndAblationTests
 	{
 		static string[] Screen() => Sim.Do("screen").Split('\n');
 
@@ -16,7 +16,7 @@ namespace Simulator.Tests
 			.Where(l => l.StartsWith(kind + " [") && l.Contains("] \"" + text + "\""))
 			.Select(Sim.Rect).ToLookup(r => r[1], r => r[0] + r[2] / 2);
 
-		// item 1: with the P, R and T markers on, the PR bar runs from a P mark to the next R mark
+		// with the P, R and T markers on, the PR bar runs from a P mark to the next R mark
 		// and the RR bar from one R mark to the next, one sinus cycle long at 70 and at 100 bpm;
 		// with the markers off there are no bars
 		[Fact]
@@ -58,7 +58,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// item 2: the CSP guide's 15-channel view: the HIS row shows the His catheter's EGM, and
+		// the CSP guide's 15-channel view: the HIS row shows the His catheter's EGM, and
 		// when the CSP lead paces (non-selective, then selective LBB pacing) the Pace row shows its
 		// stimuli and the COI row the potential at its tip
 		[Fact]
@@ -109,7 +109,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// item 3: the 12-lead view: V5 and V6 show a tall R, and a synchronised shock waits for the
+		// the 12-lead view: V5 and V6 show a tall R, and a synchronised shock waits for the
 		// next R wave; a shock while uncharged is refused, an unsynchronised one fires at once
 		[Fact]
 		public void SyncShockIn12LeadViewFiresOnTheNextRWave()
@@ -156,7 +156,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// item 4: the AF (CPD) level's page 19 runs the pulmonary vein isolation at its markers (the
+		// the AF (CPD) level's page 19 runs the pulmonary vein isolation at its markers (the
 		// left veins' ring on the LA's posterior wall first), page 20 the AV node ablation to AV
 		// block; leaving a page ends its sequence
 		[Fact]

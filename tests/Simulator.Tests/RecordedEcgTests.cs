@@ -5,12 +5,12 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>The patient-ECG window, the pacing-recording window and the quiz's ECG label (issue 22).</summary>
-	public class Issue22Tests
+	/// <summary>The patient-ECG window, the pacing-recording window and the quiz's ECG label.</summary>
+	public class RecordedEcgTests
 	{
 		static Global glo => Sim.Glo;
 
-		// Item 1: the ECG column's button opens the case's recorded 12-lead ECG (WWWEcgWindow) from
+		// the ECG column's button opens the case's recorded 12-lead ECG (WWWEcgWindow) from
 		// the image store: the start's annotated ECG (case 0) and the sinus tachycardia tutorial's
 		// patient ECG (case 12); its zoom, caliper and close keys; offline the code's failure text.
 		[Fact]
@@ -54,7 +54,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Item 2: level 58's MPP window opens the recording window (WWWEcgWindowLORRITRA): tracing 0
+		// level 58's MPP window opens the recording window (WWWEcgWindowLORRITRA): tracing 0
 		// with the pacing off, paQvectIdd + 1 with it on; it pages through 0-6 and closes; offline
 		// the code's failure text.
 		[Fact]
@@ -99,7 +99,7 @@ namespace Simulator.Tests
 			Assert.Equal(0, Player.ExceptionCount);
 		}
 
-		// Item 3: during the ECG quiz the case's name is not shown under the ECG (two quizzes); once
+		// during the ECG quiz the case's name is not shown under the ECG (two quizzes); once
 		// the quiz ends the label is back.
 		[Fact]
 		public void TheQuizHidesTheCaseNameUnderTheEcg()

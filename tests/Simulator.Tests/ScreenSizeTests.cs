@@ -5,10 +5,10 @@ using Xunit;
 
 namespace Simulator.Tests
 {
-	/// <summary>The engine stand-in's screen size (issue 19), behind the login (Sim.LogIn).</summary>
-	public class Issue19Tests
+	/// <summary>The engine stand-in's screen size, behind the login (Sim.LogIn).</summary>
+	public class ScreenSizeTests
 	{
-		// Item 1: Startup sets the window to 1242 x 686, and the screen reports it: the 12-lead
+		// Startup sets the window to 1242 x 686, and the screen reports it: the 12-lead
 		// traces lie on the rows of their GUI labels, and a click on the lead II row places the
 		// caliper's first end there, its cross drawn under the pointer
 		[Fact]
