@@ -92,7 +92,7 @@ public class ECGCalliper : MonoBehaviour
                 if (glo.aCal > glo.calN)
                     {
                         glo.aCal = glo.calN;
-                glo.iCal += 1;
+                        glo.iCal += 1;
                     }
                     else
                     {
