@@ -38,6 +38,7 @@ public class CollisionTest : MonoBehaviour
 
                 wallColliding = true;
                 targetColliding = false;
+                recheckF = false; // this lookup stands for the one a Stay would repeat
                 if (glo.ablApply) // If in ablation mode, ablate
                 {
                     ablateCell();
@@ -56,6 +57,7 @@ public class CollisionTest : MonoBehaviour
 
                 wallColliding = true;
                 targetColliding = true;
+                recheckF = false;
                 if (glo.ablApply) // If in ablation mode, ablate
                 {
                     ablateCell();
