@@ -10,6 +10,5 @@ public class PsGlobal : MonoBehaviour {
 	public bool psHremoveScar, psHsetScar, psHshakeEP;
 	public bool psKCLAvisF, psKCLVvisF, psKCLhideEP, psKCLshowEP;
 	public bool psKCLhideLAap, psKCLhideLVap, psKCLhideRAap, psKCLhideRVap;
-	public bool psOBRINIAAvisF;
 	public bool psVH1VvisF, psVH1hideEP, psVH1showEP, psVH1hideLVap, psVH1hideRVap;
 }

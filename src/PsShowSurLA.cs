@@ -57,7 +57,7 @@ public class PsShowSurLA : MonoBehaviour
             }
 
 
-            if (psGlo.psOBRINIAAvisF)
+            if (psGlo.psKCLAvisF)
             {
                 // Only the first kcllaN vertices are written here. Vertices beyond that keep
                 // whatever colour cols already held.

@@ -4447,10 +4447,10 @@ public class WWWEcgGui : MonoBehaviour
 			for (int i = 0; i < glo.gPointsN12; i++)
 			{
 				string v1 = "v"+i;
-				// The inverse of the plotting scale, so the values sent are raw samples. ToString
-				// uses the current culture, so the decimal separator can be a comma.
+				// The inverse of the plotting scale, so the values sent are raw samples, written
+				// with a dot as the import reads them.
 				float hpos1 = ((signalLineLocal.points2[i].y-glo.gSBase12[ss].y)/(glo.gStripeHalf12*glo.ecgVSF));
-				form.Add (v1, hpos1.ToString ());
+				form.Add (v1, hpos1.ToString (CultureInfo.InvariantCulture));
 			}
 			
 			UnityWebRequest w = UnityWebRequest.Post  (signalURL, form);
@@ -4487,7 +4487,7 @@ public class WWWEcgGui : MonoBehaviour
 			{
 				string v1 = "v"+i;
 				float hpos1 = ((signalLineLocal.points2[i].y-glo.gSBase13e[ss+1].y)/(glo.gStripeHalf13e*glo.ecgVSF));
-				form.Add (v1, hpos1.ToString ());
+				form.Add (v1, hpos1.ToString (CultureInfo.InvariantCulture));
 			}
 			
 			UnityWebRequest w = UnityWebRequest.Post  (signalURL, form);
@@ -4858,7 +4858,6 @@ public class WWWEcgGui : MonoBehaviour
 	//spikes
 	public void initSpike ()
 	{
-		// In CSP mode the spike arrays keep the size from the last other mode.
 		if (glo.simSingleECGF)
 		{
 			glo.paSpikeSamples = glo.gPointsN;
@@ -4870,6 +4869,10 @@ public class WWWEcgGui : MonoBehaviour
 		else if (glo.sim12ECGF)
 		{
 			glo.paSpikeSamples = glo.gPointsN12;
+		}
+		else if (glo.sim15CSPF)
+		{
+			glo.paSpikeSamples = glo.gPointsN15;
 		}
 
 		glo.paSpikeAsFa = new bool[glo.paSpikeSamples];

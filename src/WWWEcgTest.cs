@@ -979,6 +979,7 @@ public class WWWEcgTest : MonoBehaviour
     {
         glo.ecgTestLoadedF  = false;
         glo.ecgTestFailedF  = false;
+        Destroy(glo.ecgTestTexture);
         glo.ecgTestTexture  = null;
 
         if (glo.productTag == 4 ||

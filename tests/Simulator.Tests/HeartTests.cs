@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -174,6 +175,11 @@ namespace Simulator.Tests
 			using (var web = new WebStandIn())
 			{
 				Environment.SetEnvironmentVariable("WEB_HOST", web.Host);
+				// on a system that writes decimals with a comma, the samples still go out with the
+				// dot that the import reads
+				CultureInfo was = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+				comma.NumberFormat.NumberDecimalSeparator = ",";
+				CultureInfo.CurrentCulture = comma;
 				try
 				{
 					Sim.Do("click editIcon");
@@ -181,8 +187,15 @@ namespace Simulator.Tests
 					Assert.True(glo.exportSig12F);
 					Sim.Until(() => web.Requests().Where(r => r.StartsWith("POST")).Count(r => r.StartsWith("POST /signals.example/")) == 12, 1500);
 					Assert.All(web.Requests().Where(r => r.StartsWith("POST")), r => Assert.EndsWith(" 200", r));
+					string lead = new System.Net.Http.HttpClient().GetStringAsync(web.Host + "/signals.example/cgi-data/s12/patho_" + glo.pathoId + "_" + glo.pathoShortName[glo.pathoId] + "_s1.txt").Result;
+					Assert.Contains(".", lead);
+					Assert.DoesNotContain(",", lead);
 				}
-				finally { Environment.SetEnvironmentVariable("WEB_HOST", null); }
+				finally
+				{
+					Environment.SetEnvironmentVariable("WEB_HOST", null);
+					CultureInfo.CurrentCulture = was;
+				}
 			}
 			Assert.Equal(0, Player.ExceptionCount);
 		}
