@@ -2,7 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
 using UnityEngine;
 using Vectrosity;
@@ -187,7 +189,8 @@ namespace Simulator.Tests
 					Assert.True(glo.exportSig12F);
 					Sim.Until(() => web.Requests().Where(r => r.StartsWith("POST")).Count(r => r.StartsWith("POST /signals.example/")) == 12, 1500);
 					Assert.All(web.Requests().Where(r => r.StartsWith("POST")), r => Assert.EndsWith(" 200", r));
-					string lead = new System.Net.Http.HttpClient().GetStringAsync(web.Host + "/signals.example/cgi-data/s12/patho_" + glo.pathoId + "_" + glo.pathoShortName[glo.pathoId] + "_s1.txt").Result;
+					string url = web.Host + "/signals.example/cgi-data/s12/patho_" + glo.pathoId + "_" + glo.pathoShortName[glo.pathoId] + "_s1.txt";
+					string lead = new StreamReader(new HttpClient().Send(new HttpRequestMessage(HttpMethod.Get, url)).Content.ReadAsStream()).ReadToEnd();
 					Assert.Contains(".", lead);
 					Assert.DoesNotContain(",", lead);
 				}
